@@ -1,0 +1,50 @@
+using System;
+using System.Runtime.ExceptionServices;
+
+namespace Compute
+{
+    public partial class ComputeEngineFilterSection : IDisposable
+    {
+        private unsafe ComputeEngine.ICEFilterSection *m_ceFilterSection;
+
+
+        /// <summary>
+        /// The field has just been set to null, so the factory is always called, once per instance.
+        /// </summary>
+        public unsafe ComputeEngineFilterSection()
+        {
+            m_ceFilterSection = null;
+            if (m_ceFilterSection == null)
+            {
+                m_ceFilterSection = ComputeEngineFactory.CreateCEFilterSection();
+            }
+        }
+
+        #region IDisposable Support
+
+        /// <summary>
+        /// Destroy runs on both branches, so the disposing flag does not matter.
+        /// </summary>
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                Destroy();
+            }
+            else
+            {
+                Destroy();
+            }
+        }
+
+        // This code added to correctly implement the disposable pattern.
+        public void Dispose()
+        {
+            // Do not change this code.  Put cleanup code in Dispose(bool disposing) above.
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+        #endregion
+    }
+}

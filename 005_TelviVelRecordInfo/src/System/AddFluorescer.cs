@@ -1,0 +1,33 @@
+using TelviVel.Properties;
+using CTG_Entities;
+using ZenmeTia;
+using System;
+
+namespace TelviVel.RecordInfo.System
+{
+    /// <summary>
+    /// 添加荧光素配置记录
+    /// </summary>
+    internal class AddFluorescer : CTG_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
+    {
+        /// <summary>
+        /// 获取操作描述字符串
+        /// </summary>
+        /// <returns></returns>
+        public override string GetDescriptionString()
+        {
+            // The key is the fluorescer name inserted into slot {0}.
+            return String.Format(Resources.STRING_MESSAGE_ADDFLUORESCER, m_recordKey.Key);
+        }
+
+        /// <summary>
+        /// 获取操作类型
+        /// </summary>
+        /// <returns></returns>
+        public override string GetOperationString()
+        {
+            // Constant operation text, independent of the key.
+            return Resources.STRING_OPERATION_ADDFLUORESCER;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using TelviVel.Command;
+
+namespace TelviVel
+{
+    public static class CommandFactory
+    {
+        /// <summary>
+        /// Callers get the interface only, so the concrete command type stays internal to this
+        /// assembly.
+        /// </summary>
+        public static ICommand_RecoverExperimentAuditRecord CreateRecoverExperimentAuditRecord()
+        {
+            return new DALVEVIK_Command_RecoverExperimentAuditRecord();
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace TelviVel
+{
+    /// <summary>
+    /// 直方图显示模式
+    /// </summary>
+    public enum EnumHistogramGraphMode
+    {
+        /// <summary>
+        /// 边界显示
+        /// </summary>
+        Border,
+
+        /// <summary>
+        /// 填充
+        /// </summary>
+        Fill,
+
+        /// <summary>
+        /// 边界并且填充
+        /// </summary>
+        BorderAndFill,
+    }
+}

@@ -1,0 +1,20 @@
+using TelviVel.Properties;
+
+namespace TelviVel.RecordInfo.UserMgt
+{
+    /// <summary>
+    /// Audit record for a change to the least password length, shown as old and new integers.
+    /// </summary>
+    internal class ModifyLeastLength : DALVEVIK_AuditTrailLog<RecordKeyNull, RecordValueSingleValue<int>>
+    {
+        public override string GetDescriptionString()
+        {
+            return string.Format(Resources.USERMGT_RECORD_MODIFYAP_PWDLEASTLENGTH, m_oldValue.Value, m_newValue.Value);
+        }
+
+        public override string GetOperationString()
+        {
+            return Resources.USERMGT_OPERATION_MODIFYACCOUNTPOLICIES;
+        }
+    }
+}

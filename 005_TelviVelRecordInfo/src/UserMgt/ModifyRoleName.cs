@@ -1,0 +1,21 @@
+using TelviVel.Properties;
+
+namespace TelviVel.RecordInfo.UserMgt
+{
+    /// <summary>
+    /// Audit record for a role rename; there is no key because the old and new names identify the
+    /// role.
+    /// </summary>
+    internal class ModifyRoleName : DALVEVIK_AuditTrailLog<RecordKeyNull, RecordValueSingleValue<string>>
+    {
+        public override string GetDescriptionString()
+        {
+            return string.Format(Resources.USERMGT_RECORD_MODIFYROLENAME, m_oldValue.Value, m_newValue.Value);
+        }
+
+        public override string GetOperationString()
+        {
+            return Resources.USERMGT_OPERATION_MODIFYROLE;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace BeldeVel
+{
+    /// <summary>
+    /// How the sample is mixed. Normal is the default.
+    /// </summary>
+    public enum EnumMixType
+    {
+        Normal = 0,
+        DeepWell = 1
+    }
+}

@@ -1,0 +1,9 @@
+namespace CTG_Entities
+{
+    public enum EnumApplicationMode
+    {
+        Default = 0,
+        CFR = 1,
+        UserManagement = 2,
+    }
+}

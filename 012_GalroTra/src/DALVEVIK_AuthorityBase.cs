@@ -1,0 +1,20 @@
+using DALVEVIK_Entities.Constants;
+
+namespace GalroTra
+{
+    /// <summary>
+    /// Grants everything; the factory hands this out only in debug mode.
+    /// </summary>
+    internal class DALVEVIK_AuthorityBase : IAuthority
+    {
+        public bool GetOperationPermission(string functionCode, string uIName)
+        {
+            return true;
+        }
+
+        public bool HasPermission(DALVEVIK_PermissionId permissionId)
+        {
+            return true;
+        }
+    }
+}
