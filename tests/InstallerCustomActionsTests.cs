@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Xunit;
+
+namespace Tests
+{
+    public class InstallerCustomActionsTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "ica_" + Guid.NewGuid().ToString("N"));
+
+        public InstallerCustomActionsTests() { Directory.CreateDirectory(_dir); }
+
+        public void Dispose() { if (Directory.Exists(_dir)) Directory.Delete(_dir, true); }
+
+        private static void Main(params string[] args)
+        {
+            Type program = Type.GetType("InstallerCustomActions.Program, InstallerCustomActions", true);
+            try
+            {
+                program.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
+            }
+            catch (TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
+        }
+
+        private string MakeFile(string name)
+        {
+            string path = Path.Combine(_dir, name);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, "x");
+            return path;
+        }
+
+        [Fact]
+        public void RemoveFiles_DeletesListedFilesOnly()
+        {
+            string a = MakeFile("a.txt"), b = MakeFile("b.txt"), keep = MakeFile("keep.txt");
+            Main("removeFiles", a + "|" + b + "|" + Path.Combine(_dir, "missing.txt"));
+            Assert.False(File.Exists(a));
+            Assert.False(File.Exists(b));
+            Assert.True(File.Exists(keep));
+        }
+
+        [Fact]
+        public void RemoveFolders_DeletesWholeFolderAndStripsTrailingBackslash()
+        {
+            MakeFile("one/sub/f.txt");
+            MakeFile("two/f.txt");
+            MakeFile("keep/f.txt");
+            Main("removeFolders", Path.Combine(_dir, "one") + "|" + Path.Combine(_dir, "two") + "\\");
+            Assert.False(Directory.Exists(Path.Combine(_dir, "one")));
+            Assert.False(Directory.Exists(Path.Combine(_dir, "two")));
+            Assert.True(Directory.Exists(Path.Combine(_dir, "keep")));
+        }
+
+        [Fact]
+        public void RemoveEmptyFolders_KeepsFoldersWithSubfolders()
+        {
+            MakeFile("empty/f.txt");
+            MakeFile("full/sub/f.txt");
+            Main("removeEmptyFolders", Path.Combine(_dir, "empty") + "|" + Path.Combine(_dir, "full"));
+            Assert.False(Directory.Exists(Path.Combine(_dir, "empty")));
+            Assert.True(File.Exists(Path.Combine(_dir, "full/sub/f.txt")));
+        }
+
+        [Fact]
+        public void DeleteAllUsersLocalAppdata_WithoutUsersRootTouchesNothing()
+        {
+            string keep = MakeFile("keep.txt");
+            Main("deleteAllUsersLocalAppdata");
+            Assert.True(File.Exists(keep));
+        }
+
+        [Fact]
+        public void SetAuditObjectAccess_RunsScriptAndWaitsForIt()
+        {
+            string script = Path.Combine(_dir, "audit.sh");
+            string marker = Path.Combine(_dir, "done");
+            File.WriteAllText(script, "#!/bin/sh\nsleep 1\ntouch '" + marker + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + script).WaitForExit();
+            Main("setAuditObjectAccess", script);
+            Assert.True(File.Exists(marker));
+        }
+
+        [Fact]
+        public void AddAuditRule_ReachesTheAclCallAndLetsItsErrorOut()
+        {
+            string file = MakeFile("audited.txt");
+            Exception ex = Record.Exception(() => Main("addAuditRule", file));
+            // Mono has no Windows audit ACLs; the action does not catch, so the platform's error ends it.
+            Assert.NotNull(ex);
+            Assert.True(File.Exists(file));
+        }
+
+        [Fact]
+        public void UnknownActionOrMissingArgumentDoesNothing()
+        {
+            string keep = MakeFile("keep.txt");
+            Main("RemoveFiles", keep);
+            Main("removeFiles");
+            Main();
+            Assert.True(File.Exists(keep));
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using DORLAFEN_Math;
+using DORLAFEN_Patterns.TimeStamp;
+using TelroVel;
+using Xunit;
+
+namespace Tests
+{
+    public class PatternsMathSignalTests
+    {
+        [Fact]
+        public void TimeStamp_ModifyOrdersLaterChangesHigher()
+        {
+            TimeStamp first = new TimeStamp(), second = new TimeStamp();
+            first.Modify();
+            second.Modify();
+            Assert.True(second > first);
+            Assert.Equal(first.Time, new TimeStamp(first).Time);
+        }
+
+        [Theory]
+        [InlineData(0.0)]
+        [InlineData(-1.0)]
+        [InlineData(3.5)]
+        public void SinhAndAsinhAreInverse(double x)
+        {
+            Assert.Equal(System.Math.Sinh(x), DORLAFEN_Math_SpecialFunction.sinh(x), 10);
+            Assert.Equal(x, DORLAFEN_Math_SpecialFunction.asinh(DORLAFEN_Math_SpecialFunction.sinh(x)), 10);
+        }
+
+        [Fact]
+        public void SignalInfo_IsEqualRules()
+        {
+            SignalInfo time = new SignalInfo { ChannelID = EnumChannelDefine.TIME };
+            SignalInfo fl1 = new SignalInfo { ChannelID = EnumChannelDefine.FL1, ChannelName = "FITC", ChannelSignalType = EnumChannelSignalType.A };
+            SignalInfo fl1Other = new SignalInfo { ChannelID = EnumChannelDefine.FL2, ChannelName = "fitc", ChannelSignalType = EnumChannelSignalType.A };
+            Assert.False(time.IsEqual(fl1));
+            Assert.True(fl1.IsEqual(fl1Other));
+            Assert.True(fl1.IsFluorescenceChannel());
+            Assert.False(time.IsFluorescenceChannel());
+        }
+    }
+}
