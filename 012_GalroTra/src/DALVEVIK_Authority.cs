@@ -1,6 +1,6 @@
-using DALVEVIK_Entities;
-using DALVEVIK_Entities.Constants;
-using DALVEVIK_Entities.Extensions;
+using CTG_Entities;
+using CTG_Entities.Constants;
+using CTG_Entities.Extensions;
 
 namespace GalroTra
 {
@@ -10,9 +10,9 @@ namespace GalroTra
         /// A permission is granted only when its id is among the permissions of the current session
         /// user.
         /// </summary>
-        public bool HasPermission(DALVEVIK_PermissionId permissionId)
+        public bool HasPermission(CTG_PermissionId permissionId)
         {
-            foreach (Permission permission in DALVEVIK_Entities.Extensions.UserEx.GetPermissions(UserSession.CurrentLoginUser))
+            foreach (Permission permission in CTG_Entities.Extensions.UserEx.GetPermissions(UserSession.CurrentLoginUser))
             {
                 if (permission.Id == (long)permissionId)
                 {
@@ -34,7 +34,7 @@ namespace GalroTra
             {
                 foreach (Permission permission in feature.Permissions)
                 {
-                    if (HasPermission((DALVEVIK_PermissionId)permission.Id))
+                    if (HasPermission((CTG_PermissionId)permission.Id))
                     {
                         return true;
                     }

@@ -1,4 +1,4 @@
-using DALVEVIK_Entities.Constants;
+using CTG_Entities.Constants;
 
 namespace GalroTra
 {
@@ -12,7 +12,7 @@ namespace GalroTra
             return true;
         }
 
-        public bool HasPermission(DALVEVIK_PermissionId permissionId)
+        public bool HasPermission(CTG_PermissionId permissionId)
         {
             return true;
         }

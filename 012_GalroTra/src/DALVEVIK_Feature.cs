@@ -1,5 +1,5 @@
-using DALVEVIK_Entities;
-using DALVEVIK_Entities.Utilities;
+using CTG_Entities;
+using CTG_Entities.Utilities;
 using ZennoLin.Internal.DbContxt;
 
 namespace GalroTra

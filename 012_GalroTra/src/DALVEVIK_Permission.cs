@@ -1,6 +1,6 @@
-using DALVEVIK_Entities;
-using DALVEVIK_Entities.Constants;
-using DALVEVIK_Entities.Utilities;
+using CTG_Entities;
+using CTG_Entities.Constants;
+using CTG_Entities.Utilities;
 using ZennoLin.Internal.DbContxt;
 
 namespace GalroTra
@@ -35,7 +35,7 @@ namespace GalroTra
             return System.Linq.Enumerable.ToList(Context.Permissions);
         }
 
-        public Permission SelectPermission(DALVEVIK_PermissionId permissionId)
+        public Permission SelectPermission(CTG_PermissionId permissionId)
         {
             #region Code Contract
             ArgumentValidation.CheckNonNegative((long)permissionId, "permissionId");

@@ -1,9 +1,9 @@
 using System.Linq;
 using System.Data.Entity;
-using DALVEVIK_Entities;
-using DALVEVIK_Entities.Comparer;
-using DALVEVIK_Entities.Exception;
-using DALVEVIK_Entities.Utilities;
+using CTG_Entities;
+using CTG_Entities.Comparer;
+using CTG_Entities.Exception;
+using CTG_Entities.Utilities;
 using ZennoLin.Internal.DbContxt;
 using ZennoLin.Repositories;
 using ZennoLin.Repositories.UserMgt;
@@ -151,7 +151,7 @@ namespace GalroTra
 
             // Signature levels only apply with the DataAndSignatureE permission; losing it clears
             // them.
-            if (System.Linq.Enumerable.FirstOrDefault<Permission>(existRole.Permissions, t => t.Id == (long)DALVEVIK_Entities.Constants.DALVEVIK_PermissionId.DataAndSignatureE) == null)
+            if (System.Linq.Enumerable.FirstOrDefault<Permission>(existRole.Permissions, t => t.Id == (long)CTG_Entities.Constants.CTG_PermissionId.DataAndSignatureE) == null)
             {
                 existRole.SignatureLevels.Clear();
             }

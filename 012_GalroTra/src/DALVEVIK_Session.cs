@@ -1,12 +1,12 @@
 using System;
 using System.Linq;
-using DALVEVIK_Entities;
+using CTG_Entities;
 using SyneTia;
 using ZennoLin.Internal.DbContxt;
 using GalmeLin;
-using DALVEVIK_Entities.Extensions;
+using CTG_Entities.Extensions;
 using System.Data.Entity;
-using DALVEVIK_Entities.Constants;
+using CTG_Entities.Constants;
 
 namespace GalroTra
 {

@@ -1,4 +1,4 @@
-using DALVEVIK_Entities.Extensions;
+using CTG_Entities.Extensions;
 using GalroTra.Utilities;
 using SyneTia;
 using System;
@@ -31,7 +31,7 @@ namespace GalroTra
 
         #region IUser Members
 
-        public bool PasswordExpire(DALVEVIK_Entities.User user)
+        public bool PasswordExpire(CTG_Entities.User user)
         {
             UserManagementSystemSetting userManagementSystemSetting = GalmeLin.GalmeLin_Factory.NewUserManagementSystemSettingComponent().GetAccountPolicySetting();
 
@@ -59,7 +59,7 @@ namespace GalroTra
             }
         }
 
-        public int PasswordExpireDaysLeft(DALVEVIK_Entities.User user)
+        public int PasswordExpireDaysLeft(CTG_Entities.User user)
         {
             DateTime lastPasswordChangedTime = user.UtcLastPasswordChangedTime.ToLocalTime();
             //Check Detail, the last time is base on second, in order to calculate days left, we change it to the first second of the day.
@@ -71,7 +71,7 @@ namespace GalroTra
             return lastUpdatedDate.AddDays(userManagementSystemSetting.MimaExpireAging).Subtract(currentDate).Days;
         }
 
-        public bool PasswordWillExpire(DALVEVIK_Entities.User user)
+        public bool PasswordWillExpire(CTG_Entities.User user)
         {
             UserManagementSystemSetting userManagementSystemSetting = GalmeLin.GalmeLin_Factory.NewUserManagementSystemSettingComponent().GetAccountPolicySetting();
             if (!userManagementSystemSetting.MimaExpireEnabled)
@@ -97,10 +97,10 @@ namespace GalroTra
         /// <returns>true if the new user name already exists</returns>
         public bool UserNameExist(string userName, long userId)
         {
-            DALVEVIK_Entities.Utilities.ArgumentValidation.CheckForEmptyString(userName, "userName");
-            DALVEVIK_Entities.Utilities.ArgumentValidation.CheckNonNegative(userId, "userId");
+            CTG_Entities.Utilities.ArgumentValidation.CheckForEmptyString(userName, "userName");
+            CTG_Entities.Utilities.ArgumentValidation.CheckNonNegative(userId, "userId");
 
-            foreach (DALVEVIK_Entities.User userInDatabase in Context.Users)
+            foreach (CTG_Entities.User userInDatabase in Context.Users)
             {
                 if (string.Equals(userName, userInDatabase.GetName(), StringComparison.OrdinalIgnoreCase) && userInDatabase.UserId != userId)
                     return true;
@@ -116,9 +116,9 @@ namespace GalroTra
         /// <returns></returns>
         public bool UserNameExist(string userName)
         {
-            DALVEVIK_Entities.Utilities.ArgumentValidation.CheckForEmptyString(userName, "userName");
+            CTG_Entities.Utilities.ArgumentValidation.CheckForEmptyString(userName, "userName");
 
-            foreach(DALVEVIK_Entities.User userInDatabase in Context.Users)
+            foreach(CTG_Entities.User userInDatabase in Context.Users)
             {
                 if(string.Equals(userName, userInDatabase.GetName(), StringComparison.OrdinalIgnoreCase))
                     return true;
@@ -127,24 +127,24 @@ namespace GalroTra
             return false;
         }
 
-        public void ModifyUser(DALVEVIK_Entities.User userModify)
+        public void ModifyUser(CTG_Entities.User userModify)
         {
-            DALVEVIK_Entities.Utilities.ArgumentValidation.CheckForNullReference(userModify, "userModify");
+            CTG_Entities.Utilities.ArgumentValidation.CheckForNullReference(userModify, "userModify");
 
-            DALVEVIK_Entities.User user = null;
+            CTG_Entities.User user = null;
             try
             {
                 user = (from a in Context.Users where a.UserId == userModify.UserId select a).First();
             }
             catch (InvalidOperationException)
             {
-                throw new DALVEVIK_Entities.Exception.RecordNotFoundException();
+                throw new CTG_Entities.Exception.RecordNotFoundException();
             }
 
             string oldDisplayName = user.GetDisplayName();
             string oldUserName = user.GetName();
             bool oldEnabled = user.Enabled;
-            List<DALVEVIK_Entities.Role> oldRoles = user.Roles.ToList();
+            List<CTG_Entities.Role> oldRoles = user.Roles.ToList();
 
             user.SetName(userModify.GetName());
             user.SetDisplayName(userModify.GetDisplayName());
@@ -159,7 +159,7 @@ namespace GalroTra
                 }
             }
 
-            DALVEVIK_Entities.Comparer.RoleComparer comparer = new DALVEVIK_Entities.Comparer.RoleComparer();
+            CTG_Entities.Comparer.RoleComparer comparer = new CTG_Entities.Comparer.RoleComparer();
             (user.Roles.Except(userModify.Roles, comparer)).ToList().ForEach(r => user.Roles.Remove(r));
             (userModify.Roles.Except(user.Roles, comparer)).ToList().ForEach(r => user.Roles.Add(r));
 
@@ -192,9 +192,9 @@ namespace GalroTra
             #endregion
         }
 
-        public void NewUser(DALVEVIK_Entities.User user)
+        public void NewUser(CTG_Entities.User user)
         {
-            DALVEVIK_Entities.Utilities.ArgumentValidation.CheckForNullReference(user, "user");
+            CTG_Entities.Utilities.ArgumentValidation.CheckForNullReference(user, "user");
             DateTime currentTime = DateTime.UtcNow;
             user.PasswordExpired = false;
             user.PasswordChanged = false;
@@ -212,10 +212,10 @@ namespace GalroTra
             #endregion
         }
 
-        public bool PasswordMatch(DALVEVIK_Entities.User user, string password)
+        public bool PasswordMatch(CTG_Entities.User user, string password)
         {
-            DALVEVIK_Entities.Utilities.ArgumentValidation.CheckForNullReference(user, "user");
-            DALVEVIK_Entities.Utilities.ArgumentValidation.CheckForEmptyString(password, "password");
+            CTG_Entities.Utilities.ArgumentValidation.CheckForNullReference(user, "user");
+            CTG_Entities.Utilities.ArgumentValidation.CheckForEmptyString(password, "password");
 
 
             if (DALVEVIK_SaltedHash.SaltedHash256(password, user.Salt).SequenceEqual(user.SaltedHash))
@@ -227,25 +227,25 @@ namespace GalroTra
         //this function is used for user to change password.
         public void ChangePassword(long userId, string newPassword, bool passwordChanged=true)
         {
-            DALVEVIK_Entities.Utilities.ArgumentValidation.CheckNonNegative(userId, "userId");
-            DALVEVIK_Entities.Utilities.ArgumentValidation.CheckForEmptyString(newPassword, "newPassword");
+            CTG_Entities.Utilities.ArgumentValidation.CheckNonNegative(userId, "userId");
+            CTG_Entities.Utilities.ArgumentValidation.CheckForEmptyString(newPassword, "newPassword");
 
             byte[] newSalt = DALVEVIK_SaltedHash.NewSalt(); //generate a new 64 bits salt
             byte[] newPasswordHashed = DALVEVIK_SaltedHash.SaltedHash256(newPassword, newSalt);
 
-            DALVEVIK_Entities.User user = null;
+            CTG_Entities.User user = null;
             try
             {
                 user = (from a in Context.Users where a.UserId == userId select a).First();
             }
             catch (InvalidOperationException)
             {
-                throw new DALVEVIK_Entities.Exception.RecordNotFoundException();
+                throw new CTG_Entities.Exception.RecordNotFoundException();
             }
 
             DateTime utcNow = DateTime.UtcNow;
 
-            DALVEVIK_Entities.PasswordHistory ph = new DALVEVIK_Entities.PasswordHistory();
+            CTG_Entities.PasswordHistory ph = new CTG_Entities.PasswordHistory();
             ph.Salt = user.Salt;
             ph.SaltedHash = user.SaltedHash;
             ph.UserId = userId;
@@ -279,8 +279,8 @@ namespace GalroTra
             if (!accountPolicysetting.MimaUseKeepHistory)
                 return false;
 
-            DALVEVIK_Entities.Utilities.ArgumentValidation.CheckNonNegative(userId, "userId");
-            DALVEVIK_Entities.Utilities.ArgumentValidation.CheckForEmptyString(newPassword, "newPassword");
+            CTG_Entities.Utilities.ArgumentValidation.CheckNonNegative(userId, "userId");
+            CTG_Entities.Utilities.ArgumentValidation.CheckForEmptyString(newPassword, "newPassword");
 
             var us = Context.Users.FirstOrDefault(u => u.UserId == userId);
 
@@ -288,11 +288,11 @@ namespace GalroTra
             if (DALVEVIK_SaltedHash.SaltedHash256(newPassword, us.Salt).SequenceEqual(us.SaltedHash))
                 return true;
 
-            IOrderedQueryable<DALVEVIK_Entities.PasswordHistory> phs = Context.PasswordHistories.Where(ph => ph.UserId == userId).OrderByDescending(ph => ph.UtcCreationTime);
+            IOrderedQueryable<CTG_Entities.PasswordHistory> phs = Context.PasswordHistories.Where(ph => ph.UserId == userId).OrderByDescending(ph => ph.UtcCreationTime);
 
             int count = 2;
 
-            foreach (DALVEVIK_Entities.PasswordHistory ph in phs)
+            foreach (CTG_Entities.PasswordHistory ph in phs)
             {
                 if (count > accountPolicysetting.MimaKeepHistoryCount)
                     break;
@@ -310,16 +310,16 @@ namespace GalroTra
 
         public void Unlock(long userId)
         {
-            DALVEVIK_Entities.Utilities.ArgumentValidation.CheckNonNegative(userId, "userId");
+            CTG_Entities.Utilities.ArgumentValidation.CheckNonNegative(userId, "userId");
 
-            DALVEVIK_Entities.User user = null;
+            CTG_Entities.User user = null;
             try
             {
                 user = (from a in Context.Users where a.UserId == userId select a).First();
             }
             catch (InvalidOperationException)
             {
-                throw new DALVEVIK_Entities.Exception.RecordNotFoundException();
+                throw new CTG_Entities.Exception.RecordNotFoundException();
             }
 
             user.Locked = false;
@@ -334,7 +334,7 @@ namespace GalroTra
 
         public string ResetPassword(long userId)
         {
-            DALVEVIK_Entities.Utilities.ArgumentValidation.CheckNonNegative(userId, "userId");
+            CTG_Entities.Utilities.ArgumentValidation.CheckNonNegative(userId, "userId");
 
             string textPassword = GalroTra_Factory.GeneratePassword();
             ChangePassword(userId, textPassword, false);
@@ -342,18 +342,18 @@ namespace GalroTra
             return textPassword;
         }
 
-        public List<DALVEVIK_Entities.User> ListUsers()
+        public List<CTG_Entities.User> ListUsers()
         {
-            List<DALVEVIK_Entities.User> users = Context.Users.ToList();
+            List<CTG_Entities.User> users = Context.Users.ToList();
             users.RemoveAll(user => user.GetName().Equals("admin", StringComparison.OrdinalIgnoreCase));
             return users;
         }
 
-        public DALVEVIK_Entities.User SelectUser(string userName)
+        public CTG_Entities.User SelectUser(string userName)
         {
-            DALVEVIK_Entities.Utilities.ArgumentValidation.CheckForNullReference(userName, "userName");
+            CTG_Entities.Utilities.ArgumentValidation.CheckForNullReference(userName, "userName");
 
-            foreach (DALVEVIK_Entities.User userInDatabase in Context.Users)
+            foreach (CTG_Entities.User userInDatabase in Context.Users)
             {
                 if (string.Equals(userName, userInDatabase.GetName(), StringComparison.OrdinalIgnoreCase))
                     return userInDatabase;
@@ -362,26 +362,26 @@ namespace GalroTra
             return null;
         }
 
-        public DALVEVIK_Entities.User SelectUser(long userId)
+        public CTG_Entities.User SelectUser(long userId)
         {
-            DALVEVIK_Entities.Utilities.ArgumentValidation.CheckNonNegative(userId, "userId");
+            CTG_Entities.Utilities.ArgumentValidation.CheckNonNegative(userId, "userId");
 
-            DALVEVIK_Entities.User user = (from a in Context.Users where a.UserId == userId select a).FirstOrDefault();
+            CTG_Entities.User user = (from a in Context.Users where a.UserId == userId select a).FirstOrDefault();
             return user;
         }
 
         public void RemoveUser(long userId)
         {
-            DALVEVIK_Entities.Utilities.ArgumentValidation.CheckNonNegative(userId, "userId");
+            CTG_Entities.Utilities.ArgumentValidation.CheckNonNegative(userId, "userId");
 
-            DALVEVIK_Entities.User user = null;
+            CTG_Entities.User user = null;
             try
             {
                 user = (from a in Context.Users where a.UserId == userId select a).First();
             }
             catch (InvalidOperationException)
             {
-                throw new DALVEVIK_Entities.Exception.RecordNotFoundException();
+                throw new CTG_Entities.Exception.RecordNotFoundException();
             }
 
             Context.Users.Remove(user);
@@ -401,11 +401,11 @@ namespace GalroTra
         /// <returns>if the user has signed in application, it will return true, otherwise, return false.</returns>
         public bool HasUserSignIn(long userId)
         {
-            DALVEVIK_Entities.Utilities.ArgumentValidation.CheckNonNegative(userId, "userId");
+            CTG_Entities.Utilities.ArgumentValidation.CheckNonNegative(userId, "userId");
 
             if (!Context.Users.Any(a => a.UserId == userId))
             {
-                throw new DALVEVIK_Entities.Exception.RecordNotFoundException();
+                throw new CTG_Entities.Exception.RecordNotFoundException();
             }
 
             using (var repo1 = ZennoLin.Repositories.RepositoryFactory.CreateUserRepository())
@@ -414,7 +414,7 @@ namespace GalroTra
             }
         }
 
-        public int GetRemaingDaysOfMinmumPasswordAge(DALVEVIK_Entities.User user)
+        public int GetRemaingDaysOfMinmumPasswordAge(CTG_Entities.User user)
         {
             UserManagementSystemSetting userManagementSystemSetting = GalmeLin.GalmeLin_Factory.NewUserManagementSystemSettingComponent().GetAccountPolicySetting();
  

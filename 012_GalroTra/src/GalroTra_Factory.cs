@@ -3,7 +3,7 @@ using System.Data;
 using System.Linq;
 using log4net;
 using CommonDefinition;
-using DALVEVIK_Entities.Utilities;
+using CTG_Entities.Utilities;
 using ZennoLin;
 using ZennoLin.Internal.DbContxt;
 using GalmeLin;
@@ -126,7 +126,7 @@ namespace GalroTra
             #endregion Code Contract
             
             // Debug mode swaps in an authority that grants every permission.
-            if (AppUtility.ApplicationMode == DALVEVIK_Entities.EnumApplicationMode.DEBUG_MODE)
+            if (AppUtility.ApplicationMode == CTG_Entities.EnumApplicationMode.DEBUG_MODE)
             {
                 return new DALVEVIK_AuthorityBase();
             }

@@ -3,6 +3,6 @@ namespace GalroTra
     public interface IAuthority
     {
         bool GetOperationPermission(string functionCode, string uIName);
-        bool HasPermission(DALVEVIK_Entities.Constants.DALVEVIK_PermissionId permissionId);
+        bool HasPermission(CTG_Entities.Constants.CTG_PermissionId permissionId);
     }
 }

@@ -12,14 +12,14 @@ namespace GalroTra
 
         void RemoveRole(long roleId);
 
-        void NewRole(DALVEVIK_Entities.Role newRole);
+        void NewRole(CTG_Entities.Role newRole);
 
-        DALVEVIK_Entities.Role ModifyRole(DALVEVIK_Entities.Role roleModify);
+        CTG_Entities.Role ModifyRole(CTG_Entities.Role roleModify);
 
         /// <summary>
         /// List all the roles in database.
         /// </summary>
         /// <returns>a list of Roles.</returns>
-        List<DALVEVIK_Entities.Role> ListRoles();
+        List<CTG_Entities.Role> ListRoles();
     }
 }

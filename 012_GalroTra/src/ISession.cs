@@ -12,8 +12,8 @@ namespace GalroTra
     {
         void LogOff();
 
-        ELoginResult SignIn(DALVEVIK_Entities.User user, string password);
+        ELoginResult SignIn(CTG_Entities.User user, string password);
 
-        ELoginResult LoginWithoutLockPolicy(DALVEVIK_Entities.User user, string password);
+        ELoginResult LoginWithoutLockPolicy(CTG_Entities.User user, string password);
     }
 }

@@ -9,19 +9,19 @@ namespace GalroTra
         /// Judge whether the user's password is expired or not.
         /// </summary>
         /// <returns>if it is expired, return true, otherwise return false.</returns>
-        bool PasswordExpire(DALVEVIK_Entities.User user);
+        bool PasswordExpire(CTG_Entities.User user);
 
         /// <summary>
         /// how many days left of the password's life. It is a negative number if the password has expired.
         /// </summary>
         /// <returns>the days left of the password's life</returns>
-        int PasswordExpireDaysLeft(DALVEVIK_Entities.User user);
+        int PasswordExpireDaysLeft(CTG_Entities.User user);
 
         /// <summary>
         /// determine whether password will expire in the near future
         /// </summary>
         /// <returns>true if password expires in the near future, otherwise false</returns>
-        bool PasswordWillExpire(DALVEVIK_Entities.User user);
+        bool PasswordWillExpire(CTG_Entities.User user);
 
         /// <summary>
         /// Judge whether the userName already used by someone else.
@@ -66,13 +66,13 @@ namespace GalroTra
         /// list all users.
         /// </summary>
         /// <returns>a List of Users.</returns>
-        List<DALVEVIK_Entities.User> ListUsers();
+        List<CTG_Entities.User> ListUsers();
 
-        void ModifyUser(DALVEVIK_Entities.User user);
+        void ModifyUser(CTG_Entities.User user);
 
-        void NewUser(DALVEVIK_Entities.User user);
+        void NewUser(CTG_Entities.User user);
 
-        bool PasswordMatch(DALVEVIK_Entities.User user, String password);
+        bool PasswordMatch(CTG_Entities.User user, String password);
 
         void RemoveUser(long userId);
 
@@ -89,15 +89,15 @@ namespace GalroTra
         /// </summary>
         /// <param name="userName">the name of user you wanted to get.</param>
         /// <returns>If get a user, called Model, otherwise return null.</returns>
-        DALVEVIK_Entities.User SelectUser(string userName);
+        CTG_Entities.User SelectUser(string userName);
 
         /// <summary>
         /// Get a user according to the user's id.
         /// </summary>
         /// <param name="userId">the id of user you wanted to get</param>
         /// <returns>If get a user,called Model, otherwise return null</returns>
-        DALVEVIK_Entities.User SelectUser(long userId);
+        CTG_Entities.User SelectUser(long userId);
 
-        int GetRemaingDaysOfMinmumPasswordAge(DALVEVIK_Entities.User user);
+        int GetRemaingDaysOfMinmumPasswordAge(CTG_Entities.User user);
     }
 }

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DALVEVIK_Entities;
-using DALVEVIK_Entities.Comparer;
-using DALVEVIK_Entities.Extensions;
+using CTG_Entities;
+using CTG_Entities.Comparer;
+using CTG_Entities.Extensions;
 using TelviVel;
 using TelviVel.RecordInfo;
 using TelviVel.RecordInfo.UserMgt;

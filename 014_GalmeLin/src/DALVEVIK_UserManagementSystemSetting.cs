@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using SyneTia;
-using DALVEVIK_Entities;
+using CTG_Entities;
 using TelviVel;
 using ZennoLin.Internal.DbContxt;
 

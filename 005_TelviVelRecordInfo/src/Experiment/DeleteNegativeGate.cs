@@ -1,4 +1,4 @@
-using DALVEVIK_Entities;
+using CTG_Entities;
 using RecordKey = TelviVel.RecordKeySingleString;
 using RecordValue = TelviVel.RecordValueNullValue;
 

@@ -1,8 +1,8 @@
 using log4net;
 using log4net.Config;
 using TelviVel.RecordInfo;
-using DALVEVIK_Entities;
-using DALVEVIK_Entities.Sample;
+using CTG_Entities;
+using CTG_Entities.Sample;
 
 namespace TelviVel.RecordInfo.Experiment
 {

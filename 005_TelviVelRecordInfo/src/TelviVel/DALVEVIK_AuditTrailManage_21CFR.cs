@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Linq;
 using ZennoLin.Repositories;
-using DALVEVIK_Entities;
+using CTG_Entities;
 
 namespace TelviVel
 {

@@ -1,5 +1,5 @@
 using System;
-using DALVEVIK_Entities;
+using CTG_Entities;
 
 namespace ZennoLin.Maintenance
 {

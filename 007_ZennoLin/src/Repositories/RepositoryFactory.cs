@@ -8,8 +8,8 @@ using ZennoLin.Repositories.AuditTrailReports;
 // Specific for CFR mode
 using ZennoLin.Repositories.ExperimentAuditTrail.Internal;
 
-using DALVEVIK_Entities;
-using DALVEVIK_Entities.Utilities;
+using CTG_Entities;
+using CTG_Entities.Utilities;
 using ZennoLin.Repositories.UserMgt;
 
 namespace ZennoLin.Repositories

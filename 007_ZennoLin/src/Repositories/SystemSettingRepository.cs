@@ -8,7 +8,7 @@ using SQLite;
 
 using ZennoLin.Repositories.Internal;
 using ZennoLin.Internal.Utils;
-using DALVEVIK_Entities;
+using CTG_Entities;
 using ZennoLin.Internal.DbContxt;
 using System.Data.SQLite;
 

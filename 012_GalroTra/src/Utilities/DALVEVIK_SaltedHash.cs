@@ -2,7 +2,7 @@ using System;
 using System.Text;
 
 using System.Security.Cryptography;
-using DALVEVIK_Entities.Utilities;
+using CTG_Entities.Utilities;
 
 namespace GalroTra.Utilities
 {

@@ -68,7 +68,7 @@ namespace GalroTra.Utilities
         {
             string signatureUserName = signSignatureRecordKey.SignatureUserName;
 
-            DALVEVIK_Entities.User signatureUser = GalroTra_Factory.NewUserComponent(signRecordRep.GetDbContext()).SelectUser(signatureUserName);
+            CTG_Entities.User signatureUser = GalroTra_Factory.NewUserComponent(signRecordRep.GetDbContext()).SelectUser(signatureUserName);
             
             string signatureComment = signSignatureRecordKey.SignatureComment;
             string signatureMeaning = signSignatureRecordKey.SignatureName;

@@ -1,6 +1,6 @@
 using ZennoLin.Internal.DbInitializer;
 using ZennoLin.Internal.Mapping;
-using DALVEVIK_Entities;
+using CTG_Entities;
 using System.Data.Entity;
 using System.Data.SQLite;
 using ZennoLin.Internal.DbSchema.Entities;

@@ -1,6 +1,6 @@
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Data.Entity.ModelConfiguration;
-using DALVEVIK_Entities;
+using CTG_Entities;
 
 namespace ZennoLin.Internal.Mapping
 {

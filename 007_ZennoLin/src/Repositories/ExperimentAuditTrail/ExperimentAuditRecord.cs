@@ -1,5 +1,5 @@
 using ZennoLin.Internal.OperationLog;
-using DALVEVIK_Entities;
+using CTG_Entities;
 using System;
 
 namespace ZennoLin.Repositories.ExperimentAuditTrail

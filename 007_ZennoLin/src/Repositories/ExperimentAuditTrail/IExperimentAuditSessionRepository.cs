@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ZennoLin.Internal.DbSchema.Entities;
-using DALVEVIK_Entities;
+using CTG_Entities;
 
 namespace ZennoLin.Repositories.ExperimentAuditTrail
 {

@@ -8,7 +8,7 @@ namespace ZennoLin.Repositories.ExperimentsMgt
     /// </summary>
     public interface IExperimentSignatureRecordRepository : IDisposable
     {
-        ExperimentSignatureRecord AddNewRecord(Guid experimentId, DALVEVIK_Entities.User user, string signatureName, string comments, DateTime datetime);
+        ExperimentSignatureRecord AddNewRecord(Guid experimentId, CTG_Entities.User user, string signatureName, string comments, DateTime datetime);
         /// <summary>
         /// Removes every signature record of the experiment.
         /// </summary>

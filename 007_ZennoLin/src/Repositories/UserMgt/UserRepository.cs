@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ZennoLin.Internal.DbContxt;
-using DALVEVIK_Entities;
+using CTG_Entities;
 
 namespace ZennoLin.Repositories.UserMgt
 {

@@ -1,6 +1,6 @@
 namespace ZennoLin.Internal.DbSchema.Entities
 {
-    using DALVEVIK_Entities;
+    using CTG_Entities;
     using System;
     using System.ComponentModel.DataAnnotations.Schema;
 

@@ -28,7 +28,7 @@ namespace ZennoLin.Repositories.ExperimentAuditTrail.Internal
         /// Kept only while a session is open; saving and caching for a new session attribute work
         /// to this user, and closing resets it to null.
         /// </summary>
-        private DALVEVIK_Entities.User _User;
+        private CTG_Entities.User _User;
 
         public ExperimentAuditSessionRepository() : this(false)
         { }
@@ -66,7 +66,7 @@ namespace ZennoLin.Repositories.ExperimentAuditTrail.Internal
         /// The checks and the create run under one DbSyncLock hold, so no other session can open
         /// between the unclosed-session test and the insert.
         /// </summary>
-        public void StartExperimentAuditSession(DALVEVIK_Entities.User user, ExperimentAuditSession session, bool fromCachedForNewSession = false)
+        public void StartExperimentAuditSession(CTG_Entities.User user, ExperimentAuditSession session, bool fromCachedForNewSession = false)
         {
             lock (DbSyncLock.Locker)
             {

@@ -1,7 +1,7 @@
 using log4net;
 using System;
 using System.Collections.Generic;
-using DALVEVIK_Entities;
+using CTG_Entities;
 using ZennoLin.Internal.OperationLog;
 using ZennoLin.Internal.DbContxt;
 

@@ -20,7 +20,7 @@ namespace ZennoLin.Repositories.ExperimentAuditTrail.Internal
             return null;
         }
 
-        public void StartExperimentAuditSession(DALVEVIK_Entities.User user, ExperimentAuditSession profile, bool fromCachedForNewSession = false)
+        public void StartExperimentAuditSession(CTG_Entities.User user, ExperimentAuditSession profile, bool fromCachedForNewSession = false)
         {
             _CurrentAuditSession = profile;
             IsExperimentAuditSessionStarted = true;

@@ -1,6 +1,6 @@
 using ZennoLin.Internal.OperationLog;
 using ZennoLin.Repositories.ExperimentAuditTrail.Internal.DbAccessor;
-using DALVEVIK_Entities;
+using CTG_Entities;
 using System;
 using System.Collections.Generic;
 

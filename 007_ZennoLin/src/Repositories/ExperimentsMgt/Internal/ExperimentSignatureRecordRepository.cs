@@ -6,7 +6,7 @@ using ZennoLin.Repositories.ExperimentsMgt.Internal.DbAccessor;
 using ZennoLin.Repositories.Internal;
 using ZennoLin.Internal.Utils;
 using ZennoLin;
-using DALVEVIK_Entities;
+using CTG_Entities;
 
 namespace ZennoLin.Repositories.ExperimentsMgt.Internal
 {

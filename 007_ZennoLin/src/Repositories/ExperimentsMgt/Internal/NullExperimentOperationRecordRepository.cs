@@ -1,6 +1,6 @@
 using ZennoLin;
 using ZennoLin.Repositories.ExperimentsMgt.Internal;
-using DALVEVIK_Entities;
+using CTG_Entities;
 using System;
 using System.Collections.Generic;
 

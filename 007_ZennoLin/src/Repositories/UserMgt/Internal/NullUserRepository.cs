@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using DALVEVIK_Entities;
+using CTG_Entities;
 
 namespace ZennoLin.Repositories.UserMgt.Internal
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 
-using DALVEVIK_Entities;
+using CTG_Entities;
 
 
 namespace ZennoLin.Repositories.UserMgt.Internal

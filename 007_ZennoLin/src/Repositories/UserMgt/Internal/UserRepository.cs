@@ -9,7 +9,7 @@ using ZennoLin.Internal.Utils;
 using ZennoLin.Repositories.Internal;
 using ZennoLin.Repositories.UserMgt.Internal.DbAccessor;
 
-using DALVEVIK_Entities;
+using CTG_Entities;
 using System.Data.SQLite;
 
 namespace ZennoLin.Repositories.UserMgt.Internal

@@ -9,7 +9,7 @@ using System.Diagnostics.Contracts;
 using CommonDefinition;
 
 using ZennoLin.Internal.DbContxt;
-using DALVEVIK_Entities;
+using CTG_Entities;
 using ZennoLin.Internal.DbSchema.DbScripts;
 using ZennoLin.Maintenance.Internal.SettingsImpl.DbAccessor;
 

@@ -5,7 +5,7 @@ using ZennoLin.Internal.DbContxt;
 using ZennoLin.Internal.DbSchema.DbScripts;
 using ZennoLin.Internal.DbSchema.Entities;
 using ZennoLin.Utils;
-using DALVEVIK_Entities;
+using CTG_Entities;
 using log4net;
 
 namespace ZennoLin.Repositories.ExperimentAuditTrail.Internal.DbAccessor

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Linq;
 using ZennoLin.Internal.DbContxt;
-using DALVEVIK_Entities;
-using DALVEVIK_Entities.Extensions;
+using CTG_Entities;
+using CTG_Entities.Extensions;
 
 namespace ZennoLin.Repositories.UserMgt.Internal.DbAccessor
 {
