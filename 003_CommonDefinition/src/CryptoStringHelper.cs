@@ -32,7 +32,7 @@ namespace CommonDefinition
         }
 
         // Encrypt the string
-        public static string EncryptString(string targetString, string saltString)
+        public static string EncryptString(string targetString, string saltString = null)
         {
             if (string.IsNullOrWhiteSpace(targetString))
             {
@@ -80,7 +80,7 @@ namespace CommonDefinition
         }
 
         // Decrypt the string
-        public static string DecryptString(string encryptedString, string saltString)
+        public static string DecryptString(string encryptedString, string saltString = null)
         {
             if (string.IsNullOrWhiteSpace(encryptedString))
             {
