@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TelroVel.RingBuffer;
 using System.Runtime.Serialization;
 using TelroVel;
 using BeldeVel.HardWare;
@@ -323,8 +322,8 @@ namespace BeldeVel
             // Fluorescence here is decided by the signal channel ID range FL1..FL100, not by the
             // UseFluorescence flag; throws if Channel is null.
             EnumChannelDefine dstID = this.m_Channel.ChannelID;
-            if (dstID >= EnumChannelDefine.Channel_FL1 &&
-                dstID <= EnumChannelDefine.Channel_FL100)
+            if (dstID >= EnumChannelDefine.FL1 &&
+                dstID <= EnumChannelDefine.FL_End)
             {
                 return true;
             }

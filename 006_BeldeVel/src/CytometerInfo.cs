@@ -352,8 +352,8 @@ namespace BeldeVel
         {
             switch (signal.ChannelSignalType)
             {
-                case TelroVel.EnumChannelSignalType.BasicChannelSignal_Height:
-                case TelroVel.EnumChannelSignalType.BasicChannelSignal_Area:
+                case TelroVel.EnumChannelSignalType.H:
+                case TelroVel.EnumChannelSignalType.A:
                     return FindChannel(signal.ChannelName);
                 default:
                     return null;
@@ -491,11 +491,11 @@ namespace BeldeVel
             bool bContainArea = false;
             foreach (TelroVel.SignalInfo info in listSignal)
             {
-                if (info.ChannelSignalType == TelroVel.EnumChannelSignalType.BasicChannelSignal_Area)
+                if (info.ChannelSignalType == TelroVel.EnumChannelSignalType.A)
                 {
                     bContainArea = true;
                 }
-                else if (info.ChannelSignalType == TelroVel.EnumChannelSignalType.BasicChannelSignal_Height)
+                else if (info.ChannelSignalType == TelroVel.EnumChannelSignalType.H)
                 {
                     bContainHeight = true;
                 }
@@ -569,7 +569,7 @@ namespace BeldeVel
                     heightSignal.ChannelName = findChannel.Channel.ChannelName;
                     heightSignal.Label = string.Empty;
                 }
-                heightSignal.ChannelSignalType = TelroVel.EnumChannelSignalType.BasicChannelSignal_Height;
+                heightSignal.ChannelSignalType = TelroVel.EnumChannelSignalType.H;
                 // Device minimums are scaled per channel and truncated toward zero. Height
                 // multiplies by HeightScaling and area divides by AreaScaling. For example, a
                 // minimum of 100 gives a height minimum of 200 at scaling 2 and an area minimum of
@@ -589,7 +589,7 @@ namespace BeldeVel
                     areaSignal.ChannelName = findChannel.Channel.ChannelName;
                     areaSignal.Label = string.Empty;
                 }
-                areaSignal.ChannelSignalType = TelroVel.EnumChannelSignalType.BasicChannelSignal_Area;
+                areaSignal.ChannelSignalType = TelroVel.EnumChannelSignalType.A;
                 areaSignal.RangeDeviceMin = (int)(CytometerRangeDevice.RangeDeviceMin_A / findChannel.AreaScaling);
                 areaSignal.RangeDeviceMax = CytometerRangeDevice.RangeSoftWareMax_A;
                 // Fluorescence channels that are switched off get no height or area signal.
@@ -612,21 +612,21 @@ namespace BeldeVel
                 }
             }
             TelroVel.SignalInfo widthChannel = new TelroVel.SignalInfo();
-            widthChannel.ChannelID = TelroVel.EnumChannelDefine.FscWidth;
+            widthChannel.ChannelID = TelroVel.EnumChannelDefine.WIDTH;
             widthChannel.ChannelName = string.Empty;
             // The width signal is named after WidthChannelName. Call UpdateTriggerLogicAndWidth
             // first so the name is already resolved to a usable channel.
             widthChannel.SignalName = WidthChannelName + "-Width";
-            widthChannel.ChannelSignalType = TelroVel.EnumChannelSignalType.BasicChannelSignal_Width;
+            widthChannel.ChannelSignalType = TelroVel.EnumChannelSignalType.W;
             widthChannel.RangeDeviceMin = 0;
             widthChannel.RangeDeviceMax = 9999;
             ListSignal.Add(widthChannel);
 
             TelroVel.SignalInfo timeChannel = new TelroVel.SignalInfo();
-            timeChannel.ChannelID = TelroVel.EnumChannelDefine.BasicChannel_Time;
+            timeChannel.ChannelID = TelroVel.EnumChannelDefine.TIME;
             timeChannel.ChannelName = string.Empty;
             timeChannel.SignalName = "Time";
-            timeChannel.ChannelSignalType = TelroVel.EnumChannelSignalType.BasicChannelSignal_Time;
+            timeChannel.ChannelSignalType = TelroVel.EnumChannelSignalType.None;
             timeChannel.RangeDeviceMin = 0;
             timeChannel.RangeDeviceMax = 899999999;
             ListSignal.Add(timeChannel);
@@ -1272,7 +1272,7 @@ namespace BeldeVel
             {
                 foreach (TelroVel.SignalInfo signal in m_ListSignal)
                 {
-                    if (signal.ChannelSignalType == TelroVel.EnumChannelSignalType.BasicChannelSignal_Area)
+                    if (signal.ChannelSignalType == TelroVel.EnumChannelSignalType.A)
                     {
                         return true;
                     }
@@ -1287,7 +1287,7 @@ namespace BeldeVel
             {
                 foreach (TelroVel.SignalInfo signal in m_ListSignal)
                 {
-                    if (signal.ChannelSignalType == TelroVel.EnumChannelSignalType.BasicChannelSignal_Height)
+                    if (signal.ChannelSignalType == TelroVel.EnumChannelSignalType.H)
                     {
                         return true;
                     }

@@ -100,7 +100,7 @@ namespace BeldeVel
             this.ChannelID = 0;
             this.ChannelName = "";
             this.Filter = "";
-            this.ChannelFLID = EnumChannelDefine.Channel_FSC;
+            this.ChannelFLID = EnumChannelDefine.FSC;
             this.ListFluorescenceName = new List<string>();
         }
 

@@ -1,4 +1,3 @@
-using BeldeVel.File;
 
 namespace BeldeVel
 {
