@@ -81,6 +81,10 @@ namespace DORLAFEN_Command
         object GetCommandExInfo(string Key);
         void SetCommandExInfo(string Key, object Info);
     }
+    // A rule kept by the command center (AddCommandRule / ClearCommandRule).
+    public interface ICommandRule
+    {
+    }
     //命令中心，负责命令的存取分发
     public interface ICommandCenter
     {

@@ -11,6 +11,14 @@ namespace DORLAFEN_Command
     public sealed class DORLAFEN_Command_Compose : DORLAFEN_Command_Base, ICommandCompose
     {
         List<ICommand> m_CommandList = new List<ICommand>();
+        /// <summary>
+        /// Values of Type, taken from the begin marker's CommandSendMode: a SINGLE composite holds
+        /// back commands of the other undo kind until it is queued, so they run after it.
+        /// </summary>
+        public static class COMPOSE_TYPE
+        {
+            public const int SINGLE = (int)CommandSendMode.Normal;
+        }
         public DORLAFEN_Command_Compose()
         {
             // Composites default to undoable; Begin and End markers default to not undoable.
