@@ -31,5 +31,59 @@ namespace Tests
             try { dec = CryptoStringHelper.DecryptString(enc, "saltB"); } catch (CryptographicException) { }
             Assert.NotEqual("secret text", dec);
         }
+
+        [Fact]
+        public void SaltedHashDependsOnPasswordAndSalt()
+        {
+            byte[] salt = SaltedHash.NewSalt();
+            Assert.Equal(SaltedHash.SaltedHash256("pw", salt), SaltedHash.SaltedHash256("pw", salt));
+            Assert.NotEqual(SaltedHash.SaltedHash256("pw", salt), SaltedHash.SaltedHash256("pw", SaltedHash.NewSalt()));
+            Assert.NotEqual(SaltedHash.SaltedHash256("pw", salt), SaltedHash.SaltedHash256("pX", salt));
+        }
+
+        [Fact]
+        public void GeneratedPasswordMeetsComplexityRule()
+        {
+            string pw = StringGenerator.GenerateString(10);
+            Assert.Equal(10, pw.Length);
+            Assert.True(CommonDefinition.Utilities.UserValidator.ValidatePasswordComplexity(pw));
+            Assert.Equal(6, StringGenerator.GenerateString(2).Length);
+        }
+
+        [Fact]
+        public void CredentialFileWrittenIsReadBack()
+        {
+            string path = System.IO.Path.GetTempFileName();
+            string credential = CommonDefinition.Utilities.CredentialFileUtils.BuildAdminCredential();
+            CommonDefinition.Utilities.CredentialFileUtils.WriteAdminCredentialToFile(credential, path);
+            Assert.Equal(credential, CommonDefinition.Utilities.CredentialFileUtils.ReadAdminCredentialFile(path));
+            System.IO.File.Delete(path);
+        }
+
+        [Fact]
+        public void UserNameAndPasswordValidation()
+        {
+            string message;
+            Assert.True(CommonDefinition.Utilities.UserValidator.ValidateUsername("operator1", out message));
+            Assert.False(CommonDefinition.Utilities.UserValidator.ValidateUsername("my admin", out message));
+            Assert.False(CommonDefinition.Utilities.UserValidator.ValidateUsername("MyAdmin1", out message));
+            Assert.False(CommonDefinition.Utilities.UserValidator.ValidateConfirmPassword("Abc#1234", "Abc#1235", out message));
+            Assert.False(CommonDefinition.Utilities.UserValidator.ValidatePasswordComplexity("abc"));
+        }
+
+        [Fact]
+        public void EraseFromMemoryZeroesBuffer()
+        {
+            byte[] secret = { 1, 2, 3 };
+            CommonDefinition.Utilities.EraserUtils.EraseFromMemory(secret);
+            Assert.Equal(new byte[3], secret);
+        }
+
+        [Fact]
+        public void ConfigurationPathsAreBuiltFromConfigName()
+        {
+            ConfigurationFilesPathUtilite.LJSettingFolderPath = "/tmp/lj/";
+            Assert.Equal("/tmp/lj/Config1.ST", ConfigurationFilesPathUtilite.GetLJSettingFilePath("Config1"));
+        }
     }
 }
