@@ -1,0 +1,23 @@
+using System;
+
+namespace Example
+{
+    // One short example per library part: each makes its own input, runs the part's jobs and
+    // prints what they compute.
+    internal static class Program
+    {
+        private static int Main()
+        {
+            Run("003 CommonDefinition", CommonDefinitionExample.Run);
+            Run("001 DORLAFENCommand", CommandExample.Run);
+            Run("006/010 cytometer configuration, 015 math", CytometerExample.Run);
+            return 0;
+        }
+
+        private static void Run(string part, Action example)
+        {
+            Console.WriteLine("== " + part);
+            example();
+        }
+    }
+}
