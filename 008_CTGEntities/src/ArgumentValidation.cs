@@ -2,7 +2,7 @@ using System;
 using CTG_Entities.Properties;
 
 
-namespace CTG_Entities
+namespace CTG_Entities.Utilities
 {
     public sealed class ArgumentValidation
     {

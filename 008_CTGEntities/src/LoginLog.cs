@@ -5,8 +5,8 @@ namespace CTG_Entities
     public enum ELoginLogResult
     {
         Successful = 0,
-        Failed,
-        Locked
+        UserNameOrPasswordInvalid,
+        UserLocked
     }
 
     public class LoginLog

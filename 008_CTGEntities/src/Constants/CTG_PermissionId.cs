@@ -57,6 +57,7 @@ namespace CTG_Entities.Constants
         Experiment,
         ExperimentDeletion,
         ExperimentDeletionAcquiredData,
-        SetRetentionPeriodOptions
+        SetRetentionPeriodOptions,
+        DataAndSignatureE
     }
 }

@@ -60,7 +60,7 @@ namespace CTG_Entities.Utilities
             }
             else if (string.Equals(m_OperationType, CONST_OPERATIONTYPE_UNINSTALL, System.StringComparison.OrdinalIgnoreCase))
             {
-                this.Uninstall();
+                return this.Uninstall();
             }
 
             return -1;
@@ -74,7 +74,7 @@ namespace CTG_Entities.Utilities
             try
             {
                 CTG_UpgraderLog.Log("Install start.");
-                AppUtility.SetApplicationModeToRegistry(this.m_ApplicationMode);
+                AppUtility.SetApplicationModeToRegistry((int)(EnumApplicationMode)System.Enum.Parse(typeof(EnumApplicationMode), this.m_ApplicationMode, true));
                 CTG_UpgraderLog.Log("Install end.");
 
                 CTG_UpgraderLog.Log(System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss"));

@@ -1,0 +1,54 @@
+namespace CTG_Entities.Properties {
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class Resources {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        internal Resources() {
+        }
+        
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("CTGEntities.Properties.Resources", typeof(Resources).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        internal static string ExceptionArgumentNegative {
+            get {
+                return ResourceManager.GetString("ExceptionArgumentNegative", resourceCulture);
+            }
+        }
+        
+        internal static string ExceptionArgumentNotPositive {
+            get {
+                return ResourceManager.GetString("ExceptionArgumentNotPositive", resourceCulture);
+            }
+        }
+        
+        internal static string ExceptionEmptyString {
+            get {
+                return ResourceManager.GetString("ExceptionEmptyString", resourceCulture);
+            }
+        }
+    }
+}
