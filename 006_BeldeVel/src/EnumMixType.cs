@@ -6,6 +6,7 @@ namespace BeldeVel
     public enum EnumMixType
     {
         Normal = 0,
-        DeepWell = 1
+        DeepWell = 1,
+        AutoMix = Normal
     }
 }

@@ -12,6 +12,13 @@ namespace BeldeVel
         Plate_Well_384 = 4,
         Plate_Deep_Well_96 = 5,
         Plate_Custom_96 = 6,
-        End = 7,
+        FourWell = 7,
+        EightWell = 8,
+        Well96_BD = 9,
+        Well96_BEC = 10,
+        Well96_Centrifuge = 11,
+        End = 12,
+        Plate96 = Plate_Well_96_flat,
+        Well384 = Plate_Well_384,
     }
 }

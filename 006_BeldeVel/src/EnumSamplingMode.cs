@@ -9,5 +9,7 @@ namespace BeldeVel
         Semi_Automatic = 1,
         Full_Automatic = 2,
         Unknown = 3,
+        SemiAuto = Semi_Automatic,
+        PlateLoader = Full_Automatic,
     }
 }
