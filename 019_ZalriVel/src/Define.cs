@@ -56,6 +56,13 @@ namespace ZalriVel
         Arrow,
         AutoLineSegment,
         AutoPolygon,
+
+        /// <summary>
+        /// Other names for the rectangle and lasso kinds, used by the audit records of gates.
+        /// </summary>
+        Lasso = LassoTool,
+        GT_Rectangle = Rectangle,
+        GT_Lasso = LassoTool,
     };
     
     public enum GraphIconType
@@ -68,6 +75,31 @@ namespace ZalriVel
         /// </summary>
         End,
     }
+
+    /// <summary>
+    /// Messages a graph or the interaction object sends to its observers through Notify.
+    /// </summary>
+    public enum GraphNotify
+    {
+        UserGraphEnd,
+        UserGraphCancel,
+        GraphModified,
+        GraphDeleted,
+        GetAutoGate_DefaultGraphParameter,
+    }
+
+    /// <summary>
+    /// Characteristic values a caller attaches to a graph.
+    /// </summary>
+    public interface IGraphEigenInfo
+    {
+    }
+
+    /// <summary>
+    /// Maps a label location from the first point of a graph and the first point of the graph it
+    /// is linked to.
+    /// </summary>
+    public delegate PointF CalculateLinkGraphTextPositionHandler(PointF ptRelated1, PointF ptRelated2, PointF relatedPoint);
 
     /// <summary>
     /// Tells which side of a line a point lies on, or whether it lies on the line itself.
@@ -197,6 +229,7 @@ namespace ZalriVel
 
 		void DrawGraphInRect(Graphics graphics, RectangleF rect);
 		IGraphEigenInfo GraphEigenInfo{ get; set; }
+		CalculateLinkGraphTextPositionHandler CalculateLinkGraphTextPositionEvent{ get; set; }
 		bool CoordinateIsEqual(IGraph compareGraph);
 		RectangleF CalculateMinBoundRect();
 	}

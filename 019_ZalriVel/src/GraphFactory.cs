@@ -3,7 +3,6 @@
  * the requested type into the new shape's data. It also creates the interaction object.
  */
 using System;
-using DORLAFEN_Patterns.Factory.Interface;
 
 namespace ZalriVel
 {

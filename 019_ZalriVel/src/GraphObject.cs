@@ -556,7 +556,7 @@ namespace ZalriVel
             // The icon is placed against the first label: its right edge meets the label's left
             // edge and it sits one pixel lower. If no image exists for the icon type, the icon is
             // skipped.
-            if (m_GraphInfo.IconType!=EnumIconType.Null&&m_GraphInfo.GraphTextCount> 0)
+            if (m_GraphInfo.IconType!=GraphIconType.Null&&m_GraphInfo.GraphTextCount> 0)
             {
                 PointF iconPoint = this.m_GraphInfo.GraphTextInfos[ 0 ].TextDisplayRect.Location;
                 Image img = GraphInfo.GetImageByIconType( m_GraphInfo.IconType );
@@ -589,7 +589,7 @@ namespace ZalriVel
             }
             if ( m_GraphInfo.GraphTextCount == 1 )
             {
-                if ( this.GraphInfo.IconType != EnumIconType.Null)
+                if ( this.GraphInfo.IconType != GraphIconType.Null)
                 {
                     Image img = GraphInfo.GetImageByIconType( m_GraphInfo.IconType );
                     if (img!=null)
@@ -771,7 +771,7 @@ namespace ZalriVel
             // keeps the (-1000,-1000) sentinel and the label is parked off screen.
             ptBounding.Intersect( drawBound );
             int extrax = 0;
-            if (m_GraphInfo.IconType!=EnumIconType.Null)
+            if (m_GraphInfo.IconType!=GraphIconType.Null)
             {
                 Image img = GraphInfo.GetImageByIconType( m_GraphInfo.IconType );
                 if (img!=null)
@@ -1797,7 +1797,7 @@ namespace ZalriVel
             }
             // The icon is drawn before the text checks, so it appears even when the text below is
             // not drawn.
-            if (m_GraphInfo.IconType != EnumIconType.Null && m_GraphInfo.GraphTextCount > 0)
+            if (m_GraphInfo.IconType != GraphIconType.Null && m_GraphInfo.GraphTextCount > 0)
             {
                 PointF iconPoint = this.m_GraphInfo.GraphTextInfos[ 0 ].TextDisplayRect.Location;
                 Image img = GraphInfo.GetImageByIconType( m_GraphInfo.IconType );

@@ -1,4 +1,3 @@
-using DORLAFEN_Patterns.NewMessageManagement;
 using System.Drawing;
 using System.Collections.Generic;
 
