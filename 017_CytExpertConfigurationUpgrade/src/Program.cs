@@ -17,7 +17,7 @@ namespace CytExpertConfigurationUpgrade
             //No creation of new directory.
             CTG_CytometerConfigDeploymentSetting.NeedCreateDirectory = false;
             //avoid log during upgrade.
-            CTG_MergeLog.IsNeedLog = false;
+            CTG_Entities.Utilities.CTG_UpgraderLog.IsNeedLog = false;
 
             const string flag = "-old";
             // Stays null until the marker is seen, so any arguments before it are skipped.
