@@ -14,6 +14,10 @@ namespace ZennoLin.Maintenance
 
         Failed2CreateTargetDbFile,
 
-        InsufficientSpace
+        InsufficientSpace,
+
+        Failed2WriteTargetDbFileCommon,
+
+        Failed2WriteTargetDbFileDiskFull
     }
 }

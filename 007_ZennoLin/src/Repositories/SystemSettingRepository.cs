@@ -4,7 +4,7 @@ using System.Data.Entity;
 using System.Linq;
 using System.Text;
 
-using SQLite;
+
 
 using ZennoLin.Repositories.Internal;
 using ZennoLin.Internal.Utils;

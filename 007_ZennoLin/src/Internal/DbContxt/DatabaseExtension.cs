@@ -1,7 +1,6 @@
 using System;
 using System.Data.Entity;
 using System.Linq;
-using DALVEVIK_Utilities.IO;
 
 namespace ZennoLin.Internal.DbContxt
 {

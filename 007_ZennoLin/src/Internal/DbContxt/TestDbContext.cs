@@ -1,5 +1,4 @@
 using ZennoLin.Internal.DbInitializer;
-using DALVEVIK_Utilities.IO;
 using System;
 using System.Data.Entity;
 using System.Data.SQLite;

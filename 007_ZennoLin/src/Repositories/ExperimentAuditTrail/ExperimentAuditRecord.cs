@@ -1,4 +1,3 @@
-using ZennoLin.Internal.OperationLog;
 using CTG_Entities;
 using System;
 

@@ -2,7 +2,6 @@ using log4net;
 using System;
 using System.Collections.Generic;
 using CTG_Entities;
-using ZennoLin.Internal.OperationLog;
 using ZennoLin.Internal.DbContxt;
 
 namespace ZennoLin.Repositories.ExperimentAuditTrail.Internal

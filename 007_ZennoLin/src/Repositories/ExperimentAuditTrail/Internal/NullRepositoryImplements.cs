@@ -1,4 +1,3 @@
-using ZennoLin.Internal.OperationLog;
 using ZennoLin.Repositories.ExperimentAuditTrail.Internal.DbAccessor;
 using CTG_Entities;
 using System;
