@@ -12,7 +12,7 @@ namespace CommonDefinition
         private ICryptoTransform _decryptor;
         private ICryptoTransform _encryptor;
 
-        public CryptoStringHelper(string saltString)
+        public CryptoStringHelper(string saltString = null)
         {
             _aes = new AesCryptoServiceProvider();
 

@@ -14,9 +14,9 @@ namespace ZennoLin.Maintenance
         /// </summary>
         /// <param name="path">The inaccessible path</param>
         /// <param name="isFile">Is the file or is not the file</param>
-        /// <param name="inner">The inner exception</param>
-        public InaccessibleFileOrPathException(string path, bool isFile, Exception inner)
-            :base(path, inner)
+        /// <param name="ex">The inner exception</param>
+        public InaccessibleFileOrPathException(string path, bool isFile, Exception ex)
+            :base(path, ex)
         {
             // The path also becomes the exception Message.
             Path = path;

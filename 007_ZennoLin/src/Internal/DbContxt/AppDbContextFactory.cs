@@ -51,7 +51,8 @@ namespace ZennoLin.Internal.DbContxt
                 dbPwd[i] = '0';
             }
 
-            sqliteConnection.SetPassword(dbPwdBytes);
+            if (DatabaseConfiguration.IsDbPasswordApplied)
+                sqliteConnection.SetPassword(dbPwdBytes);
 
             sqliteConnection.Flags |= SQLiteConnectionFlags.HidePassword;   // Hide the password in the connection string
             try

@@ -61,6 +61,26 @@ namespace ZennoLin.Internal.DbContxt
 
         #region Public Static Property
 
+        /// <summary>
+        /// Whether the password is applied to the database file. That needs an SQLite engine with an
+        /// encryption codec (the separately licensed SEE build), which no served package has; so it
+        /// is off unless the appSetting ZennoLin.ApplyDbPassword is true, and the password then only
+        /// stays in the config file.
+        /// </summary>
+        public static bool IsDbPasswordApplied
+        {
+            get { return string.Equals(ConfigurationManager.AppSettings["ZennoLin.ApplyDbPassword"], "true", StringComparison.OrdinalIgnoreCase); }
+        }
+
+        /// <summary>
+        /// The machine's common application data folder, unless the environment variable
+        /// ZENNOLIN_COMMON_APPDATA names another one.
+        /// </summary>
+        public static string CommonApplicationDataFolder
+        {
+            get { return Environment.GetEnvironmentVariable("ZENNOLIN_COMMON_APPDATA") ?? Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData); }
+        }
+
         public static string DefaultDbFileName { get { return _DbDefaultDbName; } }
 
         /// <summary>
@@ -104,7 +124,7 @@ namespace ZennoLin.Internal.DbContxt
         {
             // Production location. The folder is created here so that the config file and database
             // can be written to it later.
-            var filePathRoot = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), _DbRelativePath);
+            var filePathRoot = System.IO.Path.Combine(CommonApplicationDataFolder, _DbRelativePath);
 
             if (!Directory.Exists(filePathRoot))
             {
@@ -139,7 +159,8 @@ namespace ZennoLin.Internal.DbContxt
             get
             {
                 DbConnectionStringBuilder sqliteDbCSb = CreateSQLiteConnectionStringBuilderWithoutPassword();
-                sqliteDbCSb.Add("password", DbPassword);
+                if (IsDbPasswordApplied)
+                    sqliteDbCSb.Add("password", DbPassword);
                 return sqliteDbCSb.ConnectionString;
             }
         }
@@ -251,7 +272,7 @@ namespace ZennoLin.Internal.DbContxt
 
         private static string BuildProductDbConfigFilePath()
         {
-            var filePathRoot = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), _DbRelativePath);
+            var filePathRoot = System.IO.Path.Combine(CommonApplicationDataFolder, _DbRelativePath);
             var dbConfigFileName = System.IO.Path.Combine(filePathRoot, DbConfigFileName);
 
             return dbConfigFileName;

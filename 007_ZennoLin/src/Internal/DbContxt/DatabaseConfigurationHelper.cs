@@ -191,9 +191,11 @@ namespace ZennoLin.Internal.DbContxt
             {
                 // Opens with the old fixed password first. ChangePassword needs an open connection
                 // and rekeys the file in place.
-                sqliteConnection.SetPassword(DatabaseConfiguration.OldVersionDbPwd);
+                if (DatabaseConfiguration.IsDbPasswordApplied)
+                    sqliteConnection.SetPassword(DatabaseConfiguration.OldVersionDbPwd);
                 sqliteConnection.Open();
-                sqliteConnection.ChangePassword(newDatabasePassword);
+                if (DatabaseConfiguration.IsDbPasswordApplied)
+                    sqliteConnection.ChangePassword(newDatabasePassword);
             }
 
             // 3. Add new config file after the DB password to new random password.

@@ -17,7 +17,7 @@ namespace ZennoLin.Internal.Utils
             return ex is SQLiteException;
         }
 
-        public static bool IsDbException(Exception ex)
+        public static bool IsDbException(this Exception ex)
         {
             // True also when a DbException arrives wrapped one level deep, as Entity Framework
             // wraps provider errors; deeper nesting is not checked.
@@ -28,7 +28,7 @@ namespace ZennoLin.Internal.Utils
         /// Callers get one exception type for any database failure, with the original kept as the
         /// inner exception.
         /// </summary>
-        public static DatabaseAccessException ToDatabaseAccessException(Exception ex)
+        public static DatabaseAccessException ToDatabaseAccessException(this Exception ex)
         {
             return new DatabaseAccessException(SQLiteExceptionUtils.DatabaseAccessExceptionDescription, ex);
         }

@@ -125,7 +125,7 @@ namespace ZennoLin.Repositories.UserMgt.Internal.DbAccessor
         /// The name is read through GetName on each loaded user and not from a column, so every
         /// user row is loaded and matched in memory. The match ignores case and the first hit wins.
         /// </summary>
-        private User SearchUserByUserName(string userName)
+        internal User SearchUserByUserName(string userName)
         {
             // currently we can not use the db query to search user by userName, because the userName not, and 
             // can not saved in db.
