@@ -6,6 +6,7 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("Database")]
     public class CTGEntitiesTests
     {
         [Fact]

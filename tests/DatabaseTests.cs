@@ -1,9 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using CTG_Entities.Utilities;
+using log4net.Appender;
 using Xunit;
 using ZennoLin;
+using ZennoLin.Maintenance;
 using ZennoLin.Repositories;
+using ZennoLin.Repositories.AuditTrailReports;
+using ZennoLin.Repositories.ExperimentAuditTrail;
+using ZennoLin.Repositories.SystemAuditTrail;
+using ZennoLin.Repositories.UserMgt;
 using ZennoLin.Utils;
 
 namespace Tests
@@ -13,11 +21,17 @@ namespace Tests
     /// </summary>
     public class DatabaseFixture
     {
+        public static readonly MemoryAppender Log = new MemoryAppender();
+
         public DatabaseFixture()
         {
             Environment.SetEnvironmentVariable("ZENNOLIN_COMMON_APPDATA", Path.Combine(Path.GetTempPath(), "ZennoLinTests" + Guid.NewGuid().ToString("N")));
             DatabaseUtils.CreateDatabaseConfigFile();
             ZennoLin_Factory.AppDbContext.Database.Initialize(false);
+            log4net.Config.BasicConfigurator.Configure(Log);
+            // The audit repositories are real in the CFR mode, which the installer writes.
+            new ApplicationModeUpgrader(new List<string> { "Install", Path.GetTempPath(), "CFR" }).ExecuteUpdate();
+            RepositoryFactory.CreateSystemAuditHistoryRepository().Dispose();
         }
     }
 
@@ -43,6 +57,109 @@ namespace Tests
         {
             SystemSettingRepository.UpdateValue(SystemSettingRepository.BackupSection, SystemSettingRepository.LastDatabaseBackupDate, "2026-12-25");
             Assert.Equal("2026-12-25", SystemSettingRepository.GetSetting(SystemSettingRepository.BackupSection, SystemSettingRepository.LastDatabaseBackupDate));
+        }
+    
+        private static readonly DateTime Start = DateTime.UtcNow.AddMinutes(-1);
+
+        [Fact]
+        public void SystemAuditRecordIsFoundBySearch()
+        {
+            using (var repository = RepositoryFactory.CreateSystemAuditHistoryRepository())
+            {
+                repository.AddRecord(new SystemAuditRecord(0, 701) { OldValue = "old", NewValue = "new" });
+            }
+            using (var reports = RepositoryFactory.CreateAuditTrailReportRepository())
+            {
+                var found = reports.SearchSystemTrailReportAsync(new SystemAuditReportSearchCriteria(Start, DateTime.UtcNow.AddMinutes(1)) { OperationId = 701 }).Result.Records.Single();
+                Assert.Equal("new", found.NewValue);
+                Assert.Equal("Admin", found.UserName);
+            }
+        }
+
+        [Fact]
+        public void UserManagementAuditRecordIsFoundBySearch()
+        {
+            using (var repository = RepositoryFactory.CreateUserManagementHistoryRepository())
+            {
+                repository.AddRecord(new UserManagementAuditRecord(0, 702) { OldValue = "a", NewValue = "b" });
+            }
+            using (var reports = RepositoryFactory.CreateAuditTrailReportRepository())
+            {
+                var records = reports.SearchUserManagementTrailReportAsync(new UserManagementAuditReportSearchCriteria(Start, DateTime.UtcNow.AddMinutes(1))).Result.Records;
+                Assert.Contains(records, r => r.OperationId == 702 && r.OldValue == "a");
+            }
+        }
+
+        [Fact]
+        public void ExperimentAuditRecordIsFoundBySearch()
+        {
+            var experimentId = Guid.NewGuid();
+            long pathId;
+            using (var paths = RepositoryFactory.CreateExperimentConcretePathRepository())
+            {
+                pathId = paths.AddNewPath(Path.GetTempPath(), "temp").Id;
+            }
+            var sessions = RepositoryFactory.ExperimentAuditSessionRepository;
+            sessions.StartExperimentAuditSession(RepositoryFactory.CreateUserRepository().GetBuiltinAdminUser(), new ExperimentAuditSession(experimentId, "Exp", "Exp.xit", pathId, null, true), false);
+            sessions.AddAuditRecord(new ExperimentAuditRecord(0, 703) { OldValue = "1", NewValue = "2" });
+            sessions.SaveAuditRecords();
+            sessions.UpdateExperiment("checksum");
+            sessions.CloseExperimentAuditSession();
+            using (var reports = RepositoryFactory.CreateAuditTrailReportRepository())
+            {
+                Assert.Equal("2", reports.SearchExperimentTrailReport(new ExperimentAuditReportSearchCriteria(experimentId)).Records.Single(r => r.OperationId == 703).NewValue);
+            }
+        }
+
+        private class BackupReceiver : IDbBackupStatusReceiver
+        {
+            public BackupCompleteStatus Status;
+            public Exception Error;
+            public void CopyStarted() { }
+            public void ProgressChanged(long copiedSizeBytes, long totalFileSizeBytes) { }
+            public void ErrorOccurred(DbBackupException ex) { Error = ex; }
+            public void ErrorOccurred(InaccessibleFileOrPathException ex, out bool retry) { Error = ex; retry = false; }
+            public void ErrorOccurred(InsuffientSpaceException ex, out bool retry) { Error = ex; retry = false; }
+            public void CopyCompleted(BackupCompleteStatus status) { Status = status; }
+        }
+
+        [Fact]
+        public void BackupMakesACopyOfTheDatabase()
+        {
+            var target = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(target);
+            var receiver = new BackupReceiver();
+            DataMaintenanceFactory.CreateDbMaintenance().BackupDbFileToAsync(target, "backup.db", receiver, new DbBackupController()).Wait();
+
+            Assert.Equal(BackupCompleteStatus.Succeeded, receiver.Status);
+            Assert.True(new FileInfo(Path.Combine(target, "backup.db")).Length > 0);
+        }
+
+        [Fact]
+        public void BackupToAPathThatCannotBeWrittenFails()
+        {
+            var receiver = new BackupReceiver();
+            DataMaintenanceFactory.CreateDbMaintenance().BackupDbFileToAsync("/proc/no-such-folder", "backup.db", receiver, new DbBackupController()).Wait();
+            Assert.IsType<InaccessibleFileOrPathException>(receiver.Error);
+            Assert.NotEqual(BackupCompleteStatus.Succeeded, receiver.Status);
+        }
+
+        [Fact]
+        public void DataMaintenanceSettingsAreSaved()
+        {
+            var id = (DataMaintenanceSettingItemId)Enum.GetValues(typeof(DataMaintenanceSettingItemId)).GetValue(0);
+            using (var repository = DataMaintenanceFactory.CreateDataMaintenanceSettingsRepo())
+            {
+                repository.AddOrUpdateSettings(new List<DataSettingItem> { new DataSettingItem(id, "42") });
+                Assert.Equal("42", repository.GetSettings(new List<DataMaintenanceSettingItemId> { id }).Single().SettingItemValue);
+            }
+        }
+
+        [Fact]
+        public void DatabaseErrorsAreLogged()
+        {
+            Assert.ThrowsAny<Exception>(() => ZennoLin_Factory.AppDbContext.Database.ExecuteSqlCommand("DELETE FROM [NoSuchTable];"));
+            Assert.Contains(DatabaseFixture.Log.GetEvents(), e => e.Level == log4net.Core.Level.Error && e.RenderedMessage.Contains("NoSuchTable"));
         }
     }
 }

@@ -58,7 +58,11 @@ namespace CommonDefinition
 
             byte[] ByteIn = Encoding.Default.GetBytes(targetString);
 
-            return Convert.ToBase64String(_encryptor.TransformFinalBlock(ByteIn, 0, ByteIn.Length));
+            // A transform per call: Mono's transforms don't reset after TransformFinalBlock.
+            using (var encryptor = _aes.CreateEncryptor(_aes.Key, _aes.IV))
+            {
+                return Convert.ToBase64String(encryptor.TransformFinalBlock(ByteIn, 0, ByteIn.Length));
+            }
         }
 
         private static string EncryptStringImpl(string targetString, AesCryptoServiceProvider aes)
@@ -106,7 +110,11 @@ namespace CommonDefinition
 
             byte[] ByteIn = Convert.FromBase64String(encryptedString);
 
-            byte[] ByteOut = _decryptor.TransformFinalBlock(ByteIn, 0, ByteIn.Length);
+            byte[] ByteOut;
+            using (var decryptor = _aes.CreateDecryptor(_aes.Key, _aes.IV))
+            {
+                ByteOut = decryptor.TransformFinalBlock(ByteIn, 0, ByteIn.Length);
+            }
 
             return Encoding.Default.GetString(ByteOut);
         }

@@ -48,7 +48,6 @@ namespace ZennoLin.Maintenance
                 GC.Collect();
                 // Finalizers release connection handles that were not disposed; waiting on them
                 // lets the file open below succeed.
-                GC.WaitForFullGCComplete();
                 GC.WaitForPendingFinalizers();
                 #endregion
 

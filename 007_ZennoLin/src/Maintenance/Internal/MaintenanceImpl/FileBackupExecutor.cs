@@ -243,7 +243,8 @@ namespace ZennoLin.Maintenance.Internal.MaintenanceImpl
             pool?.ClearAllPools();
 
             System.GC.Collect();
-            System.GC.WaitForFullGCComplete();
+            // Finalizers release the handles; WaitForFullGCComplete only serves full-GC notifications (and Mono lacks it).
+            System.GC.WaitForPendingFinalizers();
 
             bool createFileSuccessfully = false;
             int failedCount = 0;
