@@ -6,7 +6,7 @@ namespace TelviVel.RecordInfo.Experiment
     /// <summary>
     /// 添加门记录
     /// </summary>
-    internal class AddGate : CTG_AuditTrailLog<RecordKeyGateInfo, RecordValueNullValue>
+    internal class AddGate : DALVEVIK_AuditTrailLog<RecordKeyGateInfo, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

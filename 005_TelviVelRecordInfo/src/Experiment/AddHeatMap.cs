@@ -6,7 +6,7 @@ namespace TelviVel.RecordInfo.Experiment
     /// <summary>
     /// 增加热性图
     /// </summary>
-    internal class AddHeatMap : CTG_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
+    internal class AddHeatMap : DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

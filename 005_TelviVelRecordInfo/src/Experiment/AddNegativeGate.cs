@@ -6,7 +6,7 @@ namespace TelviVel.RecordInfo.Experiment
     /// <summary>
     /// 添加阴门记录
     /// </summary>
-    internal class AddNegativeGate : CTG_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
+    internal class AddNegativeGate : DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

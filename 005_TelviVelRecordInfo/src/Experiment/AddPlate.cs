@@ -6,7 +6,7 @@ namespace TelviVel.RecordInfo.Experiment
     /// <summary>
     /// 添加板
     /// </summary>
-    internal class AddPlate : CTG_AuditTrailLog<RecordKeySampleCarrier, RecordValueNullValue>
+    internal class AddPlate : DALVEVIK_AuditTrailLog<RecordKeySampleCarrier, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

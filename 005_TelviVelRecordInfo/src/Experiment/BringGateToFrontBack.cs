@@ -5,7 +5,7 @@ namespace TelviVel.RecordInfo.Experiment
     /// <summary>
     /// 门标置前置后记录
     /// </summary>
-    internal class BringGateToFrontBack : CTG_AuditTrailLog<RecordKeyGateInfo, RecordValueSingleValue<bool>>
+    internal class BringGateToFrontBack : DALVEVIK_AuditTrailLog<RecordKeyGateInfo, RecordValueSingleValue<bool>>
     {
         /// <summary>
         /// 获取操作描述字符串

@@ -6,7 +6,7 @@ namespace TelviVel.RecordInfo.Experiment
     /// <summary>
     /// 页面设置记录
     /// </summary>
-    internal class ChangePageSetup : CTG_AuditTrailLog<RecordKeyNull, RecordValueWorksheetPageSetup>
+    internal class ChangePageSetup : DALVEVIK_AuditTrailLog<RecordKeyNull, RecordValueWorksheetPageSetup>
     {
         /// <summary>
         /// 获取操作描述字符串

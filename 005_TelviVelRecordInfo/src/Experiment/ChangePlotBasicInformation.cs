@@ -5,7 +5,7 @@ namespace TelviVel.RecordInfo.Experiment
     /// <summary>
     /// 改变图基本信息记录
     /// </summary>
-    internal class ChangePlotBasicInformation : CTG_AuditTrailLog<RecordKeyPlotInfo, RecordValuePlotBasicInformation>
+    internal class ChangePlotBasicInformation : DALVEVIK_AuditTrailLog<RecordKeyPlotInfo, RecordValuePlotBasicInformation>
     {
         /// <summary>
         /// 获取操作描述字符串

@@ -6,7 +6,7 @@ namespace TelviVel.RecordInfo.Experiment
     /// <summary>
     /// 修改图类型记录
     /// </summary>
-    internal class ChangePlotType : CTG_AuditTrailLog<RecordKeyPlotInfo, RecordValueSingleValue<int>>
+    internal class ChangePlotType : DALVEVIK_AuditTrailLog<RecordKeyPlotInfo, RecordValueSingleValue<int>>
     {
         /// <summary>
         /// 获取操作描述字符串

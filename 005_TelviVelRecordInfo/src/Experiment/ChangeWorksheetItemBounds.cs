@@ -7,7 +7,7 @@ namespace TelviVel.RecordInfo.Experiment
     /// <summary>
     /// ChangeWorksheetItemBounds
     /// </summary>
-    internal class ChangeWorksheetItemBounds : CTG_AuditTrailLog<RecordKeyChangeItemBounds, RecordValueSingleValue<global::System.Drawing.Rectangle>>
+    internal class ChangeWorksheetItemBounds : DALVEVIK_AuditTrailLog<RecordKeyChangeItemBounds, RecordValueSingleValue<global::System.Drawing.Rectangle>>
     {
         /// <summary>
         /// 获取操作描述字符串

@@ -6,7 +6,7 @@ namespace TelviVel.RecordInfo.Experiment
     /// <summary>
     /// 样本采集记录，运行，记录和添加样本时都会执行该操作
     /// </summary>
-    internal class CollectTube : CTG_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<long>>
+    internal class CollectTube : DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<long>>
     {
         /// <summary>
         /// 获取操作描述字符串

@@ -8,7 +8,7 @@ namespace TelviVel.RecordInfo.Experiment
     /// <summary>
     /// 配置补偿记录
     /// </summary>
-    internal class CompensationSetup : CTG_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<List<string>>>
+    internal class CompensationSetup : DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<List<string>>>
     {
         /// <summary>
         /// 获取操作描述字符串

@@ -1,6 +1,6 @@
 using CTG_Entities;
-using RecordKey = TelviVel.RecordKeyGateInfo;
-using RecordValue = TelviVel.RecordValueNullValue;
+using RecordKey = TelviVel.RecordInfo.RecordKeyGateInfo;
+using RecordValue = TelviVel.RecordInfo.RecordValueNullValue;
 
 namespace TelviVel.RecordInfo.Experiment
 {

@@ -1,6 +1,6 @@
 using CTG_Entities;
-using RecordKey = TelviVel.RecordKeySingleString;
-using RecordValue = TelviVel.RecordValueNullValue;
+using RecordKey = TelviVel.RecordInfo.RecordKeySingleString;
+using RecordValue = TelviVel.RecordInfo.RecordValueNullValue;
 
 namespace TelviVel.RecordInfo.Experiment
 {

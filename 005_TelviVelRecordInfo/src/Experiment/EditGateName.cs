@@ -1,5 +1,5 @@
-using RecordKey = TelviVel.RecordKeyGateInfo;
-using RecordValue = TelviVel.RecordValueSingleValue<string>;
+using RecordKey = TelviVel.RecordInfo.RecordKeyGateInfo;
+using RecordValue = TelviVel.RecordInfo.RecordValueSingleValue<string>;
 
 namespace TelviVel.RecordInfo.Experiment
 {

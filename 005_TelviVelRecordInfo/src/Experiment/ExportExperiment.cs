@@ -1,6 +1,6 @@
 using CTG_Entities;
-using RecordKey = TelviVel.RecordKeyDoubleString;
-using RecordValue = TelviVel.RecordValueNullValue;
+using RecordKey = TelviVel.RecordInfo.RecordKeyDoubleString;
+using RecordValue = TelviVel.RecordInfo.RecordValueNullValue;
 
 namespace TelviVel.RecordInfo.Experiment
 {

@@ -1,6 +1,6 @@
 using System.Drawing;
-using RecordKey = TelviVel.RecordKeyNull;
-using RecordValue = TelviVel.RecordValueSingleValue<int>;
+using RecordKey = TelviVel.RecordInfo.RecordKeyNull;
+using RecordValue = TelviVel.RecordInfo.RecordValueSingleValue<int>;
 
 namespace TelviVel.RecordInfo.Experiment
 {

@@ -2,8 +2,8 @@ using ZalriVel;
 using System;
 using System.Drawing;
 using System.Linq;
-using RecordKey = TelviVel.RecordKeyGateInfo;
-using RecordValue = TelviVel.RecordValueGateGraph;
+using RecordKey = TelviVel.RecordInfo.RecordKeyGateInfo;
+using RecordValue = TelviVel.RecordInfo.RecordValueGateGraph;
 
 namespace TelviVel.RecordInfo.Experiment
 {

@@ -8,9 +8,9 @@ namespace TelviVel.RecordInfo.Experiment
     /// Audit entry for a heat map base color change keyed by two strings. The old and new colors
     /// are stored as ARGB integers.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyHeatMapBaseColor)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_HeatMap_ModifyBaseColor)]
     internal class ModifyHeatMapBaseColor:
-        CTG_AuditTrailLog<RecordKeyDoubleString, RecordValueSingleValue<int>>
+        DALVEVIK_AuditTrailLog<RecordKeyDoubleString, RecordValueSingleValue<int>>
     {
         #region Public Methods
         /// <summary>
@@ -38,9 +38,9 @@ namespace TelviVel.RecordInfo.Experiment
     /// Variant keyed by heat map name and parameter instead of two strings. It uses the same
     /// message and operation resources as ModifyHeatMapBaseColor.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyHeatMapBaseColor2)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_HeatMap_ModifyBaseColor2)]
     internal class ModifyHeatMapBaseColor2 :
-        CTG_AuditTrailLog<RecordKeyHeatMapParam, RecordValueSingleValue<int>>
+        DALVEVIK_AuditTrailLog<RecordKeyHeatMapParam, RecordValueSingleValue<int>>
     {
         #region Public Methods
         /// <summary>

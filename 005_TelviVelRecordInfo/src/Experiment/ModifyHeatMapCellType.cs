@@ -7,9 +7,9 @@ namespace TelviVel.RecordInfo.Experiment
     /// <summary>
     /// Cell type change for one well of a carrier. The type is stored as text and printed as it is.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyHeatMapCellType)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_HeatMap_ModifyCellType)]
     internal class ModifyHeatMapCellType :
-        CTG_AuditTrailLog<RecordKeySampleCarrierWell, RecordValueSingleValue<string>>
+        DALVEVIK_AuditTrailLog<RecordKeySampleCarrierWell, RecordValueSingleValue<string>>
     {
         #region Public Methods
         /// <summary>
@@ -35,9 +35,9 @@ namespace TelviVel.RecordInfo.Experiment
     /// Same entry, but the type is stored as an int from EnumHeatMapUnitType_PELLAVAN and turned into
     /// localized text before formatting.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyHeatMapCellType2)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_HeatMap_ModifyCellType2)]
     internal class ModifyHeatMapCellType2 :
-        CTG_AuditTrailLog<RecordKeySampleCarrierWell, RecordValueSingleValue<int>>
+        DALVEVIK_AuditTrailLog<RecordKeySampleCarrierWell, RecordValueSingleValue<int>>
     {
         #region Public Methods
         /// <summary>

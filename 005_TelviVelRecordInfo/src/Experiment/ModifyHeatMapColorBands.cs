@@ -7,9 +7,9 @@ namespace TelviVel.RecordInfo.Experiment
     /// Change of the heat map color bands value, keyed by two strings. The old and new ints are
     /// printed directly.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyHeatMapColorBands)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_HeatMap_ModifyColorBands)]
     internal class ModifyHeatMapColorBands :
-        CTG_AuditTrailLog<RecordKeyDoubleString, RecordValueSingleValue<int>>
+        DALVEVIK_AuditTrailLog<RecordKeyDoubleString, RecordValueSingleValue<int>>
     {
         #region Public Methods
         /// <summary>
@@ -35,9 +35,9 @@ namespace TelviVel.RecordInfo.Experiment
     /// Variant keyed by heat map name and parameter. It shares the message and operation resources
     /// with ModifyHeatMapColorBands.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyHeatMapColorBands2)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_HeatMap_ModifyColorBands2)]
     internal class ModifyHeatMapColorBands2 :
-        CTG_AuditTrailLog<RecordKeyHeatMapParam, RecordValueSingleValue<int>>
+        DALVEVIK_AuditTrailLog<RecordKeyHeatMapParam, RecordValueSingleValue<int>>
     {
         #region Public Methods
         /// <summary>

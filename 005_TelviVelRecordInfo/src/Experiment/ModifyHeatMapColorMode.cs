@@ -7,9 +7,9 @@ namespace TelviVel.RecordInfo.Experiment
     /// The color mode is stored as a bool. RecordInfoUtil turns each state into localized text, so
     /// the message shows mode names instead of True or False.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyHeatMapColorMode)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_HeatMap_ModifyColorMode)]
     internal class ModifyHeatMapColorMode :
-        CTG_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<bool>>
+        DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<bool>>
     {
         #region Public Methods
         /// <summary>

@@ -7,9 +7,9 @@ namespace TelviVel.RecordInfo.Experiment
     /// Data source change for the heat map named by the key. The old and new sources are strings
     /// printed unchanged.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyHeatMapDataSource)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_HeatMap_ModifyDataSource)]
     internal class ModifyHeatMapDataSource :
-        CTG_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<string>>
+        DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<string>>
     {
         #region Public Methods
         /// <summary>

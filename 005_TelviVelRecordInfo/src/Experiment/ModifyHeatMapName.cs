@@ -6,9 +6,9 @@ namespace TelviVel.RecordInfo.Experiment
     /// <summary>
     /// Rename entry with no key. The message carries only the old and new names.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyHeatMapName)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_HeatMap_ModifyName)]
     internal class ModifyHeatMapName :
-        CTG_AuditTrailLog<RecordKeyNull, RecordValueSingleValue<string>>
+        DALVEVIK_AuditTrailLog<RecordKeyNull, RecordValueSingleValue<string>>
     {
         #region Public Methods
         /// <summary>

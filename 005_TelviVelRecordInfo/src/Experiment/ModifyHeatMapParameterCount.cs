@@ -7,9 +7,9 @@ namespace TelviVel.RecordInfo.Experiment
     /// Change of the parameter count for the heat map named by the key. The old and new ints are
     /// printed directly.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyHeatMapParameterCount)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_HeatMap_ModifyParameterCount)]
     internal class ModifyHeatMapParameterCount :
-        CTG_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<int>>
+        DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<int>>
     {
         #region Public Methods
         /// <summary>

@@ -7,9 +7,9 @@ namespace TelviVel.RecordInfo.Experiment
     /// Parameter settings change. Each value builds its own text with GetParameterString, so the
     /// old and new sides are formatted independently.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyHeatMapParameterSettings)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_HeatMap_ModifyParameterSettings)]
     internal class ModifyHeatMapParameterSettings :
-        CTG_AuditTrailLog<RecordKeySingleString, RecordValueHeatMapParameter>
+        DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueHeatMapParameter>
     {
         #region Public Methods
         /// <summary>

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 
 namespace TelviVel.RecordInfo.Experiment
 {
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyHeatMapScaleValues)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_HeatMap_ModifyScaleValues)]
     internal class ModifyHeatMapScaleValues :
-        CTG_AuditTrailLog<RecordKeyHeatMapScaleValue, RecordValueSingleValue<List<double>>>
+        DALVEVIK_AuditTrailLog<RecordKeyHeatMapScaleValue, RecordValueSingleValue<List<double>>>
     {
         #region Private Member
         /// <summary>
@@ -94,9 +94,9 @@ namespace TelviVel.RecordInfo.Experiment
     /// <summary>
     /// Variant whose key carries a parameter index and one-color flag instead of a parameter name.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyHeatMapScaleValues2)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_HeatMap_ModifyScaleValues2)]
     internal class ModifyHeatMapScaleValues2 :
-        CTG_AuditTrailLog<RecordKeyHeatMapScaleValue2, RecordValueSingleValue<List<double>>>
+        DALVEVIK_AuditTrailLog<RecordKeyHeatMapScaleValue2, RecordValueSingleValue<List<double>>>
     {
         #region Private Member
         private const string ActualValueShowFormatString = @"#0.###";

@@ -6,9 +6,9 @@ namespace TelviVel.RecordInfo.Experiment
     /// <summary>
     /// Visibility of the heat map name is stored as a bool.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyHeatMapShowName)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_HeatMap_ModifyShowName)]
     internal class ModifyHeatMapShowName :
-        CTG_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<bool>>
+        DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<bool>>
     {
         #region Public Methods
         /// <summary>

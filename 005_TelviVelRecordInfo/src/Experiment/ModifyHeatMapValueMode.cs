@@ -7,9 +7,9 @@ namespace TelviVel.RecordInfo.Experiment
     /// Value mode change keyed by two strings. The bool states are shown as localized mode names
     /// through RecordInfoUtil.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyHeatMapValueMode)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_HeatMap_ModifyValueMode)]
     internal class ModifyHeatMapValueMode :
-        CTG_AuditTrailLog<RecordKeyDoubleString, RecordValueSingleValue<bool>>
+        DALVEVIK_AuditTrailLog<RecordKeyDoubleString, RecordValueSingleValue<bool>>
     {
         #region Public Methods
         /// <summary>
@@ -35,9 +35,9 @@ namespace TelviVel.RecordInfo.Experiment
     /// Variant keyed by heat map name and parameter. It shares the message and operation resources
     /// with ModifyHeatMapValueMode.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyHeatMapValueMode2)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_HeatMap_ModifyValueMode2)]
     internal class ModifyHeatMapValueMode2 :
-        CTG_AuditTrailLog<RecordKeyHeatMapParam, RecordValueSingleValue<bool>>
+        DALVEVIK_AuditTrailLog<RecordKeyHeatMapParam, RecordValueSingleValue<bool>>
     {
         #region Public Methods
         /// <summary>

@@ -6,9 +6,9 @@ namespace TelviVel.RecordInfo.Experiment
     /// <summary>
     /// Sampling sequence change for a carrier. The carrier's type name and name come from the key.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyPlateSamplingSequence)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_Plate_ModifySamplingSequence)]
     internal class ModifyPlateSamplingSequence :
-        CTG_AuditTrailLog<RecordKeySampleCarrier, RecordValueSingleValue<string>>
+        DALVEVIK_AuditTrailLog<RecordKeySampleCarrier, RecordValueSingleValue<string>>
     {
         #region Public Methods
         /// <summary>

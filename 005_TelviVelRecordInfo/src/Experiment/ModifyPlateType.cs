@@ -6,9 +6,9 @@ namespace TelviVel.RecordInfo.Experiment
     /// <summary>
     /// Plate type change for a carrier. The old and new types are strings printed unchanged.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyPlateType)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_Plate_ModifyPlateType)]
     internal class ModifyPlateType :
-        CTG_AuditTrailLog<RecordKeySampleCarrier, RecordValueSingleValue<string>>
+        DALVEVIK_AuditTrailLog<RecordKeySampleCarrier, RecordValueSingleValue<string>>
     {
         #region Public Methods
         /// <summary>

@@ -7,8 +7,8 @@ namespace TelviVel.RecordInfo.Experiment
     /// Entry with no values. Only the key is recorded, and the text comes from the custom sample ID
     /// resources.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifySampleCustomProperty)]
-    internal class ModifySampleCustomProperty : CTG_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_Tube_ModifyCustomProperty)]
+    internal class ModifySampleCustomProperty : DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
     {
         public override string GetOperationString()
         {

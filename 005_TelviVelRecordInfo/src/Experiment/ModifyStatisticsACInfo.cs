@@ -4,9 +4,9 @@ using System;
 
 namespace TelviVel.RecordInfo.Experiment
 {
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyStatisticsACInfo)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_Statistics_ModifyACInfoSettings)]
     internal class ModifyStatisticsACInfo:
-        CTG_AuditTrailLog<RecordKeySingleString, RecordValueStatisticsACInfoSettings>
+        DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueStatisticsACInfoSettings>
     {
         #region Public Methods
         /// <summary>

@@ -3,9 +3,9 @@
 
 namespace TelviVel.RecordInfo.Experiment
 {
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyStatisticsColumns)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_Statistics_ModifyColumnSettings)]
     internal class ModifyStatisticsColumns:
-        CTG_AuditTrailLog<RecordKeySingleString, RecordValueStatisticsColumnSettings>
+        DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueStatisticsColumnSettings>
     {
         #region Public Methods
         /// <summary>

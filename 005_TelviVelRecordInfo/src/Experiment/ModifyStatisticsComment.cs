@@ -3,9 +3,9 @@
 
 namespace TelviVel.RecordInfo.Experiment
 {
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyStatisticsComment)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_Statistics_ModifyComment)]
     internal class ModifyStatisticsComment:
-        CTG_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<string>>
+        DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<string>>
     {
         #region Public Methods
         /// <summary>

@@ -3,9 +3,9 @@
 
 namespace TelviVel.RecordInfo.Experiment
 {
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyStatisticsExpressionSettings)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_Statistics_ModifyExpressionSettings)]
     internal class ModifyStatisticsExpressionSettings :
-        CTG_AuditTrailLog<RecordKeySingleString, RecordValueStatisticsExpressionSettings>
+        DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueStatisticsExpressionSettings>
     {
         #region Public Methods
         /// <summary>

@@ -3,9 +3,9 @@
 
 namespace TelviVel.RecordInfo.Experiment
 {
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyStatisticsHeaderSettings)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_Statistics_ModifyHeaderSettings)]
     internal class ModifyStatisticsHeaderSettings:
-        CTG_AuditTrailLog<RecordKeySingleString, RecordValueStatisticsHeaderSettings>
+        DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueStatisticsHeaderSettings>
     {
         #region Public Methods
         /// <summary>

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 
 namespace TelviVel.RecordInfo.Experiment
 {
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyStatisticsPopulationSettings)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_Statistics_ModifyPopulationSettings)]
     internal class ModifyStatisticsPopulationSettings:
-        CTG_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<List<string>>>
+        DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<List<string>>>
     {
         #region Public Methods
         /// <summary>

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 
 namespace TelviVel.RecordInfo.Experiment
 {
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyTubeChannelList)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_Tube_ModifyChannelList)]
     internal class ModifyTubeChannelList:
-        CTG_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<List<string>>>
+        DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<List<string>>>
     {
         #region Public Methods
         /// <summary>

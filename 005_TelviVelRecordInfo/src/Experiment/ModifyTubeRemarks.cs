@@ -1,6 +1,6 @@
 using CTG_Entities;
-using RecordKey = TelviVel.RecordKeySingleString;
-using RecordValue = TelviVel.RecordValueSingleValue<string>;
+using RecordKey = TelviVel.RecordInfo.RecordKeySingleString;
+using RecordValue = TelviVel.RecordInfo.RecordValueSingleValue<string>;
 
 namespace TelviVel.RecordInfo.Experiment
 {

@@ -8,9 +8,9 @@ namespace TelviVel.RecordInfo.Experiment
     /// Well type change for one well of a carrier. The enum values are converted to localized
     /// names.
     /// </summary>
-    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_ModifyWellType)]
+    [CTG_AuditTrailAttribute(EnumOperateID.Experiment_Plate_ModifyWellType)]
     internal class ModifyWellType :
-        CTG_AuditTrailLog<RecordKeySampleCarrierWell, RecordValueSingleValue<EnumWellType>>
+        DALVEVIK_AuditTrailLog<RecordKeySampleCarrierWell, RecordValueSingleValue<EnumWellType>>
     {
         #region Public Methods
         /// <summary>

@@ -10,7 +10,7 @@ namespace TelviVel.RecordInfo.Experiment
         EnumOperateID.Experiment_MoveCompensation,
         EnumOperateID.Experiment_MoveTemplate)]
     internal class MoveExperiment :
-        CTG_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<string>>
+        DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<string>>
     {
         #region Public Methods
         /// <summary>

@@ -1,5 +1,5 @@
-using RecordKey = TelviVel.RecordKeyGateInfo;
-using RecordValue = TelviVel.RecordValueNullValue;
+using RecordKey = TelviVel.RecordInfo.RecordKeyGateInfo;
+using RecordValue = TelviVel.RecordInfo.RecordValueNullValue;
 
 namespace TelviVel.RecordInfo.Experiment
 {

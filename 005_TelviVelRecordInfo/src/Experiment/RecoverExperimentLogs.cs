@@ -1,5 +1,5 @@
-using RecordKey = TelviVel.RecordKeyNull;
-using RecordValue = TelviVel.RecordValueNullValue;
+using RecordKey = TelviVel.RecordInfo.RecordKeyNull;
+using RecordValue = TelviVel.RecordInfo.RecordValueNullValue;
 
 namespace TelviVel.RecordInfo.Experiment
 {

@@ -1,5 +1,5 @@
-using RecordKey = TelviVel.RecordKeyGateInfo;
-using RecordValue = TelviVel.RecordValueSingleValue<int>;
+using RecordKey = TelviVel.RecordInfo.RecordKeyGateInfo;
+using RecordValue = TelviVel.RecordInfo.RecordValueSingleValue<int>;
 
 namespace TelviVel.RecordInfo.Experiment
 {

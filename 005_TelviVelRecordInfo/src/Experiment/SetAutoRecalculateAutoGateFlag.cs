@@ -1,5 +1,5 @@
-using RecordKey = TelviVel.RecordKeyGateInfo;
-using RecordValue = TelviVel.RecordValueSingleValue<bool>;
+using RecordKey = TelviVel.RecordInfo.RecordKeyGateInfo;
+using RecordValue = TelviVel.RecordInfo.RecordValueSingleValue<bool>;
 
 namespace TelviVel.RecordInfo.Experiment
 {

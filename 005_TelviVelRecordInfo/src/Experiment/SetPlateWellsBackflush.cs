@@ -1,5 +1,5 @@
-using RecordKey = TelviVel.RecordKeySampleCarrierWell;
-using RecordValue = TelviVel.RecordValueWellBackflush;
+using RecordKey = TelviVel.RecordInfo.RecordKeySampleCarrierWell;
+using RecordValue = TelviVel.RecordInfo.RecordValueWellBackflush;
 
 namespace TelviVel.RecordInfo.Experiment
 {

@@ -1,5 +1,5 @@
-using RecordKey = TelviVel.RecordKeyDoubleString;
-using RecordValue = TelviVel.RecordValueSingleValue<string>;
+using RecordKey = TelviVel.RecordInfo.RecordKeyDoubleString;
+using RecordValue = TelviVel.RecordInfo.RecordValueSingleValue<string>;
 
 namespace TelviVel.RecordInfo.Experiment
 {

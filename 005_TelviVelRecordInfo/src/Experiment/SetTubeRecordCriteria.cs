@@ -1,5 +1,5 @@
-using RecordKey = TelviVel.RecordKeySingleString;
-using RecordValue = TelviVel.RecordValueSingleValue<int>;
+using RecordKey = TelviVel.RecordInfo.RecordKeySingleString;
+using RecordValue = TelviVel.RecordInfo.RecordValueSingleValue<int>;
 
 namespace TelviVel.RecordInfo.Experiment
 {

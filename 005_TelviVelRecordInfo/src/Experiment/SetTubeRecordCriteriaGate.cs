@@ -1,5 +1,5 @@
-using RecordKey = TelviVel.RecordKeySingleString;
-using RecordValue = TelviVel.RecordValueSingleValue<string>;
+using RecordKey = TelviVel.RecordInfo.RecordKeySingleString;
+using RecordValue = TelviVel.RecordInfo.RecordValueSingleValue<string>;
 
 namespace TelviVel.RecordInfo.Experiment
 {

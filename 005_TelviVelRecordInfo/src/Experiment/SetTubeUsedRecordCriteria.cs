@@ -1,5 +1,5 @@
-using RecordKey = TelviVel.RecordKeySingleString;
-using RecordValue = TelviVel.RecordValueSingleValue<bool>;
+using RecordKey = TelviVel.RecordInfo.RecordKeySingleString;
+using RecordValue = TelviVel.RecordInfo.RecordValueSingleValue<bool>;
 
 namespace TelviVel.RecordInfo.Experiment
 {

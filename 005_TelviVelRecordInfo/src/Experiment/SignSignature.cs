@@ -1,6 +1,6 @@
 using CTG_Entities;
-using RecordKey = TelviVel.RecordKeyElectronicSignature;
-using RecordValue = TelviVel.RecordValueNullValue;
+using RecordKey = TelviVel.RecordInfo.RecordKeyElectronicSignature;
+using RecordValue = TelviVel.RecordInfo.RecordValueNullValue;
 
 namespace TelviVel.RecordInfo.Experiment
 {

@@ -8,7 +8,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 添加探测器配置记录
     /// </summary>
-    internal class AddDetectorConfiguration : CTG_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
+    internal class AddDetectorConfiguration : DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

@@ -6,7 +6,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 添加滤光片配置记录
     /// </summary>
-    internal class AddFilter : CTG_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
+    internal class AddFilter : DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

@@ -8,7 +8,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 添加荧光素配置记录
     /// </summary>
-    internal class AddFluorescer : CTG_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
+    internal class AddFluorescer : DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

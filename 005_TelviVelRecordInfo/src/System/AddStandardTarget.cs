@@ -8,7 +8,7 @@ namespace TelviVel.RecordInfo.System
     /// Audit record for creating or copying a standard QC target; the key carries the lot and task
     /// item, and no value change is logged.
     /// </summary>
-    internal class AddStandardTarget : CTG_AuditTrailLog<RecordKeyQC, RecordValueNullValue>
+    internal class AddStandardTarget : DALVEVIK_AuditTrailLog<RecordKeyQC, RecordValueNullValue>
     {
         public override string GetDescriptionString()
         {

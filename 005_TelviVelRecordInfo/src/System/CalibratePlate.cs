@@ -5,7 +5,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 标定板记录
     /// </summary>
-    internal class CalibratePlate : CTG_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
+    internal class CalibratePlate : DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

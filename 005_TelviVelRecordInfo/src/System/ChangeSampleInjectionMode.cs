@@ -6,7 +6,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 修改进样模式记录
     /// </summary>
-    internal class ChangeSampleInjectionMode : CTG_AuditTrailLog<RecordKeyNull, RecordValueSingleValue<EnumSamplingMode>>
+    internal class ChangeSampleInjectionMode : DALVEVIK_AuditTrailLog<RecordKeyNull, RecordValueSingleValue<EnumSamplingMode>>
     {
         /// <summary>
         /// 获取操作描述字符串

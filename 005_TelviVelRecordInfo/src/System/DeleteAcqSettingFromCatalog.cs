@@ -5,7 +5,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 删除测试模板记录
     /// </summary>
-    internal class DeleteAcqSettingFromCatalog : CTG_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
+    internal class DeleteAcqSettingFromCatalog : DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

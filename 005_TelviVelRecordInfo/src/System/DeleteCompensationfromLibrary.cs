@@ -6,7 +6,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 从矩阵库中删除补偿记录
     /// </summary>
-    internal class DeleteCompensationfromLibrary : CTG_AuditTrailLog<RecordKeyDoubleString, RecordValueNullValue>
+    internal class DeleteCompensationfromLibrary : DALVEVIK_AuditTrailLog<RecordKeyDoubleString, RecordValueNullValue>
     {
          /// <summary>
         /// 获取操作描述字符串

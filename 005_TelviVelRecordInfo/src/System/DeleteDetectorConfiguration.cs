@@ -6,7 +6,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 删除探测器配置记录
     /// </summary>
-    internal class DeleteDetectorConfiguration : CTG_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
+    internal class DeleteDetectorConfiguration : DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

@@ -6,7 +6,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 删除滤光片记录
     /// </summary>
-    internal class DeleteFilter : CTG_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
+    internal class DeleteFilter : DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

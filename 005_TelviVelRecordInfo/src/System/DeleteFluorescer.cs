@@ -6,7 +6,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 删除荧光素记录
     /// </summary>
-    internal class DeleteFluorescer : CTG_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
+    internal class DeleteFluorescer : DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

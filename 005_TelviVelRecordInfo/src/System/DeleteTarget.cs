@@ -7,7 +7,7 @@ namespace TelviVel.RecordInfo.System
     /// Audit record for deleting either a QC target or a standard target, told apart by the operate
     /// ID.
     /// </summary>
-    internal class DeleteTarget: CTG_AuditTrailLog<RecordKeyQC, RecordValueNullValue>
+    internal class DeleteTarget: DALVEVIK_AuditTrailLog<RecordKeyQC, RecordValueNullValue>
     {
 
         public override string GetDescriptionString()

@@ -6,7 +6,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 设置当前配置记录
     /// </summary>
-    internal class DetectoSetAsCurrent : CTG_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
+    internal class DetectoSetAsCurrent : DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

@@ -8,7 +8,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 编辑探测器配置记录
     /// </summary>
-    internal class EditDetectorConfiguration : CTG_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
+    internal class EditDetectorConfiguration : DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

@@ -5,7 +5,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 事件采集速率记录
     /// </summary>
-    internal class EventRateSetting : CTG_AuditTrailLog<RecordKeyNull, RecordValueNullValue>
+    internal class EventRateSetting : DALVEVIK_AuditTrailLog<RecordKeyNull, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

@@ -5,7 +5,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 流速检查记录
     /// </summary>
-    internal class FlowSpeedCheck : CTG_AuditTrailLog<RecordKeyNull, RecordValueNullValue>
+    internal class FlowSpeedCheck : DALVEVIK_AuditTrailLog<RecordKeyNull, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

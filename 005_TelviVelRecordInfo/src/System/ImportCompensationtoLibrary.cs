@@ -6,7 +6,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 导入补偿到矩阵库记录
     /// </summary>
-    internal class ImportCompensationtoLibrary : CTG_AuditTrailLog<RecordKeyDoubleString, RecordValueNullValue>
+    internal class ImportCompensationtoLibrary : DALVEVIK_AuditTrailLog<RecordKeyDoubleString, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

@@ -6,7 +6,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// Audit record for importing a QC or standard target from a file.
     /// </summary>
-    internal class ImportTarget : CTG_AuditTrailLog<RecordKeyQC, RecordValueNullValue>
+    internal class ImportTarget : DALVEVIK_AuditTrailLog<RecordKeyQC, RecordValueNullValue>
     {
         public override string GetDescriptionString()
         {

@@ -6,7 +6,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 修改通道增益记录
     /// </summary>
-    internal class ModifyChannelGain : CTG_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<int>>
+    internal class ModifyChannelGain : DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueSingleValue<int>>
     {
         /// <summary>
         /// 获取操作描述字符串

@@ -5,7 +5,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 流式细胞仪系统配置记录
     /// </summary>
-    internal class ModifyCytometerConfig : CTG_AuditTrailLog<RecordKeyNull, RecordValueNullValue>
+    internal class ModifyCytometerConfig : DALVEVIK_AuditTrailLog<RecordKeyNull, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

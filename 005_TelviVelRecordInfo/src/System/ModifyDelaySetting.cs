@@ -5,7 +5,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 修改延时配置记录
     /// </summary>
-    internal class ModifyDelaySetting : CTG_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
+    internal class ModifyDelaySetting : DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

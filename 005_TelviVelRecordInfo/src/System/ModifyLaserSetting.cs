@@ -5,7 +5,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 修改激光配置记录
     /// </summary>
-    internal class ModifyLaserSetting : CTG_AuditTrailLog<RecordKeyNull, RecordValueNullValue>
+    internal class ModifyLaserSetting : DALVEVIK_AuditTrailLog<RecordKeyNull, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

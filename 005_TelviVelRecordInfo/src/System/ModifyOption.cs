@@ -5,7 +5,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 修改参数选项
     /// </summary>
-    internal class ModifyOption : CTG_AuditTrailLog<RecordKeyOption, RecordValueNullValue>
+    internal class ModifyOption : DALVEVIK_AuditTrailLog<RecordKeyOption, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

@@ -8,7 +8,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 另存为探测器配置记录
     /// </summary>
-    internal class SaveAsNewDetectorConfiguration : CTG_AuditTrailLog<RecordKeyDoubleString, RecordValueNullValue>
+    internal class SaveAsNewDetectorConfiguration : DALVEVIK_AuditTrailLog<RecordKeyDoubleString, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

@@ -5,7 +5,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 设置流式细胞仪维护记录
     /// </summary>
-    internal class SetMaintenance : CTG_AuditTrailLog<RecordKeySingleInt, RecordValueNullValue>
+    internal class SetMaintenance : DALVEVIK_AuditTrailLog<RecordKeySingleInt, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

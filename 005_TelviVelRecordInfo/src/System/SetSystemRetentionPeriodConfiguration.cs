@@ -5,7 +5,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 设置数据保存参数记录
     /// </summary>
-    internal class SetSystemRetentionPeriodConfiguration : CTG_AuditTrailLog<RecordKeySingleString, RecordValueDoubleValue<int, bool>>
+    internal class SetSystemRetentionPeriodConfiguration : DALVEVIK_AuditTrailLog<RecordKeySingleString, RecordValueDoubleValue<int, bool>>
     {
         /// <summary>
         /// 获取操作描述字符串

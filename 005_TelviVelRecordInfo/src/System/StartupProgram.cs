@@ -5,7 +5,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 启动动程序记录
     /// </summary>
-    internal class StartupProgram : CTG_AuditTrailLog<RecordKeyNull, RecordValueNullValue>
+    internal class StartupProgram : DALVEVIK_AuditTrailLog<RecordKeyNull, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

@@ -5,7 +5,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 系统备份记录
     /// </summary>
-    internal class SystemBackup : CTG_AuditTrailLog<RecordKeyDBOperation, RecordValueNullValue>
+    internal class SystemBackup : DALVEVIK_AuditTrailLog<RecordKeyDBOperation, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

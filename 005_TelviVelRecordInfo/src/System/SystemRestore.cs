@@ -5,7 +5,7 @@ namespace TelviVel.RecordInfo.System
     /// <summary>
     /// 系统备份恢复记录
     /// </summary>
-    internal class SystemRestore : CTG_AuditTrailLog<RecordKeyDBOperation, RecordValueNullValue>
+    internal class SystemRestore : DALVEVIK_AuditTrailLog<RecordKeyDBOperation, RecordValueNullValue>
     {
         /// <summary>
         /// 获取操作描述字符串

@@ -10,7 +10,7 @@ namespace TelviVel
         /// </summary>
         public static ICommand_RecoverExperimentAuditRecord CreateRecoverExperimentAuditRecord()
         {
-            return new DALVEVIK_Command_RecoverExperimentAuditRecord();
+            return new CTG_Command_RecoverExperimentAuditRecord();
         }
     }
 }

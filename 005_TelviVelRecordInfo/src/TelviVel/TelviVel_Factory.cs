@@ -185,7 +185,7 @@ namespace TelviVel
         /// <param name="operateID">Operation ID</param>
         /// <param name="operateType">Operation Type</param>
         /// <returns>Audittrail Log</returns>
-        static private IAuditTrailLog Build<T>(EnumOperateID operateID, EnumOperateType operateType) where T : CTG_AuditTrailLogBase, new()
+        static private IAuditTrailLog Build<T>(EnumOperateID operateID, EnumOperateType operateType) where T : DALVEVIK_AuditTrailLogBase, new()
         {
             // A new instance is created on every call, so callers never share log objects or their
             // record keys.
@@ -512,15 +512,15 @@ namespace TelviVel
             // initialized does not change which handler is used.
             if (AppUtility.ApplicationMode == EnumApplicationMode.Secure21CFR)
             {
-                m_auditTrailManage = new CTG_AuditTrailManage_21CFR();
+                m_auditTrailManage = new DALVEVIK_AuditTrailManage_21CFR();
             }
             else if (AppUtility.ApplicationMode == EnumApplicationMode.Secure21CFRNetwork)
             {
-                m_auditTrailManage = new CTG_AuditTrailManage_UserManagement();
+                m_auditTrailManage = new DALVEVIK_AuditTrailManage_UserManagement();
             }
             else if (AppUtility.ApplicationMode == EnumApplicationMode.Default)
             {
-                m_auditTrailManage = new CTG_AuditTrailManage_Default();
+                m_auditTrailManage = new DALVEVIK_AuditTrailManage_Default();
             }
             else
             {
