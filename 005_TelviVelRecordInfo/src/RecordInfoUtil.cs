@@ -262,7 +262,7 @@ namespace TelviVel.RecordInfo
             // the result empty.
             switch ((EnumTriggerLogic)logic)
             {
-                case EnumTriggerLogic.Disable:
+                case EnumTriggerLogic.None:
                     {
                         // Disable shows only the primary channel. The two trailing placeholders
                         // are filled with empty strings.

@@ -41,20 +41,20 @@ namespace TelviVel.RecordInfo
         public static bool IsEquals(RecordValueHeatMapParameter parameterLeft, RecordValueHeatMapParameter parameterRight)
         {
             // Expression and label are compared ordinally and case-sensitively.
-            if (!string.Equals(parameterLeft.Expression, parameterRight.Expression, System.StringComparison.Ordinal))
+            if (!string.Equals(parameterLeft.Expression, parameterRight.Expression, global::System.StringComparison.Ordinal))
                 return false;
 
-            if (!string.Equals(parameterLeft.Label, parameterRight.Label, System.StringComparison.Ordinal))
+            if (!string.Equals(parameterLeft.Label, parameterRight.Label, global::System.StringComparison.Ordinal))
                 return false;
 
             if (parameterLeft.UseCustomRange != parameterRight.UseCustomRange)
                 return false;
 
             // The min and max values are compared exactly, even when UseCustomRange is false.
-            if (System.Math.Abs(parameterLeft.MinValue - parameterRight.MinValue) > 0d)
+            if (global::System.Math.Abs(parameterLeft.MinValue - parameterRight.MinValue) > 0d)
                 return false;
 
-            if (System.Math.Abs(parameterLeft.MaxValue - parameterRight.MaxValue) > 0d)
+            if (global::System.Math.Abs(parameterLeft.MaxValue - parameterRight.MaxValue) > 0d)
                 return false;
 
             return true;

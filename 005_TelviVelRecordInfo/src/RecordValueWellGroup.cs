@@ -28,7 +28,7 @@ namespace TelviVel.RecordInfo
         {
             // Names are compared ordinally, so the comparison is case-sensitive and
             // culture-independent.
-            if (!string.Equals(groupLeft.GroupName, groupRight.GroupName, System.StringComparison.Ordinal))
+            if (!string.Equals(groupLeft.GroupName, groupRight.GroupName, global::System.StringComparison.Ordinal))
                 return false;
 
             // Color.Equals also compares how the color was created (named or ARGB), not only the

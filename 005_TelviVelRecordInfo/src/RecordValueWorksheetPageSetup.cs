@@ -47,7 +47,7 @@ namespace TelviVel.RecordInfo
             {
                 return false;
             }
-            if (!string.Equals(value1.PageSize,value2.PageSize, System.StringComparison.Ordinal))
+            if (!string.Equals(value1.PageSize,value2.PageSize, global::System.StringComparison.Ordinal))
             {
                 return false;
             }

@@ -2,7 +2,6 @@ using log4net;
 using log4net.Config;
 using TelviVel.RecordInfo;
 using CTG_Entities;
-using CTG_Entities.Sample;
 
 namespace TelviVel.RecordInfo.Experiment
 {

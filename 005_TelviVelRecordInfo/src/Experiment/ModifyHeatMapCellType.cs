@@ -32,7 +32,7 @@ namespace TelviVel.RecordInfo.Experiment
     }
 
     /// <summary>
-    /// Same entry, but the type is stored as an int from EnumHeatMapUnitType_PELLAVAN and turned into
+    /// Same entry, but the type is stored as an int from EnumHeatMapCellType and turned into
     /// localized text before formatting.
     /// </summary>
     [CTG_AuditTrailAttribute(EnumOperateID.Experiment_HeatMap_ModifyCellType2)]
@@ -62,19 +62,19 @@ namespace TelviVel.RecordInfo.Experiment
         #region Private Methods
         /// <summary>
         /// Maps an int cell type to its localized name, so stored ints must match the
-        /// EnumHeatMapUnitType_PELLAVAN values.
+        /// EnumHeatMapCellType values.
         /// </summary>
         private string GetHeatmapUnitTypeString(int cellType)
         {
             switch (cellType)
             {
-                case (int)EnumHeatMapUnitType_PELLAVAN.Included:
+                case (int)EnumHeatMapCellType.Included:
                     return Properties.Resources.STRING_HEATMAPUNITTYPE_INCLUDED;
 
-                case (int)EnumHeatMapUnitType_PELLAVAN.Excluded:
+                case (int)EnumHeatMapCellType.Excluded:
                     return Properties.Resources.STRING_HEATMAPUNITTYPE_EXCLUDED;
 
-                case (int)EnumHeatMapUnitType_PELLAVAN.Empty:
+                case (int)EnumHeatMapCellType.Empty:
                     return Properties.Resources.STRING_HEATMAPUNITTYPE_EMPTY;
             }
 

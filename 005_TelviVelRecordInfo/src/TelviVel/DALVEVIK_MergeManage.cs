@@ -247,7 +247,7 @@ namespace TelviVel
         /// 添日志对象
         /// </summary>
         /// <param name="log"></param>
-        public void AddAuditTrailLog(ZennoLin.Repositories.ExperimentAuditTrail.IAuditTrailLog log)
+        public void AddAuditTrailLog(IAuditTrailLog log)
         {
             DALVEVIK_AuditTrailLogBase logitem = log as DALVEVIK_AuditTrailLogBase;
             // Each log starts in the invalid list and is indexed into both lookup tables at once.
@@ -262,9 +262,9 @@ namespace TelviVel
         /// 添日志对象
         /// </summary>
         /// <param name="log"></param>
-        public void AddAuditTrailLog(List<ZennoLin.Repositories.ExperimentAuditTrail.IAuditTrailLog> logList)
+        public void AddAuditTrailLog(List<IAuditTrailLog> logList)
         {
-            foreach (ZennoLin.Repositories.ExperimentAuditTrail.IAuditTrailLog item in logList)
+            foreach (IAuditTrailLog item in logList)
             {
                 AddAuditTrailLog(item);
             }
@@ -274,7 +274,7 @@ namespace TelviVel
         /// 合并审计综合对象列表
         /// </summary>
         /// <returns></returns>
-        public List<ZennoLin.Repositories.ExperimentAuditTrail.IAuditTrailLog> Merge()
+        public List<IAuditTrailLog> Merge()
         {
             // The order matters. Valid logs must be moved before merging, although the lookup
             // tables also hold invalid logs, so merging can flag invalid logs too.
@@ -284,7 +284,7 @@ namespace TelviVel
 
             MergeMultiOperate();
 
-            List<ZennoLin.Repositories.ExperimentAuditTrail.IAuditTrailLog> outList = new List<ZennoLin.Repositories.ExperimentAuditTrail.IAuditTrailLog>();
+            List<IAuditTrailLog> outList = new List<IAuditTrailLog>();
 
             // Logs marked IsDelete by either merge step are filtered out here. The logs themselves
             // keep the flag.

@@ -6,6 +6,11 @@ namespace TelviVel
     public enum EnumHistogramGraphMode
     {
         /// <summary>
+        /// 未设置
+        /// </summary>
+        Null = -1,
+
+        /// <summary>
         /// 边界显示
         /// </summary>
         Border,

@@ -510,11 +510,11 @@ namespace TelviVel
 
             // The mode is read only once, here. A mode change after this class has been
             // initialized does not change which handler is used.
-            if (AppUtility.ApplicationMode == EnumApplicationMode.Secure21CFR)
+            if (AppUtility.ApplicationMode == EnumApplicationMode.CFR)
             {
                 m_auditTrailManage = new DALVEVIK_AuditTrailManage_21CFR();
             }
-            else if (AppUtility.ApplicationMode == EnumApplicationMode.Secure21CFRNetwork)
+            else if (AppUtility.ApplicationMode == EnumApplicationMode.ExperimentManagement)
             {
                 m_auditTrailManage = new DALVEVIK_AuditTrailManage_UserManagement();
             }
