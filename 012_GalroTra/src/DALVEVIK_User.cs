@@ -185,8 +185,8 @@ namespace GalroTra
             Context.SaveChanges();
             
             #region Record the user operation in database.
-            UserManagementAuditLogger.AddModifyUserFieldAuditLog(TelviVel.EnumOperateID.UserManagerModifyTheUserName, user, oldUserName, userModify.GetName());
-            UserManagementAuditLogger.AddModifyUserFieldAuditLog(TelviVel.EnumOperateID.UserManagerModifyTheUserDisplayName, user, oldDisplayName, userModify.GetDisplayName());
+            UserManagementAuditLogger.AddModifyUserFieldAuditLog(TelviVel.EnumOperateID.UserManagement_ModifyUsername, user, oldUserName, userModify.GetName());
+            UserManagementAuditLogger.AddModifyUserFieldAuditLog(TelviVel.EnumOperateID.UserManagement_ModifyUserFullName, user, oldDisplayName, userModify.GetDisplayName());
             UserManagementAuditLogger.AddModifyUserRoleAuditLog(user, oldRoles, userModify.Roles);
             UserManagementAuditLogger.AddModifyUserUsabilityAuditLog(user, oldEnabled, userModify.Enabled);
             #endregion

@@ -24,7 +24,7 @@ namespace GalroTra
         {
             // The role names and enabled flag are read at call time. Call this after the user's
             // roles and Enabled are final, or the entry records a stale state.
-            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.CreateUser);
+            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_CreateUser);
             // The CreateUser operation must give a CreateUserRecordKey. If it does not, the next
             // line throws a NullReferenceException.
             CreateUserRecordKey recordKey = logInfo.RecordKey as CreateUserRecordKey;
@@ -46,7 +46,7 @@ namespace GalroTra
         /// <param name="user">要刪除的使用者</param>
         public static void AddDeleteUserAuditLog(User user)
         {
-            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.DeleteUser);
+            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_DeleteUser);
             UserIdentificationRecordkey recordKey = logInfo.RecordKey as UserIdentificationRecordkey;
             recordKey.Username = user.GetName();
             TelviVel_Factory.AuditTrailManage.AddAuditTrailLog(logInfo);
@@ -109,7 +109,7 @@ namespace GalroTra
                 return false;
             }
 
-            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.ModifyRoleOfUser);
+            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_ModifyUserRole);
             (logInfo.RecordKey as UserIdentificationRecordkey).Username = user.GetName();
             // These casts are not checked, so ModifyRoleOfUser must give List<string> values, or
             // this line throws a NullReferenceException.
@@ -146,7 +146,7 @@ namespace GalroTra
                 return false;
             }
 
-            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.ModifyUsabilityOfUser);
+            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_ModifyUserUsability);
             (logInfo.RecordKey as UserIdentificationRecordkey).Username = user.GetName();
             (logInfo.OldValue as RecordValueSingleValue<bool>).Value = oldEnabledValue;
             (logInfo.NewValue as RecordValueSingleValue<bool>).Value = newEnabledValue;
@@ -161,7 +161,7 @@ namespace GalroTra
         /// <param name="user">要鎖定的使用者</param>
         public static void AddLockUserAuditLog(User user)
         {
-            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.LockUser);
+            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_LockUser);
             (logInfo.RecordKey as UserIdentificationRecordkey).Username = user.GetName();
             TelviVel_Factory.AuditTrailManage.AddAuditTrailLog(logInfo);
         }
@@ -172,7 +172,7 @@ namespace GalroTra
         /// <param name="user">要解除鎖定的使用者</param>
         public static void AddUnlockUserAuditLog(User user)
         {
-            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UnlockUser);
+            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_UnlockUser);
             (logInfo.RecordKey as UserIdentificationRecordkey).Username = user.GetName();
             TelviVel_Factory.AuditTrailManage.AddAuditTrailLog(logInfo);
         }
@@ -183,7 +183,7 @@ namespace GalroTra
         public static void AddChangePasswordAuditLog()
         {
             // No record key is filled in, so the entry does not name a user.
-            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.ChangePassword);
+            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_ChangePassword);
             TelviVel_Factory.AuditTrailManage.AddAuditTrailLog(logInfo);
         }
 
@@ -193,7 +193,7 @@ namespace GalroTra
         /// <param name="user">要重設密碼的使用者</param>
         public static void AddResetPasswordAuditLog(User user)
         {
-            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.ResetPassword);
+            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_ResetPassword);
             (logInfo.RecordKey as UserIdentificationRecordkey).Username = user.GetName();
             TelviVel_Factory.AuditTrailManage.AddAuditTrailLog(logInfo);
         }
@@ -209,11 +209,11 @@ namespace GalroTra
             // key.
             if (UserSession.IsAPIMode)
             {
-                logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.ApiLogin);
+                logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_LoginSucceeded_APIMode);
             }
             else
             {
-                logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.LoginSucceeded);
+                logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_LoginSucceeded);
             }
             TelviVel_Factory.AuditTrailManage.AddAuditTrailLog(logInfo);
         }
@@ -229,11 +229,11 @@ namespace GalroTra
             // recorded even though the login failed.
             if (UserSession.IsAPIMode)
             {
-                logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.ApiFailLogin);
+                logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_LoginFailed_APIMode);
             }
             else
             {
-                logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.LoginFailed);
+                logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_LoginFailed);
             }
             (logInfo.RecordKey as UserIdentificationRecordkey).Username = user.GetName();
             TelviVel_Factory.AuditTrailManage.AddAuditTrailLog(logInfo);
@@ -248,11 +248,11 @@ namespace GalroTra
             // Same API/interactive split as the login entries, with no user key set.
             if (UserSession.IsAPIMode)
             {
-                logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.ApiLogout);
+                logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_Logout_APIMode);
             }
             else
             {
-                logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.Logout);
+                logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_Logout);
             }
             TelviVel_Factory.AuditTrailManage.AddAuditTrailLog(logInfo);
         }
@@ -263,7 +263,7 @@ namespace GalroTra
         /// <param name="newRole">新的角色</param>
         public static void AddCreateRoleAuditLog(Role newRole)
         {
-            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.CreateRole);
+            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_CreateRole);
             // The CreateRole operation must give a CreateRoleRecordKey for this cast to be
             // non-null.
             CreateRoleRecordKey recordKey = logInfo.RecordKey as CreateRoleRecordKey;
@@ -286,7 +286,7 @@ namespace GalroTra
         /// <param name="role">要刪除的角色</param>
         public static void AddDeleteRoleAuditLog(Role role)
         {
-            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.DeleteRole);
+            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_DeleteRole);
             (logInfo.RecordKey as RoleIdentificationRecordkey).RoleName = role.Name;
             TelviVel_Factory.AuditTrailManage.AddAuditTrailLog(logInfo);
         }
@@ -307,7 +307,7 @@ namespace GalroTra
                 return false;
             }
 
-            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.ModifyRoleName);
+            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_ModifyRoleName);
             (logInfo.OldValue as RecordValueSingleValue<string>).Value = oldRoleName;
             (logInfo.NewValue as RecordValueSingleValue<string>).Value = newRoleName;
             TelviVel_Factory.AuditTrailManage.AddAuditTrailLog(logInfo);
@@ -331,7 +331,7 @@ namespace GalroTra
                 return false;
             }
 
-            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.ModifyRoleDescription);
+            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_ModifyRoleDescription);
             (logInfo.RecordKey as RoleIdentificationRecordkey).RoleName = role.Name;
             (logInfo.OldValue as RecordValueSingleValue<string>).Value = oldDescription;
             (logInfo.NewValue as RecordValueSingleValue<string>).Value = newDescription;
@@ -359,7 +359,7 @@ namespace GalroTra
                 return false;
             }
 
-            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.ModifyRolePermission);
+            IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_ModifyRolePermission);
             ModifyRolePermissionRecordKey recordKey = logInfo.RecordKey as ModifyRolePermissionRecordKey;
             recordKey.RoleName = role.Name;
 

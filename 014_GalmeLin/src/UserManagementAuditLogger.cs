@@ -14,22 +14,22 @@ namespace GalmeLin
         /// </summary>
         public static void AddModifyAccountPoliciesSettingAuditLogs(UserManagementSystemSetting oldSetting, UserManagementSystemSetting newSetting)
         {
-            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.ModifyAccountPoliciesSetting_1, oldSetting.MimaUseComplexityRequirements, newSetting.MimaUseComplexityRequirements);
-            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.ModifyAccountPoliciesSetting_2, oldSetting.MimaUseKeepHistory, newSetting.MimaUseKeepHistory);
-            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.ModifyAccountPoliciesSetting_3, oldSetting.MimaKeepHistoryCount, newSetting.MimaKeepHistoryCount);
-            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.ModifyAccountPoliciesSetting_4, oldSetting.MimaUseLeastLength, newSetting.MimaUseLeastLength);
-            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.ModifyAccountPoliciesSetting_5, oldSetting.MimaLeastLength, newSetting.MimaLeastLength);
-            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.ModifyAccountPoliciesSetting_6, oldSetting.MimaUseMiniAge, newSetting.MimaUseMiniAge);
-            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.ModifyAccountPoliciesSetting_7, oldSetting.MimaMiniAge, newSetting.MimaMiniAge);
-            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.ModifyAccountPoliciesSetting_8, oldSetting.MimaExpireEnabled, newSetting.MimaExpireEnabled);
-            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.ModifyAccountPoliciesSetting_13, oldSetting.MimaExpireAging, newSetting.MimaExpireAging);
-            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.ModifyAccountPoliciesSetting_9, oldSetting.MimaExpireAgingWarning, newSetting.MimaExpireAgingWarning);
-            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.ModifyAccountPoliciesSetting_10, oldSetting.AccountLockEnabled, newSetting.AccountLockEnabled);
-            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.ModifyAccountPoliciesSetting_11, oldSetting.AccountLockLockConditionFailedTimes, newSetting.AccountLockLockConditionFailedTimes);
-            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.ModifyAccountPoliciesSetting_16, oldSetting.UseAccountLockUnlockTime, newSetting.UseAccountLockUnlockTime);
-            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.ModifyAccountPoliciesSetting_12, oldSetting.AccountLockUnlockTime, newSetting.AccountLockUnlockTime);
-            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.ModifyAccountPoliciesSetting_17, oldSetting.UseAppLock, newSetting.UseAppLock);
-            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.ModifyAccountPoliciesSetting_18, oldSetting.AppInactivityTime, newSetting.AppInactivityTime);
+            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.UserManagement_PasswordPolicy_EnforceComplexity, oldSetting.MimaUseComplexityRequirements, newSetting.MimaUseComplexityRequirements);
+            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.UserManagement_PasswordPolicy_EnforceHistory, oldSetting.MimaUseKeepHistory, newSetting.MimaUseKeepHistory);
+            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.UserManagement_PasswordPolicy_HistoryCount, oldSetting.MimaKeepHistoryCount, newSetting.MimaKeepHistoryCount);
+            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.UserManagement_PasswordPolicy_EnforceLeastLength, oldSetting.MimaUseLeastLength, newSetting.MimaUseLeastLength);
+            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.UserManagement_PasswordPolicy_LeastLength, oldSetting.MimaLeastLength, newSetting.MimaLeastLength);
+            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.UserManagement_PasswordPolicy_EnforceMinAge, oldSetting.MimaUseMiniAge, newSetting.MimaUseMiniAge);
+            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.UserManagement_PasswordPolicy_MinAge, oldSetting.MimaMiniAge, newSetting.MimaMiniAge);
+            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.UserManagement_ModifyEnforcePasswordExpiration, oldSetting.MimaExpireEnabled, newSetting.MimaExpireEnabled);
+            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.UserManagement_ModifyPasswordExpireDays, oldSetting.MimaExpireAging, newSetting.MimaExpireAging);
+            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.UserManagement_ModifyPasswordExpireReminderDays, oldSetting.MimaExpireAgingWarning, newSetting.MimaExpireAgingWarning);
+            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.UserManagement_ModifyEnforceAccountLockout, oldSetting.AccountLockEnabled, newSetting.AccountLockEnabled);
+            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.UserManagement_ModifyInvalidLoginAttempts, oldSetting.AccountLockLockConditionFailedTimes, newSetting.AccountLockLockConditionFailedTimes);
+            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.UserManagement_AccountLockoutPolicy_EncorceAutoUnlock, oldSetting.UseAccountLockUnlockTime, newSetting.UseAccountLockUnlockTime);
+            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.UserManagement_ModifyAccountLockoutTime, oldSetting.AccountLockUnlockTime, newSetting.AccountLockUnlockTime);
+            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.UserManagement_AppLockPolicy_EncorceAppLock, oldSetting.UseAppLock, newSetting.UseAppLock);
+            AddModifyAccountPoliciesSettingAuditLogInternal(TelviVel.EnumOperateID.UserManagement_AppLockPolicy_InactivityTime, oldSetting.AppInactivityTime, newSetting.AppInactivityTime);
         }
 
         /// <summary>

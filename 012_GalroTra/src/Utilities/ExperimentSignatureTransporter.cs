@@ -51,7 +51,7 @@ namespace GalroTra.Utilities
                 if (searchResult.Records.Count <= 0)
                     continue;
 
-                if (searchResult.Records[0].OperationId == (long)EnumOperateID.CANCELElectronicSignature)
+                if (searchResult.Records[0].OperationId == (long)EnumOperateID.Experiment_ElectronicSignature_Unsign)
                     continue;
 
                 RecordKeyElectronicSignature signSignatureRecordKey = TelviVel_Factory.InterpretAuditRecordToSignSignature(searchResult.Records[0])
