@@ -57,8 +57,11 @@ namespace CommonDefinition
             }
 
             byte[] ByteIn = Encoding.Default.GetBytes(targetString);
+            byte[] ByteOut = _encryptor.TransformFinalBlock(ByteIn, 0, ByteIn.Length);
+            // A transform that cannot be reused after its final block (Mono's) is made anew.
+            if (!_encryptor.CanReuseTransform) { _encryptor.Dispose(); _encryptor = _aes.CreateEncryptor(_aes.Key, _aes.IV); }
 
-            return Convert.ToBase64String(_encryptor.TransformFinalBlock(ByteIn, 0, ByteIn.Length));
+            return Convert.ToBase64String(ByteOut);
         }
 
         private static string EncryptStringImpl(string targetString, AesCryptoServiceProvider aes)
@@ -107,6 +110,7 @@ namespace CommonDefinition
             byte[] ByteIn = Convert.FromBase64String(encryptedString);
 
             byte[] ByteOut = _decryptor.TransformFinalBlock(ByteIn, 0, ByteIn.Length);
+            if (!_decryptor.CanReuseTransform) { _decryptor.Dispose(); _decryptor = _aes.CreateDecryptor(_aes.Key, _aes.IV); }
 
             return Encoding.Default.GetString(ByteOut);
         }
