@@ -15,6 +15,8 @@ namespace Tests
     {
         public DatabaseFixture()
         {
+            // CFR mode: the repositories store every audit trail (experiment, system, user management).
+            CTG_Entities.Utilities.AppUtility.ApplicationMode = CTG_Entities.EnumApplicationMode.CFR;
             Environment.SetEnvironmentVariable("ZENNOLIN_COMMON_APPDATA", Path.Combine(Path.GetTempPath(), "ZennoLinTests" + Guid.NewGuid().ToString("N")));
             DatabaseUtils.CreateDatabaseConfigFile();
             ZennoLin_Factory.AppDbContext.Database.Initialize(false);

@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+using System.Linq;
+using CTG_Entities;
+using TelviVel;
+using TelviVel.RecordInfo;
+using TelviVel.RecordInfo.UserMgt;
+using Xunit;
+using ZennoLin.Repositories;
+using ZennoLin.Repositories.AuditTrailReports;
+
+namespace Tests
+{
+    /// <summary>
+    /// Audit-trail entries made by TelviVel_Factory, stored by its manager through 007 and read back
+    /// through the audit trail report repository.
+    /// </summary>
+    [Collection("Database")]
+    public class TelviVelTests
+    {
+        private static IAuditTrailLog Log<T>(EnumOperateID id, T oldValue, T newValue)
+        {
+            UserSession.CurrentLoginUser = new User { UserId = 0 };
+            var log = TelviVel_Factory.CreateAuditTrailLog(id);
+            ((RecordValueSingleValue<T>)log.OldValue).Value = oldValue;
+            ((RecordValueSingleValue<T>)log.NewValue).Value = newValue;
+            return log;
+        }
+
+        private static AuditRecord Stored(System.Collections.Generic.List<AuditRecord> records, EnumOperateID id)
+        {
+            return records.Single(r => r.OperationId == (int)id);
+        }
+
+        [Fact]
+        public void SystemEntryIsStoredAndReadBack()
+        {
+            var log = Log(EnumOperateID.System_ModifyChannelGain, 100, 250);
+            ((RecordKeySingleString)log.RecordKey).Key = "FL1";
+            TelviVel_Factory.AuditTrailManage.AddAuditTrailLog(log);
+            TelviVel_Factory.AuditTrailManage.OnViewExperimentOperateLogImmediately();
+
+            using (var reports = RepositoryFactory.CreateAuditTrailReportRepository())
+            {
+                var records = reports.SearchSystemTrailReportAsync(new SystemAuditReportSearchCriteria(DateTime.UtcNow.AddHours(-1), DateTime.UtcNow.AddHours(1))).Result.Records;
+                var record = Stored(records, EnumOperateID.System_ModifyChannelGain);
+                Assert.Equal("Admin", record.UserName);
+                Assert.Contains("\"FL1\"", record.CommonData);
+                Assert.Contains("100", record.OldValue);
+                Assert.Contains("250", record.NewValue);
+                Assert.Equal("Change FL1 gain from 100 to 250", TelviVel_Factory.InterpretAuditRecord(record).RecordDescription);
+            }
+        }
+
+        [Fact]
+        public void UserManagementEntryIsStoredAndReadBack()
+        {
+            var log = Log(EnumOperateID.UserManagement_ModifyUserFullName, "Old Name", "New Name");
+            ((UserIdentificationRecordkey)log.RecordKey).Username = "operator1";
+            TelviVel_Factory.AuditTrailManage.AddAuditTrailLog(log);
+            TelviVel_Factory.AuditTrailManage.OnViewExperimentOperateLogImmediately();
+
+            using (var reports = RepositoryFactory.CreateAuditTrailReportRepository())
+            {
+                var records = reports.SearchUserManagementTrailReportAsync(new UserManagementAuditReportSearchCriteria(DateTime.UtcNow.AddHours(-1), DateTime.UtcNow.AddHours(1))).Result.Records;
+                var record = Stored(records, EnumOperateID.UserManagement_ModifyUserFullName);
+                Assert.Contains("operator1", record.CommonData);
+                Assert.Contains("Old Name", record.OldValue);
+                Assert.Contains("New Name", record.NewValue);
+            }
+        }
+
+        [Fact]
+        public void ExperimentEntryIsStoredAndReadBack()
+        {
+            var guid = Guid.NewGuid();
+            var file = Path.Combine(Path.GetTempPath(), guid + ".xit");
+            File.WriteAllText(file, "experiment");
+            long pathId;
+            using (var paths = RepositoryFactory.CreateExperimentConcretePathRepository())
+                pathId = paths.AddNewPath(Path.GetTempPath(), "tests").Id;
+            var manage = TelviVel_Factory.AuditTrailManage;
+            manage.OnNewExperiment(guid, "Exp1", file, null, pathId, null);
+
+            var log = Log(EnumOperateID.Experiment_Tube_ModifyName, "Tube1", "Tube2");
+            ((RecordKeySingleString)log.RecordKey).Key = "Tube1";
+            manage.AddAuditTrailLog(log);
+            manage.OnSaveExperiment();
+            // Closed without keeping unsaved entries: a change after the save is dropped.
+            manage.AddAuditTrailLog(Log(EnumOperateID.Experiment_Tube_ModifyName, "Tube2", "Tube3"));
+            manage.OnCloseExperiment(false);
+            File.Delete(file);
+
+            using (var reports = RepositoryFactory.CreateAuditTrailReportRepository())
+            {
+                var record = Stored(reports.SearchExperimentTrailReport(new ExperimentAuditReportSearchCriteria(guid)).Records, EnumOperateID.Experiment_Tube_ModifyName);
+                Assert.Contains("Tube1", record.OldValue);
+                Assert.Contains("Tube2", record.NewValue);
+            }
+        }
+    }
+}
