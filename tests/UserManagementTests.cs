@@ -4,7 +4,6 @@ using System.Linq;
 using CTG_Entities;
 using CTG_Entities.Constants;
 using CTG_Entities.Extensions;
-using CTG_Entities.Utilities;
 using GalmeLin;
 using GalroTra;
 using GalroTra.Utilities;
@@ -19,11 +18,6 @@ namespace Tests
         private readonly IUser _users = GalroTra_Factory.NewUserComponent();
         private readonly ISession _session = GalroTra_Factory.NewSessionComponent();
         private readonly IUserManagementSystemSetting _policy = GalmeLin_Factory.NewUserManagementSystemSettingComponent();
-
-        static UserManagementTests()
-        {
-            AppUtility.ApplicationMode = EnumApplicationMode.CFR;
-        }
 
         public UserManagementTests()
         {
