@@ -67,6 +67,7 @@ namespace Tests
                 Assert.Contains("operator1", record.CommonData);
                 Assert.Contains("Old Name", record.OldValue);
                 Assert.Contains("New Name", record.NewValue);
+                Assert.Equal("Modify user full name: operator1 from Old Name to New Name", TelviVel_Factory.InterpretAuditRecord(record).RecordDescription);
             }
         }
 
