@@ -11,6 +11,7 @@ namespace Example
             Run("003 CommonDefinition", CommonDefinitionExample.Run);
             Run("001 DORLAFENCommand", CommandExample.Run);
             Run("006/010 cytometer configuration, 015 math", CytometerExample.Run);
+            Run("018 InstallerActions", InstallerActionsExample.Run);
             return 0;
         }
 
