@@ -14,6 +14,7 @@ namespace Example
             Run("007 database", DatabaseExample.Run);
             Run("005 audit trail through 007", AuditTrailExample.Run);
             Run("012/013/014 user management", UserManagementExample.Run);
+            Run("018 InstallerActions", InstallerActionsExample.Run);
             return 0;
         }
 
