@@ -13,15 +13,12 @@ using ZennoLin.Utils;
 namespace Example
 {
     // 005 with 007: records a system and a user-management entry through TelviVel_Factory into a
-    // database made in a temporary folder, then reads them back with the audit trail report.
+    // database that the 007 example made in a temporary folder, then reads them back with the audit trail report.
     internal static class AuditTrailExample
     {
         public static void Run()
         {
             AppUtility.ApplicationMode = EnumApplicationMode.CFR;
-            Environment.SetEnvironmentVariable("ZENNOLIN_COMMON_APPDATA", Path.Combine(Path.GetTempPath(), "AuditTrailExample" + Guid.NewGuid().ToString("N")));
-            DatabaseUtils.CreateDatabaseConfigFile();
-            ZennoLin_Factory.AppDbContext.Database.Initialize(false);
             UserSession.CurrentLoginUser = new User { UserId = 0 };
 
             var gain = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.System_ModifyChannelGain);
@@ -40,7 +37,7 @@ namespace Example
             using (var reports = RepositoryFactory.CreateAuditTrailReportRepository())
             {
                 DateTime from = DateTime.UtcNow.AddHours(-1), to = DateTime.UtcNow.AddHours(1);
-                foreach (var record in reports.SearchSystemTrailReportAsync(new SystemAuditReportSearchCriteria(from, to)).Result.Records)
+                foreach (var record in reports.SearchSystemTrailReportAsync(new SystemAuditReportSearchCriteria(from, to) { OperationId = (int)EnumOperateID.System_ModifyChannelGain }).Result.Records)
                     Print("system", record);
                 foreach (var record in reports.SearchUserManagementTrailReportAsync(new UserManagementAuditReportSearchCriteria(from, to)).Result.Records)
                     Print("user management", record);

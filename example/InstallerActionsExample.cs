@@ -16,9 +16,7 @@ namespace Example
         {
             string root = Path.Combine(Path.GetTempPath(), "InstallerActionsExample" + Guid.NewGuid().ToString("N"));
             string appData = Environment.GetEnvironmentVariable("ZENNOLIN_COMMON_APPDATA");
-            Environment.SetEnvironmentVariable("ZENNOLIN_COMMON_APPDATA", Path.Combine(root, "existing"));
-            DatabaseUtils.CreateDatabaseConfigFile();
-            ZennoLin_Factory.AppDbContext.Database.Initialize(false);
+            Directory.CreateDirectory(root);
 
             Console.WriteLine("-- database exists");
             Show("install", CustomActions.CheckDatabaseIntegrity, new Session(), "DATABASE_VALIDATION_RESULT", "NEEDS_REPLACE_ADMIN");

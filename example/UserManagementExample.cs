@@ -17,14 +17,8 @@ namespace Example
     {
         public static void Run()
         {
-            // The program's start sequence, on a database in a temporary folder unless one is set.
-            if (Environment.GetEnvironmentVariable("ZENNOLIN_COMMON_APPDATA") == null)
-            {
-                Environment.SetEnvironmentVariable("ZENNOLIN_COMMON_APPDATA", Path.Combine(Path.GetTempPath(), "ExampleUm" + Guid.NewGuid().ToString("N")));
-            }
+            // The rest of the program's start sequence, on the database the 007 example made.
             AppUtility.ApplicationMode = EnumApplicationMode.CFR;
-            DatabaseUtils.CreateDatabaseConfigFile();
-            ZennoLin_Factory.AppDbContext.Database.Initialize(false);
             GalroTra_Factory.InitializeDBContext();
 
             IUser users = GalroTra_Factory.NewUserComponent();

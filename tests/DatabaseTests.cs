@@ -99,7 +99,7 @@ namespace Tests
             long pathId;
             using (var paths = RepositoryFactory.CreateExperimentConcretePathRepository())
             {
-                pathId = paths.AddNewPath(Path.GetTempPath(), "temp").Id;
+                pathId = paths.AddNewPath(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName, "temp").Id;
             }
             var sessions = RepositoryFactory.ExperimentAuditSessionRepository;
             sessions.StartExperimentAuditSession(RepositoryFactory.CreateUserRepository().GetBuiltinAdminUser(), new ExperimentAuditSession(experimentId, "Exp", "Exp.xit", pathId, null, true), false);
