@@ -7,7 +7,7 @@ using System.Drawing;
 
 namespace CommonDefinition
 {
-    internal class CTG_DPIAwarenessHelper
+    public class CTG_DPIAwarenessHelper
     {
         public static readonly CTG_DPIAwarenessHelper Instance = new CTG_DPIAwarenessHelper();
 
