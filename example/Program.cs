@@ -10,9 +10,10 @@ namespace Example
         {
             Run("003 CommonDefinition", CommonDefinitionExample.Run);
             Run("001 DORLAFENCommand", CommandExample.Run);
-            Run("006/010 cytometer configuration, 015 math", CytometerExample.Run);
+            Run("006/010 cytometer configuration, 009/011 plates, 015 math", CytometerExample.Run);
             // 007 makes the database in a temporary folder as the program starts it; the parts
             // after it work on that database.
+            Run("019 gates", GatesExample.Run);
             Run("007 database", DatabaseExample.Run);
             Run("005 audit trail through 007", AuditTrailExample.Run);
             Run("018 InstallerActions", InstallerActionsExample.Run);
