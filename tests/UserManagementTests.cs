@@ -190,6 +190,8 @@ namespace Tests
             IAuthority authority = GalroTra_Factory.NewAuthorityComponent();
             Assert.True(authority.HasPermission(CTG_PermissionId.OperationLog));
             Assert.False(authority.HasPermission(CTG_PermissionId.UserManagement));
+            Assert.True(authority.GetOperationPermission("OperationLog", "OperationLog"));
+            Assert.False(authority.GetOperationPermission("UserManagement", "UserManagement"));
             _session.LogOff();
             Assert.False(authority.HasPermission(CTG_PermissionId.OperationLog));
         }

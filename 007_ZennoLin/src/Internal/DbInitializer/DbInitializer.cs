@@ -64,7 +64,7 @@ namespace ZennoLin.Internal.DbInitializer
             foreach (CTG_PermissionId permissionId in Enum.GetValues(typeof(CTG_PermissionId)))
             {
                 Execute(database, "INSERT INTO [Permission]([Id], [Name]) VALUES (@Id, @Name);", new SQLiteParameter("@Id", (long)permissionId), new SQLiteParameter("@Name", permissionId.ToString()));
-                Execute(database, "INSERT INTO [Feature]([Id], [Code]) VALUES (@Id, @Name);", new SQLiteParameter("@Id", (long)permissionId), new SQLiteParameter("@Name", permissionId.ToString()));
+                Execute(database, "INSERT INTO [Feature]([Id], [Code], [UIName]) VALUES (@Id, @Name, @Name);", new SQLiteParameter("@Id", (long)permissionId), new SQLiteParameter("@Name", permissionId.ToString()));
                 Execute(database, "INSERT INTO [PermissionFeature]([PermissionId], [FeatureId]) VALUES (@Id, @Id);", new SQLiteParameter("@Id", (long)permissionId));
                 Execute(database, "INSERT INTO [RolePermission]([RoleId], [PermissionId]) VALUES (@RoleId, @Id);", new SQLiteParameter("@RoleId", BuiltinAdminRoleId), new SQLiteParameter("@Id", (long)permissionId));
             }
