@@ -8,7 +8,7 @@ namespace Example
     {
         private static int Main()
         {
-            Run("003 CommonDefinition", CommonDefinitionExample.Run);
+            Run("003 CommonDefinition, 008 CTG_Entities", CommonDefinitionExample.Run);
             Run("001 DORLAFENCommand", CommandExample.Run);
             Run("006/010 cytometer configuration, 009/011 plates, 015 math", CytometerExample.Run);
             // 007 makes the database in a temporary folder as the program starts it; the parts
