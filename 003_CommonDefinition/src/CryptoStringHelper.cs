@@ -58,11 +58,11 @@ namespace CommonDefinition
 
             byte[] ByteIn = Encoding.Default.GetBytes(targetString);
 
-            // A transform per call: Mono's transforms don't reset after TransformFinalBlock.
-            using (var encryptor = _aes.CreateEncryptor(_aes.Key, _aes.IV))
-            {
-                return Convert.ToBase64String(encryptor.TransformFinalBlock(ByteIn, 0, ByteIn.Length));
-            }
+            byte[] ByteOut = _encryptor.TransformFinalBlock(ByteIn, 0, ByteIn.Length);
+            // A transform that cannot be reused after its final block (Mono's) is made anew.
+            if (!_encryptor.CanReuseTransform) { _encryptor.Dispose(); _encryptor = _aes.CreateEncryptor(_aes.Key, _aes.IV); }
+
+            return Convert.ToBase64String(ByteOut);
         }
 
         private static string EncryptStringImpl(string targetString, AesCryptoServiceProvider aes)
@@ -110,11 +110,8 @@ namespace CommonDefinition
 
             byte[] ByteIn = Convert.FromBase64String(encryptedString);
 
-            byte[] ByteOut;
-            using (var decryptor = _aes.CreateDecryptor(_aes.Key, _aes.IV))
-            {
-                ByteOut = decryptor.TransformFinalBlock(ByteIn, 0, ByteIn.Length);
-            }
+            byte[] ByteOut = _decryptor.TransformFinalBlock(ByteIn, 0, ByteIn.Length);
+            if (!_decryptor.CanReuseTransform) { _decryptor.Dispose(); _decryptor = _aes.CreateDecryptor(_aes.Key, _aes.IV); }
 
             return Encoding.Default.GetString(ByteOut);
         }
