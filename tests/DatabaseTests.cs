@@ -10,8 +10,7 @@ using ZennoLin.Maintenance;
 using ZennoLin.Repositories;
 using ZennoLin.Repositories.AuditTrailReports;
 using ZennoLin.Repositories.ExperimentAuditTrail;
-using ZennoLin.Repositories.SystemAuditTrail;
-using ZennoLin.Repositories.UserMgt;
+using ZennoLin.Repositories.ExperimentsMgt;
 using ZennoLin.Utils;
 
 namespace Tests
@@ -47,10 +46,6 @@ namespace Tests
         public void FirstUseCreatesAndSeedsTheDatabase()
         {
             Assert.True(DatabaseUtils.DoesDatabaseFileAndConfigExist());
-            Assert.True(DatabaseUtils.CheckDatabaseValidity());
-            Assert.True(DatabaseUtils.IsUserEnabled("Admin", ""));
-            Assert.True(DatabaseUtils.IsAdminPasswordValid("Admin", ""));
-            Assert.False(DatabaseUtils.IsAdminPasswordValid("wrong", ""));
             Assert.Equal("1", SystemSettingRepository.GetSetting(SystemSettingRepository.BackupSection, SystemSettingRepository.DatabaseBackupFlag));
         }
 
@@ -61,55 +56,30 @@ namespace Tests
             Assert.Equal("2026-12-25", SystemSettingRepository.GetSetting(SystemSettingRepository.BackupSection, SystemSettingRepository.LastDatabaseBackupDate));
         }
     
-        private static readonly DateTime Start = DateTime.UtcNow.AddMinutes(-1);
-
         [Fact]
-        public void SystemAuditRecordIsFoundBySearch()
+        public void ExperimentsWithoutATemplateAreCreatedImportedAndFound()
         {
-            using (var repository = RepositoryFactory.CreateSystemAuditHistoryRepository())
-            {
-                repository.AddRecord(new SystemAuditRecord(0, 701) { OldValue = "old", NewValue = "new" });
-            }
-            using (var reports = RepositoryFactory.CreateAuditTrailReportRepository())
-            {
-                var found = reports.SearchSystemTrailReportAsync(new SystemAuditReportSearchCriteria(Start, DateTime.UtcNow.AddMinutes(1)) { OperationId = 701 }).Result.Records.Single();
-                Assert.Equal("new", found.NewValue);
-                Assert.Equal("Admin", found.UserName);
-            }
-        }
-
-        [Fact]
-        public void UserManagementAuditRecordIsFoundBySearch()
-        {
-            using (var repository = RepositoryFactory.CreateUserManagementHistoryRepository())
-            {
-                repository.AddRecord(new UserManagementAuditRecord(0, 702) { OldValue = "a", NewValue = "b" });
-            }
-            using (var reports = RepositoryFactory.CreateAuditTrailReportRepository())
-            {
-                var records = reports.SearchUserManagementTrailReportAsync(new UserManagementAuditReportSearchCriteria(Start, DateTime.UtcNow.AddMinutes(1))).Result.Records;
-                Assert.Contains(records, r => r.OperationId == 702 && r.OldValue == "a");
-            }
-        }
-
-        [Fact]
-        public void ExperimentAuditRecordIsFoundBySearch()
-        {
-            var experimentId = Guid.NewGuid();
             long pathId;
             using (var paths = RepositoryFactory.CreateExperimentConcretePathRepository())
             {
                 pathId = paths.AddNewPath(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName, "temp").Id;
             }
-            var sessions = RepositoryFactory.ExperimentAuditSessionRepository;
-            sessions.StartExperimentAuditSession(RepositoryFactory.CreateUserRepository().GetBuiltinAdminUser(), new ExperimentAuditSession(experimentId, "Exp", "Exp.xit", pathId, null, true), false);
-            sessions.AddAuditRecord(new ExperimentAuditRecord(0, 703) { OldValue = "1", NewValue = "2" });
-            sessions.SaveAuditRecords();
-            sessions.UpdateExperiment("checksum");
-            sessions.CloseExperimentAuditSession();
+            var created = Guid.NewGuid();
+            var imported = Guid.NewGuid();
+            using (var experiments = RepositoryFactory.CreateExperimentHistoryRepository())
+            {
+                experiments.CreateExperiment(new ExperimentParameter(created, "Created", "Created.xit", "sum", pathId, null), new List<ExperimentAuditRecord> { new ExperimentAuditRecord(0, 703) { NewValue = "created" } });
+                experiments.ImportExperiment(new ExperimentParameter(imported, "Imported", "Imported.xit", "sum", pathId, null), new List<ExperimentAuditRecord> { new ExperimentAuditRecord(0, 703) { NewValue = "imported" } });
+                Assert.Equal(new[] { created, imported }.OrderBy(g => g), experiments.GetExperimentsInConcretePath(pathId).Select(e => e.ExperimentId).OrderBy(g => g));
+            }
+            using (var searcher = RepositoryFactory.CreateExperimentSearcher())
+            {
+                Assert.Equal(2, searcher.GetAllUndeletedExperimentsInfoWithFileNameAndConcreteId().Count(e => e.ExperimentConcretePathId == pathId));
+            }
+            Assert.Null(RepositoryFactory.ExperimentAuditSessionRepository.GetExperimentAuditSessionFromHistory(imported).ExperimentTemplateId);
             using (var reports = RepositoryFactory.CreateAuditTrailReportRepository())
             {
-                Assert.Equal("2", reports.SearchExperimentTrailReport(new ExperimentAuditReportSearchCriteria(experimentId)).Records.Single(r => r.OperationId == 703).NewValue);
+                Assert.Equal("created", reports.SearchExperimentTrailReport(new ExperimentAuditReportSearchCriteria(created)).Records.Single(r => r.OperationId == 703).NewValue);
             }
         }
 

@@ -3,7 +3,8 @@ using System;
 namespace ZennoLin.Utils
 {
     /// <summary>
-    /// Guids are stored as 32 hexadecimal digits without separators.
+    /// Guids are stored as 32 hexadecimal digits without separators; a missing id (null) reads as
+    /// Guid.Empty.
     /// </summary>
     public static class DbIdExtension
     {
@@ -14,7 +15,7 @@ namespace ZennoLin.Utils
 
         public static Guid ToGuidFromDbId(this string dbId)
         {
-            return Guid.ParseExact(dbId, "N");
+            return dbId == null ? Guid.Empty : Guid.ParseExact(dbId, "N");
         }
     }
 }
