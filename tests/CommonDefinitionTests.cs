@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Security.Cryptography;
 using CommonDefinition;
 using Xunit;
@@ -14,6 +15,16 @@ namespace Tests
             Assert.NotEqual("secret text", enc);
             Assert.Equal("secret text", CryptoStringHelper.DecryptString(enc));
             Assert.Equal("abc", CryptoStringHelper.DecryptString(CryptoStringHelper.EncryptString("abc", "salt1"), "salt1"));
+        }
+
+        [Fact]
+        public void DecryptListReturnsEveryString()
+        {
+            List<string> encrypted = new List<string> { CryptoStringHelper.EncryptString("a", "s"), CryptoStringHelper.EncryptString("bb", "s"), CryptoStringHelper.EncryptString("ccc", "s") };
+            Assert.Equal(new[] { "a", "bb", "ccc" }, CryptoStringHelper.DecryptString(encrypted, false, "s"));
+            Assert.NotEqual("a", encrypted[0]);
+            Assert.Same(encrypted, CryptoStringHelper.DecryptString(encrypted, true, "s"));
+            Assert.Equal(new[] { "a", "bb", "ccc" }, encrypted);
         }
 
         [Fact]

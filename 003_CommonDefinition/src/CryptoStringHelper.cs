@@ -60,7 +60,11 @@ namespace CommonDefinition
 
             byte[] ByteOut = _encryptor.TransformFinalBlock(ByteIn, 0, ByteIn.Length);
             // A transform that cannot be reused after its final block (Mono's) is made anew.
-            if (!_encryptor.CanReuseTransform) { _encryptor.Dispose(); _encryptor = _aes.CreateEncryptor(_aes.Key, _aes.IV); }
+            if (!_encryptor.CanReuseTransform)
+            {
+                _encryptor.Dispose();
+                _encryptor = _aes.CreateEncryptor(_aes.Key, _aes.IV);
+            }
 
             return Convert.ToBase64String(ByteOut);
         }
@@ -111,7 +115,11 @@ namespace CommonDefinition
             byte[] ByteIn = Convert.FromBase64String(encryptedString);
 
             byte[] ByteOut = _decryptor.TransformFinalBlock(ByteIn, 0, ByteIn.Length);
-            if (!_decryptor.CanReuseTransform) { _decryptor.Dispose(); _decryptor = _aes.CreateDecryptor(_aes.Key, _aes.IV); }
+            if (!_decryptor.CanReuseTransform)
+            {
+                _decryptor.Dispose();
+                _decryptor = _aes.CreateDecryptor(_aes.Key, _aes.IV);
+            }
 
             return Encoding.Default.GetString(ByteOut);
         }
@@ -170,6 +178,11 @@ namespace CommonDefinition
                             decryptedList[i] = srDecrypt.ReadToEnd();
                         }
                     }
+                }
+                if (!decryptor.CanReuseTransform)
+                {
+                    decryptor.Dispose();
+                    decryptor = aes.CreateDecryptor(aes.Key, aes.IV);
                 }
             }
 
