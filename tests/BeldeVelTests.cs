@@ -29,6 +29,14 @@ namespace Tests
         }
 
         [Fact]
+        public void LaserGetPowerValueIsInverseOfGetRealPower()
+        {
+            BeldeVel.HardWare.DALVEVIK_Laser laser = new BeldeVel.HardWare.DALVEVIK_Laser { PowerModifier = 2, PowerScale = 0.5f, PowerIntercept = 2 };
+            Assert.Equal(104, laser.GetRealPower(100));
+            Assert.Equal(100, laser.GetPowerValue(laser.GetRealPower(100)));
+        }
+
+        [Fact]
         public void UpdateListSignalSkipsSwitchedOffFluorescenceAndEndsWithWidthAndTime()
         {
             CytometerInfo info = MakeInfo();

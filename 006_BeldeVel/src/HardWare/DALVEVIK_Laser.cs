@@ -408,10 +408,10 @@ namespace BeldeVel.HardWare {
             return (int)fPower;
         }
         public int GetPowerValue(float power_mW) {
-            // Inverse of GetRealPower. PowerScale must not be 0, which deserialisation guarantees
-            // for loaded data.
-            float fPower = (power_mW - this.PowerIntercept) / this.PowerScale;
-            fPower = (float)Math.Round(fPower*m_powerModifier);
+            // Inverse of GetRealPower. PowerScale and the modifier must not be 0, which deserialisation
+            // guarantees for loaded data.
+            float fPower = (power_mW / m_powerModifier - this.PowerIntercept) / this.PowerScale;
+            fPower = (float)Math.Round(fPower);
             if (fPower < 0) {
                 fPower = 0;
             }
