@@ -214,13 +214,12 @@ namespace CommonDefinition.Properties {
         
         /// <summary>
         ///   Looks up a localized string similar to •Password complexity: 
-        ///At least 3 out of 6 available groups: 
+        ///At least 3 out of 5 available groups: 
         ///1.Small letters
         ///2.Big letters
-        ///3.DigitsE.g. 0123456789 
+        ///3.Digits E.g. 0123456789 
         ///4.Special symbols = ~!@#$%^&amp;*_-+=`|\(){}[]:;&quot;&apos;&lt;&gt;,.?/
-        ///5.Letters from other languages.
-        ///6.Any other symbols..
+        ///5.Letters from other languages..
         /// </summary>
         internal static string PasswordPolicyComplexityContent {
             get {
