@@ -172,6 +172,31 @@ namespace Tests
         }
 
         [Fact]
+        public async System.Threading.Tasks.Task RolePermissionChangesReadBackWithThePermissionNames()
+        {
+            IRole roles = GalroTra_Factory.NewRoleComponent();
+            IPermission permissions = GalroTra_Factory.NewPermissionComponent();
+            var role = new Role { Name = "Reviewer" + Guid.NewGuid().ToString("N"), Description = "d", Enabled = true };
+            role.Permissions.Add(permissions.SelectPermission(CTG_PermissionId.Account));
+            role.Permissions.Add(permissions.SelectPermission(CTG_PermissionId.AdjustLaserPower));
+            roles.NewRole(role);
+            var edit = new Role { Id = role.Id, Name = role.Name, Description = "d", Enabled = true };
+            edit.Permissions.Add(permissions.SelectPermission(CTG_PermissionId.AdjustLaserPower));
+            edit.Permissions.Add(permissions.SelectPermission(CTG_PermissionId.ViewOperationLogs));
+            roles.ModifyRole(edit);
+            Assert.Equal("Adjust laser power", PermissionResourceIntepreterWrapper.GetLocalizedString("AdjustLaserPower", System.Globalization.CultureInfo.CurrentUICulture));
+
+            TelviVel.TelviVel_Factory.AuditTrailManage.OnViewExperimentOperateLogImmediately();
+            using (var reports = ZennoLin.Repositories.RepositoryFactory.CreateAuditTrailReportRepository())
+            {
+                var records = (await reports.SearchUserManagementTrailReportAsync(new ZennoLin.Repositories.AuditTrailReports.UserManagementAuditReportSearchCriteria(DateTime.UtcNow.AddHours(-1), DateTime.UtcNow.AddHours(1)))).Records
+                    .Where(r => r.CommonData.Contains(role.Name)).Select(r => TelviVel.TelviVel_Factory.InterpretAuditRecord(r).RecordDescription).ToList();
+                Assert.Contains("Create role: " + role.Name + " (d), permissions: Account, Adjust laser power", records);
+                Assert.Contains("Modify role permission: " + role.Name + ", added: View operation logs, removed: Account", records);
+            }
+        }
+
+        [Fact]
         public void PermissionsAndTheirFeaturesAreListed()
         {
             var all = GalroTra_Factory.NewPermissionComponent().ListPermissions();
