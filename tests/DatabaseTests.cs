@@ -34,6 +34,47 @@ namespace Tests
             new ApplicationModeUpgrader(new List<string> { "Install", Path.GetTempPath(), "CFR" }).ExecuteUpdate();
             RepositoryFactory.CreateSystemAuditHistoryRepository().Dispose();
         }
+
+        /// <summary>
+        /// Runs body as another run of the program would: in an application domain of its own,
+        /// with its own statics (application mode, audit manager), which ends when body returns.
+        /// </summary>
+        public static void InNewDomain(CrossAppDomainDelegate body, params object[] data)
+        {
+            // The config file is held without sharing, as it would be against another process.
+            DatabaseUtils.UnlockDbConfigFile();
+            var domain = AppDomain.CreateDomain("other run", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.SetData("body", body);
+                domain.SetData("data", data);
+                domain.DoCallBack(RunBody);
+                if (domain.GetData("error") != null)
+                {
+                    throw new Xunit.Sdk.XunitException((string)domain.GetData("error"));
+                }
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void RunBody()
+        {
+            try
+            {
+                ((CrossAppDomainDelegate)AppDomain.CurrentDomain.GetData("body"))();
+            }
+            catch (Exception ex)
+            {
+                AppDomain.CurrentDomain.SetData("error", ex.ToString());
+            }
+            finally
+            {
+                DatabaseUtils.UnlockDbConfigFile();
+            }
+        }
     }
 
     [CollectionDefinition("Database")]

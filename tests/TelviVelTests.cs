@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using CTG_Entities;
+using CTG_Entities.Utilities;
 using TelviVel;
 using TelviVel.RecordInfo;
 using TelviVel.RecordInfo.UserMgt;
@@ -97,6 +98,53 @@ namespace Tests
                 var record = Stored(reports.SearchExperimentTrailReport(new ExperimentAuditReportSearchCriteria(guid)).Records, EnumOperateID.Experiment_Tube_ModifyName);
                 Assert.Contains("Tube1", record.OldValue);
                 Assert.Contains("Tube2", record.NewValue);
+            }
+        }
+
+        private static void LeaveAnExperimentOpen()
+        {
+            AppUtility.ApplicationMode = EnumApplicationMode.CFR;
+            var data = (object[])AppDomain.CurrentDomain.GetData("data");
+            var manage = TelviVel_Factory.AuditTrailManage;
+            manage.OnNewExperiment((Guid)data[0], "Exp2", (string)data[1], null, (long)data[2], null);
+            var log = Log(EnumOperateID.Experiment_Tube_ModifyName, "Tube1", "Tube2");
+            ((RecordKeySingleString)log.RecordKey).Key = "Tube1";
+            manage.AddAuditTrailLog(log);
+            manage.OnSaveExperiment();
+            // Waits for the writer, shows the saved entries and goes on with the experiment open.
+            manage.OnViewExperimentOperateLogImmediately();
+        }
+
+        [Fact]
+        public void ExperimentLeftOpenByAnEndedRunIsRecoveredInCfrModeOnly()
+        {
+            var guid = Guid.NewGuid();
+            var file = Path.Combine(Path.GetTempPath(), guid + ".xit");
+            File.WriteAllText(file, "experiment");
+            long pathId;
+            using (var paths = RepositoryFactory.CreateExperimentConcretePathRepository())
+                pathId = paths.AddNewPath(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName, "tests").Id;
+            DatabaseFixture.InNewDomain(LeaveAnExperimentOpen, guid, file, pathId);
+            var events = new System.Collections.Generic.List<string>();
+            var command = TelviVel.CommandFactory.CreateRecoverExperimentAuditRecord();
+            command.StartRecoverEvent = () => events.Add("start");
+            command.StopRecoverEvent = () => events.Add("stop");
+
+            AppUtility.ApplicationMode = EnumApplicationMode.Default;
+            try { command.Do(); }
+            finally { AppUtility.ApplicationMode = EnumApplicationMode.CFR; }
+            Assert.Empty(events);
+            Assert.True(TelviVel_Factory.AuditTrailManage.IsThereAnyAbnormalExperiment);
+
+            command.Do();
+            File.Delete(file);
+            Assert.Equal(new[] { "start", "stop" }, events);
+            Assert.False(TelviVel_Factory.AuditTrailManage.IsThereAnyAbnormalExperiment);
+            using (var reports = RepositoryFactory.CreateAuditTrailReportRepository())
+            {
+                var records = reports.SearchExperimentTrailReport(new ExperimentAuditReportSearchCriteria(guid)).Records;
+                Assert.Contains("Tube2", Stored(records, EnumOperateID.Experiment_Tube_ModifyName).NewValue);
+                Stored(records, EnumOperateID.Experiment_RecoverLogsFromAbnormalExit);
             }
         }
     }

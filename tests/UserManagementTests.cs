@@ -4,6 +4,7 @@ using System.Linq;
 using CTG_Entities;
 using CTG_Entities.Constants;
 using CTG_Entities.Extensions;
+using CTG_Entities.Utilities;
 using GalmeLin;
 using GalroTra;
 using GalroTra.Utilities;
@@ -193,6 +194,54 @@ namespace Tests
                     .Where(r => r.CommonData.Contains(role.Name)).Select(r => TelviVel.TelviVel_Factory.InterpretAuditRecord(r).RecordDescription).ToList();
                 Assert.Contains("Create role: " + role.Name + " (d), permissions: Account, Adjust laser power", records);
                 Assert.Contains("Modify role permission: " + role.Name + ", added: View operation logs, removed: Account", records);
+            }
+        }
+
+        private static void RunInUserManagementMode()
+        {
+            // A first start on a new machine, installed in the user-management mode.
+            Environment.SetEnvironmentVariable("ZENNOLIN_COMMON_APPDATA", Path.Combine(Path.GetTempPath(), "ZennoLinUserMgt" + Guid.NewGuid().ToString("N")));
+            new ApplicationModeUpgrader(new System.Collections.Generic.List<string> { "Install", Path.GetTempPath(), "UserManagement" }).ExecuteUpdate();
+            log4net.Config.BasicConfigurator.Configure(new log4net.Appender.MemoryAppender());
+            AppUtility.GetApplicationModeFromRegistry();
+            ZennoLin.Utils.DatabaseUtils.CreateDatabaseConfigFile();
+            ZennoLin.ZennoLin_Factory.AppDbContext.Database.Initialize(false);
+            GalroTra_Factory.InitializeDBContext();
+
+            var role = new Role { Name = "Operator", Description = "d", Enabled = true };
+            role.Permissions.Add(GalroTra_Factory.NewPermissionComponent().SelectPermission(CTG_PermissionId.Account));
+            GalroTra_Factory.NewRoleComponent().NewRole(role);
+            var user = new User { Enabled = true, Salt = DALVEVIK_SaltedHash.NewSalt() };
+            user.SetName("operator1");
+            user.SetDisplayName("Operator");
+            user.SaltedHash = DALVEVIK_SaltedHash.SaltedHash256("Secret1!", user.Salt);
+            user.Roles.Add(role);
+            GalroTra_Factory.NewUserComponent().NewUser(user);
+            // This mode's manager keeps the user-management entries only.
+            var system = TelviVel.TelviVel_Factory.CreateAuditTrailLog(TelviVel.EnumOperateID.System_ModifyChannelGain);
+            TelviVel.TelviVel_Factory.AuditTrailManage.AddAuditTrailLog(system);
+
+            using (var reports = ZennoLin.Repositories.RepositoryFactory.CreateAuditTrailReportRepository())
+            {
+                var records = reports.SearchUserManagementTrailReportAsync(new ZennoLin.Repositories.AuditTrailReports.UserManagementAuditReportSearchCriteria(DateTime.UtcNow.AddHours(-1), DateTime.UtcNow.AddHours(1))).Result.Records;
+                Assert.Contains(records, r => r.OperationId == (int)TelviVel.EnumOperateID.UserManagement_CreateUser && r.CommonData.Contains("operator1"));
+                Assert.Contains(records, r => r.OperationId == (int)TelviVel.EnumOperateID.UserManagement_CreateRole);
+                Assert.Empty(reports.SearchSystemTrailReportAsync(new ZennoLin.Repositories.AuditTrailReports.SystemAuditReportSearchCriteria(DateTime.UtcNow.AddHours(-1), DateTime.UtcNow.AddHours(1))).Result.Records);
+            }
+        }
+
+        [Fact]
+        public void UserManagementModeRecordsUserManagementChangesOnly()
+        {
+            var dataFolder = Environment.GetEnvironmentVariable("ZENNOLIN_COMMON_APPDATA");
+            try
+            {
+                DatabaseFixture.InNewDomain(RunInUserManagementMode);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ZENNOLIN_COMMON_APPDATA", dataFolder);
+                new ApplicationModeUpgrader(new System.Collections.Generic.List<string> { "Install", Path.GetTempPath(), "CFR" }).ExecuteUpdate();
             }
         }
 

@@ -5,7 +5,6 @@ namespace CTG_Entities
         Default = 0,
         CFR = 1,
         UserManagement = 2,
-        ExperimentManagement = 3,
         DEBUG_MODE = 4,
     }
 }

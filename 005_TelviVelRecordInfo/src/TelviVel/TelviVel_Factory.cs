@@ -514,7 +514,7 @@ namespace TelviVel
             {
                 m_auditTrailManage = new DALVEVIK_AuditTrailManage_21CFR();
             }
-            else if (AppUtility.ApplicationMode == EnumApplicationMode.ExperimentManagement)
+            else if (AppUtility.ApplicationMode == EnumApplicationMode.UserManagement)
             {
                 m_auditTrailManage = new DALVEVIK_AuditTrailManage_UserManagement();
             }

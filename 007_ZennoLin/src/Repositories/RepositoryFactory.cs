@@ -220,7 +220,7 @@ namespace ZennoLin.Repositories
                 case EnumApplicationMode.CFR:
                     return new TCfrModeInterfaceImpl();
 
-                case EnumApplicationMode.ExperimentManagement:
+                case EnumApplicationMode.UserManagement:
                     return new TUserMgtModeInterfaceImpl();
 
                 case EnumApplicationMode.Default:

@@ -34,7 +34,7 @@ namespace TelviVel.Command
         public override void Do()
         {
             // 只在实验模式下处理
-            if (AppUtility.ApplicationMode != EnumApplicationMode.ExperimentManagement) 
+            if (AppUtility.ApplicationMode != EnumApplicationMode.CFR) 
             {
                 // Outside experiment mode there is nothing to recover, so neither event is raised.
                 return;
