@@ -15,12 +15,6 @@ namespace VelbeFen
         {
         }
 
-        public CustomSampleProperty(CustomSampleProperty source)
-        {
-            this.Name = source.Name;
-            this.Value = source.Value;
-        }
-
         public override bool Equals(object obj)
         {
             CustomSampleProperty other = obj as CustomSampleProperty;
