@@ -5,6 +5,10 @@ using Xunit;
 
 namespace Tests
 {
+    [CollectionDefinition("WorkingFolder", DisableParallelization = true)]
+    public class WorkingFolderCollection { }
+
+    [Collection("WorkingFolder")]
     public class InstallerCustomActionsTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "ica_" + Guid.NewGuid().ToString("N"));
@@ -67,11 +71,32 @@ namespace Tests
         }
 
         [Fact]
-        public void DeleteAllUsersLocalAppdata_WithoutUsersRootTouchesNothing()
+        public void DeleteAllUsersLocalAppdata_DeletesEachUsersProductFolderOnly()
         {
-            string keep = MakeFile("keep.txt");
-            Main("deleteAllUsersLocalAppdata");
-            Assert.True(File.Exists(keep));
+            // Under Mono with MONO_IOMAP=all the action's "C:\Users" is taken in the working folder: its
+            // existence check looks for that one name (backslash and all), while the users are listed,
+            // and their folders deleted, under the C:/Users tree. Mono's own calls would map the name.
+            string product = "AppData/Local/Oblerel Dorvinia, Inc/CytExpert for DxFLEX/f.txt";
+            string a = MakeFile("C:/Users/a/" + product), b = MakeFile("C:/Users/b/" + product);
+            string none = MakeFile("C:/Users/c/AppData/Local/f.txt");
+            string other = MakeFile("C:/Users/a/AppData/Local/Other/f.txt");
+            string cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = _dir;
+            try
+            {
+                System.Diagnostics.Process.Start("mkdir", "'C:\\Users'").WaitForExit();
+                Main("deleteAllUsersLocalAppdata");
+            }
+            finally
+            {
+                System.Diagnostics.Process.Start("rmdir", "'C:\\Users'").WaitForExit();
+                Environment.CurrentDirectory = cwd;
+            }
+            Assert.False(Directory.Exists(Path.GetDirectoryName(a)));
+            Assert.False(Directory.Exists(Path.GetDirectoryName(b)));
+            Assert.True(Directory.Exists(Path.GetDirectoryName(Path.GetDirectoryName(a))));
+            Assert.True(File.Exists(none));
+            Assert.True(File.Exists(other));
         }
 
         [Fact]
@@ -89,9 +114,8 @@ namespace Tests
         public void AddAuditRule_ReachesTheAclCallAndLetsItsErrorOut()
         {
             string file = MakeFile("audited.txt");
-            Exception ex = Record.Exception(() => Main("addAuditRule", file));
             // Mono has no Windows audit ACLs; the action does not catch, so the platform's error ends it.
-            Assert.NotNull(ex);
+            Assert.Throws<PlatformNotSupportedException>(() => Main("addAuditRule", file));
             Assert.True(File.Exists(file));
         }
 
