@@ -25,8 +25,8 @@ namespace GalroTra
             // The role names and enabled flag are read at call time. Call this after the user's
             // roles and Enabled are final, or the entry records a stale state.
             IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_CreateUser);
-            // The CreateUser operation must give a CreateUserRecordKey. If it does not, the next
-            // line throws a NullReferenceException.
+            // The UserManagement_CreateUser operation must give a CreateUserRecordKey. If it does
+            // not, the next line throws a NullReferenceException.
             CreateUserRecordKey recordKey = logInfo.RecordKey as CreateUserRecordKey;
             recordKey.Username = user.GetName();
             recordKey.FullName = user.GetDisplayName();
@@ -111,8 +111,8 @@ namespace GalroTra
 
             IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_ModifyUserRole);
             (logInfo.RecordKey as UserIdentificationRecordkey).Username = user.GetName();
-            // These casts are not checked, so ModifyRoleOfUser must give List<string> values, or
-            // this line throws a NullReferenceException.
+            // These casts are not checked, so UserManagement_ModifyUserRole must give List<string>
+            // values, or this line throws a NullReferenceException.
             RecordValueSingleValue<List<string>> oldValue = logInfo.OldValue as RecordValueSingleValue<List<string>>;
             // A new list is created here instead of adding to whatever the factory put in Value.
             oldValue.Value = new List<string>();
@@ -264,8 +264,8 @@ namespace GalroTra
         public static void AddCreateRoleAuditLog(Role newRole)
         {
             IAuditTrailLog logInfo = TelviVel_Factory.CreateAuditTrailLog(EnumOperateID.UserManagement_CreateRole);
-            // The CreateRole operation must give a CreateRoleRecordKey for this cast to be
-            // non-null.
+            // The UserManagement_CreateRole operation must give a CreateRoleRecordKey for this cast
+            // to be non-null.
             CreateRoleRecordKey recordKey = logInfo.RecordKey as CreateRoleRecordKey;
             recordKey.RoleName = newRole.Name;
             recordKey.RoleDescription = newRole.Description;
