@@ -36,8 +36,8 @@ namespace TelviVel.Command
             // 只在实验模式下处理
             if (AppUtility.ApplicationMode != EnumApplicationMode.CFR) 
             {
-                // Only the CFR mode keeps experiment audit sessions; in any other mode there is nothing to
-                // recover, so neither event is raised.
+                // Only the CFR mode keeps experiment audit sessions; in any other mode there is
+                // nothing to recover, so neither event is raised.
                 return;
             }
 
