@@ -211,6 +211,9 @@ namespace Tests
             var role = new Role { Name = "Operator", Description = "d", Enabled = true };
             role.Permissions.Add(GalroTra_Factory.NewPermissionComponent().SelectPermission(CTG_PermissionId.Account));
             GalroTra_Factory.NewRoleComponent().NewRole(role);
+            var edit = new Role { Id = role.Id, Name = role.Name, Description = "d", Enabled = true };
+            edit.Permissions.Add(GalroTra_Factory.NewPermissionComponent().SelectPermission(CTG_PermissionId.Setting));
+            role = GalroTra_Factory.NewRoleComponent().ModifyRole(edit);
             var user = new User { Enabled = true, Salt = DALVEVIK_SaltedHash.NewSalt() };
             user.SetName("operator1");
             user.SetDisplayName("Operator");
@@ -225,7 +228,7 @@ namespace Tests
             {
                 var records = reports.SearchUserManagementTrailReportAsync(new ZennoLin.Repositories.AuditTrailReports.UserManagementAuditReportSearchCriteria(DateTime.UtcNow.AddHours(-1), DateTime.UtcNow.AddHours(1))).Result.Records;
                 Assert.Contains(records, r => r.OperationId == (int)TelviVel.EnumOperateID.UserManagement_CreateUser && r.CommonData.Contains("operator1"));
-                Assert.Contains(records, r => r.OperationId == (int)TelviVel.EnumOperateID.UserManagement_CreateRole);
+                Assert.Contains(records, r => r.OperationId == (int)TelviVel.EnumOperateID.UserManagement_ModifyRolePermission);
                 Assert.Empty(reports.SearchSystemTrailReportAsync(new ZennoLin.Repositories.AuditTrailReports.SystemAuditReportSearchCriteria(DateTime.UtcNow.AddHours(-1), DateTime.UtcNow.AddHours(1))).Result.Records);
             }
         }
