@@ -219,7 +219,7 @@ namespace CommonDefinition.Properties {
         ///2.Big letters
         ///3.Digits E.g. 0123456789 
         ///4.Special symbols = ~!@#$%^&amp;*_-+=`|\(){}[]:;&quot;&apos;&lt;&gt;,.?/
-        ///5.Letters from other languages..
+        ///5.Letters without upper or lower case, e.g. from other languages..
         /// </summary>
         internal static string PasswordPolicyComplexityContent {
             get {
