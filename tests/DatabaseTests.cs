@@ -36,6 +36,19 @@ namespace Tests
         }
 
         /// <summary>
+        /// A new folder under the temporary folder, registered as an experiment path.
+        /// </summary>
+        public static string NewExperimentFolder(out long pathId)
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            using (var paths = RepositoryFactory.CreateExperimentConcretePathRepository())
+            {
+                pathId = paths.AddNewPath(folder, "tests").Id;
+            }
+            return folder;
+        }
+
+        /// <summary>
         /// Runs body as another run of the program would: in an application domain of its own,
         /// with its own statics (application mode, audit manager), which ends when body returns.
         /// </summary>
@@ -101,10 +114,7 @@ namespace Tests
         public void ExperimentsWithoutATemplateAreCreatedImportedAndFound()
         {
             long pathId;
-            using (var paths = RepositoryFactory.CreateExperimentConcretePathRepository())
-            {
-                pathId = paths.AddNewPath(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName, "temp").Id;
-            }
+            DatabaseFixture.NewExperimentFolder(out pathId);
             var created = Guid.NewGuid();
             var imported = Guid.NewGuid();
             using (var experiments = RepositoryFactory.CreateExperimentHistoryRepository())

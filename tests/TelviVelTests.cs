@@ -76,11 +76,9 @@ namespace Tests
         public void ExperimentEntryIsStoredAndReadBack()
         {
             var guid = Guid.NewGuid();
-            var file = Path.Combine(Path.GetTempPath(), guid + ".xit");
-            File.WriteAllText(file, "experiment");
             long pathId;
-            using (var paths = RepositoryFactory.CreateExperimentConcretePathRepository())
-                pathId = paths.AddNewPath(Path.GetTempPath(), "tests").Id;
+            var file = Path.Combine(DatabaseFixture.NewExperimentFolder(out pathId), guid + ".xit");
+            File.WriteAllText(file, "experiment");
             var manage = TelviVel_Factory.AuditTrailManage;
             manage.OnNewExperiment(guid, "Exp1", file, null, pathId, null);
 
@@ -119,11 +117,9 @@ namespace Tests
         public void ExperimentLeftOpenByAnEndedRunIsRecoveredInCfrModeOnly()
         {
             var guid = Guid.NewGuid();
-            var file = Path.Combine(Path.GetTempPath(), guid + ".xit");
-            File.WriteAllText(file, "experiment");
             long pathId;
-            using (var paths = RepositoryFactory.CreateExperimentConcretePathRepository())
-                pathId = paths.AddNewPath(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName, "tests").Id;
+            var file = Path.Combine(DatabaseFixture.NewExperimentFolder(out pathId), guid + ".xit");
+            File.WriteAllText(file, "experiment");
             DatabaseFixture.InNewDomain(LeaveAnExperimentOpen, guid, file, pathId);
             var events = new System.Collections.Generic.List<string>();
             var command = TelviVel.CommandFactory.CreateRecoverExperimentAuditRecord();

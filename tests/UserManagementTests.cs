@@ -208,18 +208,14 @@ namespace Tests
             ZennoLin.ZennoLin_Factory.AppDbContext.Database.Initialize(false);
             GalroTra_Factory.InitializeDBContext();
 
+            IRole roles = GalroTra_Factory.NewRoleComponent();
+            IPermission permissions = GalroTra_Factory.NewPermissionComponent();
             var role = new Role { Name = "Operator", Description = "d", Enabled = true };
-            role.Permissions.Add(GalroTra_Factory.NewPermissionComponent().SelectPermission(CTG_PermissionId.Account));
-            GalroTra_Factory.NewRoleComponent().NewRole(role);
+            role.Permissions.Add(permissions.SelectPermission(CTG_PermissionId.Account));
+            roles.NewRole(role);
             var edit = new Role { Id = role.Id, Name = role.Name, Description = "d", Enabled = true };
-            edit.Permissions.Add(GalroTra_Factory.NewPermissionComponent().SelectPermission(CTG_PermissionId.Setting));
-            role = GalroTra_Factory.NewRoleComponent().ModifyRole(edit);
-            var user = new User { Enabled = true, Salt = DALVEVIK_SaltedHash.NewSalt() };
-            user.SetName("operator1");
-            user.SetDisplayName("Operator");
-            user.SaltedHash = DALVEVIK_SaltedHash.SaltedHash256("Secret1!", user.Salt);
-            user.Roles.Add(role);
-            GalroTra_Factory.NewUserComponent().NewUser(user);
+            edit.Permissions.Add(permissions.SelectPermission(CTG_PermissionId.Setting));
+            var user = new UserManagementTests().NewUser("Secret1!", roles.ModifyRole(edit));
             // This mode's manager keeps the user-management entries only.
             var system = TelviVel.TelviVel_Factory.CreateAuditTrailLog(TelviVel.EnumOperateID.System_ModifyChannelGain);
             TelviVel.TelviVel_Factory.AuditTrailManage.AddAuditTrailLog(system);
@@ -227,7 +223,7 @@ namespace Tests
             using (var reports = ZennoLin.Repositories.RepositoryFactory.CreateAuditTrailReportRepository())
             {
                 var records = reports.SearchUserManagementTrailReportAsync(new ZennoLin.Repositories.AuditTrailReports.UserManagementAuditReportSearchCriteria(DateTime.UtcNow.AddHours(-1), DateTime.UtcNow.AddHours(1))).Result.Records;
-                Assert.Contains(records, r => r.OperationId == (int)TelviVel.EnumOperateID.UserManagement_CreateUser && r.CommonData.Contains("operator1"));
+                Assert.Contains(records, r => r.OperationId == (int)TelviVel.EnumOperateID.UserManagement_CreateUser && r.CommonData.Contains(user.GetName()));
                 Assert.Contains(records, r => r.OperationId == (int)TelviVel.EnumOperateID.UserManagement_ModifyRolePermission);
                 Assert.Empty(reports.SearchSystemTrailReportAsync(new ZennoLin.Repositories.AuditTrailReports.SystemAuditReportSearchCriteria(DateTime.UtcNow.AddHours(-1), DateTime.UtcNow.AddHours(1))).Result.Records);
             }
