@@ -77,15 +77,8 @@ namespace Tests
         {
             var guid = Guid.NewGuid();
             long pathId;
-            var file = Path.Combine(DatabaseFixture.NewExperimentFolder(out pathId), guid + ".xit");
-            File.WriteAllText(file, "experiment");
-            var manage = TelviVel_Factory.AuditTrailManage;
-            manage.OnNewExperiment(guid, "Exp1", file, null, pathId, null);
-
-            var log = Log(EnumOperateID.Experiment_Tube_ModifyName, "Tube1", "Tube2");
-            ((RecordKeySingleString)log.RecordKey).Key = "Tube1";
-            manage.AddAuditTrailLog(log);
-            manage.OnSaveExperiment();
+            var file = NewExperimentFile(guid, out pathId);
+            var manage = SaveNewExperimentWithATubeRename(guid, "Exp1", file, pathId);
             // Closed without keeping unsaved entries: a change after the save is dropped.
             manage.AddAuditTrailLog(Log(EnumOperateID.Experiment_Tube_ModifyName, "Tube2", "Tube3"));
             manage.OnCloseExperiment(false);
@@ -99,16 +92,31 @@ namespace Tests
             }
         }
 
-        private static void LeaveAnExperimentOpen()
+        /// <summary>An experiment file in a fresh registered folder.</summary>
+        private static string NewExperimentFile(Guid guid, out long pathId)
         {
-            AppUtility.ApplicationMode = EnumApplicationMode.CFR;
-            var data = (object[])AppDomain.CurrentDomain.GetData("data");
+            var file = Path.Combine(DatabaseFixture.NewExperimentFolder(out pathId), guid + ".xit");
+            File.WriteAllText(file, "experiment");
+            return file;
+        }
+
+        /// <summary>Opens a new experiment, renames Tube1 to Tube2 in it and saves it.</summary>
+        private static IAuditTrailManage SaveNewExperimentWithATubeRename(Guid guid, string name, string file, long pathId)
+        {
             var manage = TelviVel_Factory.AuditTrailManage;
-            manage.OnNewExperiment((Guid)data[0], "Exp2", (string)data[1], null, (long)data[2], null);
+            manage.OnNewExperiment(guid, name, file, null, pathId, null);
             var log = Log(EnumOperateID.Experiment_Tube_ModifyName, "Tube1", "Tube2");
             ((RecordKeySingleString)log.RecordKey).Key = "Tube1";
             manage.AddAuditTrailLog(log);
             manage.OnSaveExperiment();
+            return manage;
+        }
+
+        private static void LeaveAnExperimentOpen()
+        {
+            AppUtility.ApplicationMode = EnumApplicationMode.CFR;
+            var data = (object[])AppDomain.CurrentDomain.GetData("data");
+            var manage = SaveNewExperimentWithATubeRename((Guid)data[0], "Exp2", (string)data[1], (long)data[2]);
             // Waits for the writer, shows the saved entries and goes on with the experiment open.
             manage.OnViewExperimentOperateLogImmediately();
         }
@@ -118,8 +126,7 @@ namespace Tests
         {
             var guid = Guid.NewGuid();
             long pathId;
-            var file = Path.Combine(DatabaseFixture.NewExperimentFolder(out pathId), guid + ".xit");
-            File.WriteAllText(file, "experiment");
+            var file = NewExperimentFile(guid, out pathId);
             DatabaseFixture.InNewDomain(LeaveAnExperimentOpen, guid, file, pathId);
             var events = new System.Collections.Generic.List<string>();
             var command = TelviVel.CommandFactory.CreateRecoverExperimentAuditRecord();
