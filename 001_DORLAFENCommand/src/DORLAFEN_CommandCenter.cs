@@ -240,6 +240,7 @@ namespace DORLAFEN_Command
             if (m_CmdThread == null)
             {
                 m_bCmdThreadRun = true;
+                m_EventKillCommand.Reset();
                 m_CmdThread = new Thread(Work_ExcuteCommand);
                 m_CmdThread.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
                 m_CmdThread.Start();
@@ -291,8 +292,15 @@ namespace DORLAFEN_Command
 
                         DORLAFEN_ExceptionMonitor.ClearException();
 
-                        cmd = GetCommand();
-                        m_bIdle = false;
+                        lock (m_ObjSync)
+                        {
+                            cmd = GetCommand();
+                            m_bIdle = cmd == null;
+                        }
+                        if (cmd == null)
+                        {
+                            break;
+                        }
 
                         PreExcute(cmd);
 
