@@ -73,27 +73,30 @@ namespace DORLAFEN_Command
             IFormatter formatter = new SoapFormatter();
             FileStream stream = new FileStream(strMacroFile,
                                                  FileMode.Open);
-            int count = (Int32)formatter.Deserialize(stream);
-
-            int cmdType = 0;
-            for (int i = 0; i < count; i++)
+            using (stream)
             {
-                cmdType = (Int32)formatter.Deserialize(stream);
+                int count = (Int32)formatter.Deserialize(stream);
 
-                ICommand cmd = m_CommandCenter.CreateCommand(cmdType);
-                cmd.Deserialize(formatter, stream);
+                int cmdType = 0;
+                for (int i = 0; i < count; i++)
+                {
+                    cmdType = (Int32)formatter.Deserialize(stream);
 
-                m_ListMacroCmds.Add(cmd);
+                    ICommand cmd = m_CommandCenter.CreateCommand(cmdType);
+                    cmd.Deserialize(formatter, stream);
+
+                    m_ListMacroCmds.Add(cmd);
+                }
             }
 
-            return false;
+            return true;
         }
 
         public bool WriteMacro(string strMacroFile)
         {
             IFormatter formatter = new SoapFormatter();
             FileStream stream = new FileStream(strMacroFile,
-                FileMode.OpenOrCreate);
+                FileMode.Create);
             using (stream)
             {
                 int count = m_ListMacroCmds.Count;
@@ -104,7 +107,7 @@ namespace DORLAFEN_Command
                     m_ListMacroCmds[i].Serialize(formatter, stream);
                 }
             }
-            return false;
+            return true;
         }
 
         #endregion
