@@ -256,6 +256,7 @@ namespace DORLAFEN_Patterns.Observer
             {
                 lock (m_LstObserver)
                 {
+                    CheckObservers();
                     // Removing an observer that is not in the list does nothing.
                     m_LstObserver.Remove(observer);
                 }
@@ -414,32 +415,41 @@ namespace DORLAFEN_Patterns.Observer
 
             lock (m_LstObserver)
             {
-                // Applies requests queued during earlier notifications before this one runs.
-                CheckObservers();
+                // Applies requests queued during earlier notifications before this one runs,
+                // unless another notification or change is still in progress.
+                if (m_nNotifyNumber == 0)
+                {
+                    CheckObservers();
+                }
                 // Raising the counter makes Attach/Detach called from inside Update queue their
                 // change instead of altering the list under the foreach.
                 Interlocked.Increment(ref m_nNotifyNumber);
-                foreach (IObserver observer in m_LstObserver)
+                try
                 {
-                    observer.Update(this, nMsgNotify, parameter);
-                }
-                // If an Update throws, this line is skipped and the counter stays raised, so later
-                // attach/detach stay queued.
-                Interlocked.Decrement(ref m_nNotifyNumber);
-                // Observers attached during this notification also get it once now, though they
-                // join the list only at the next CheckObservers.
-                if (m_LstObserverAttach.Count > 0)
-                {
-                    lock (m_ObjSync)
+                    foreach (IObserver observer in m_LstObserver)
                     {
-                        foreach (ObserverAttach obsAttach in m_LstObserverAttach)
+                        observer.Update(this, nMsgNotify, parameter);
+                    }
+                    // Observers attached during this notification also get it once now, though they
+                    // join the list only at the next CheckObservers.
+                    if (m_LstObserverAttach.Count > 0)
+                    {
+                        lock (m_ObjSync)
                         {
-                            if (!m_LstObserver.Contains(obsAttach.Observer))
+                            foreach (ObserverAttach obsAttach in m_LstObserverAttach.ToArray())
                             {
-                                obsAttach.Observer.Update(this, nMsgNotify, parameter);
+                                if (!m_LstObserver.Contains(obsAttach.Observer))
+                                {
+                                    obsAttach.Observer.Update(this, nMsgNotify, parameter);
+                                }
                             }
                         }
                     }
+                }
+                finally
+                {
+                    // The counter is lowered even if an Update throws.
+                    Interlocked.Decrement(ref m_nNotifyNumber);
                 }
             }
         }
