@@ -11,6 +11,7 @@ namespace CommonDefinition
             t = t.AddHours(23);
             t = t.AddMinutes(59);
             t = t.AddSeconds(59);
+            t = t.AddTicks(TimeSpan.TicksPerSecond - 1);
 
             return t;
         }
