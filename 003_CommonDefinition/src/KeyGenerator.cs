@@ -23,7 +23,7 @@ namespace CommonDefinition
 
             using (Rfc2898DeriveBytes keyGenerator = new Rfc2898DeriveBytes(defaultSeed, salt, ivIteration))
             {
-                return Encoding.UTF8.GetString(keyGenerator.GetBytes(targetSize / 8));
+                return Convert.ToBase64String(keyGenerator.GetBytes(targetSize / 8));
             }
         }
 
