@@ -28,10 +28,12 @@ namespace CommonDefinition
                 des.IV = IV;
 
                 System.IO.MemoryStream mStream = new System.IO.MemoryStream();
-                var crypStream = new CryptoStream(mStream, des.CreateEncryptor(), CryptoStreamMode.Write);
-
-                crypStream.Write(arrInput, 0, arrInput.Length);
-                crypStream.FlushFinalBlock();
+                using (var transform = des.CreateEncryptor())
+                using (var crypStream = new CryptoStream(mStream, transform, CryptoStreamMode.Write))
+                {
+                    crypStream.Write(arrInput, 0, arrInput.Length);
+                    crypStream.FlushFinalBlock();
+                }
 
                 var StrBuilder = new System.Text.StringBuilder();
                 foreach (var arrByte in mStream.ToArray())
@@ -45,6 +47,7 @@ namespace CommonDefinition
             }
             finally
             {
+                des.Dispose();
                 des = null;
             }
         }
@@ -70,10 +73,12 @@ namespace CommonDefinition
                 des.IV = IV;
 
                 var mStream = new System.IO.MemoryStream();
-                var crypStream = new CryptoStream(mStream, des.CreateDecryptor(), CryptoStreamMode.Write);
-
-                crypStream.Write(arrInput, 0, arrInput.Length);
-                crypStream.FlushFinalBlock();
+                using (var transform = des.CreateDecryptor())
+                using (var crypStream = new CryptoStream(mStream, transform, CryptoStreamMode.Write))
+                {
+                    crypStream.Write(arrInput, 0, arrInput.Length);
+                    crypStream.FlushFinalBlock();
+                }
 
                 return UnicodeEncoding.Unicode.GetString(mStream.ToArray());
             }
@@ -83,6 +88,7 @@ namespace CommonDefinition
             }
             finally
             {
+                des.Dispose();
                 des = null;
             }
         }
