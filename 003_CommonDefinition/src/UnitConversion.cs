@@ -6,7 +6,7 @@ namespace CommonDefinition
     {
         public static decimal HundredthInch2MM(int hundredthInch)
         {
-            return Math.Round((decimal)hundredthInch / 39.37m, 2);
+            return Math.Round((decimal)hundredthInch * 0.254m, 2);
         }
     }
 }
