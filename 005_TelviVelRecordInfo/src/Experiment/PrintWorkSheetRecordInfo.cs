@@ -482,9 +482,11 @@ namespace TelviVel.RecordInfo.Experiment
                     return Properties.Resources.STRING_SIGNALTYPE_HEIGHT;
                 case AcquireSignalType.Both:
                     return Properties.Resources.STRING_SIGNALTYPE_BOTH;
+                case AcquireSignalType.None:
+                    return Properties.Resources.STRING_EMPTY;
                 default:
-                    // Any other value, including AcquireSignalType.None, throws, so a stored
-                    // signal-type integer outside Area, Height and Both makes GetDescriptionString
+                    // Any other value throws, so a stored signal-type integer outside None,
+                    // Area, Height and Both makes GetDescriptionString
                     // throw rather than return text.
                     throw new NotImplementedException("SignalTypeToString");
             }
@@ -514,8 +516,8 @@ namespace TelviVel.RecordInfo.Experiment
                 return AcquireSignalType.Height;
             }
 
-            // None is returned here but SignalTypeToString does not handle it, so a None produced
-            // by this helper cannot be described by SetTubeSignalType.
+            // None is returned here and SignalTypeToString describes it with the empty text, so
+            // a None produced by this helper can still be described by SetTubeSignalType.
             return AcquireSignalType.None;
         }
     }
