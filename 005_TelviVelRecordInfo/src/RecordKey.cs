@@ -199,7 +199,7 @@ namespace TelviVel.RecordInfo
                     {
                         TaskItem += string.Format(Properties.Resources.STRING_SAMPLE, sample);
                     }
-                    if (!string.IsNullOrEmpty(TaskItem))
+                    if (listTaskItems.Count > 0 && !string.IsNullOrEmpty(TaskItem))
                     {
                         TaskItem = TaskItem.Trim();
                         TaskItem = TaskItem.Substring(0, TaskItem.Length - 1);  //去掉逗号
