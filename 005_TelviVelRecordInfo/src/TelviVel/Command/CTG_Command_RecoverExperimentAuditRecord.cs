@@ -64,9 +64,9 @@ namespace TelviVel.Command
                 System.Threading.Thread.Sleep(20000);
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                System.Diagnostics.Trace.TraceError("CloseAbnormalExperiment failed: " + ex);
             }
 
             // 结束恢复功能
