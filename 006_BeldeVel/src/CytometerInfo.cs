@@ -1120,16 +1120,28 @@ namespace BeldeVel
         {
             return string.Compare(str1, str2, StringComparison.OrdinalIgnoreCase);
         }
+        [NonSerialized]
+        private DateTime m_ProductionDateBeforeSerializing;
+        [NonSerialized]
+        private DateTime m_FirmwareBulidDateBeforeSerializing;
         /// <summary>
         /// Dates are written as UTC and turned back into local time in OnDeserialized, so a file
         /// saved in one time zone shows the same instant when loaded in another. This runs on the
-        /// live object, so both dates stay in UTC after the object has been serialized.
+        /// live object, so both dates are put back in OnSerialized once the object has been serialized.
         /// </summary>
         [System.Runtime.Serialization.OnSerializing]
         public void OnSerializing(System.Runtime.Serialization.StreamingContext context)
         {
+            m_ProductionDateBeforeSerializing = m_ProductionDate;
+            m_FirmwareBulidDateBeforeSerializing = m_FirmwareBulidDate;
             m_ProductionDate = m_ProductionDate.ToUniversalTime();
             m_FirmwareBulidDate = m_FirmwareBulidDate.ToUniversalTime();
+        }
+        [System.Runtime.Serialization.OnSerialized]
+        private void OnSerialized(System.Runtime.Serialization.StreamingContext context)
+        {
+            m_ProductionDate = m_ProductionDateBeforeSerializing;
+            m_FirmwareBulidDate = m_FirmwareBulidDateBeforeSerializing;
         }
         [System.Runtime.Serialization.OnDeserialized]
         public void OnDeserialized(System.Runtime.Serialization.StreamingContext context)
