@@ -62,11 +62,11 @@ namespace BeldeVel.HardWare {
                 if (File.Exists(FilePath)) {
                    File.SetAttributes(FilePath, System.IO.FileAttributes.Normal);
                 }
-                // OpenOrCreate does not truncate. If the new data is shorter, old trailing bytes
-                // stay in the file.
-                using (FileStream fsWrite = File.Open(FilePath, FileMode.OpenOrCreate)) {
+                using (FileStream fsWrite = File.Open(FilePath, FileMode.Create)) {
                     System.Runtime.Serialization.IFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                    formatter.Serialize(fsWrite,m_DicADIDToRatio);
+                    lock (m_SynObj) {
+                        formatter.Serialize(fsWrite,m_DicADIDToRatio);
+                    }
                     fsWrite.Close();
                 }
             }
