@@ -57,6 +57,8 @@ namespace ZennoLin.Internal.DbContxt
             sqliteConnection.Flags |= SQLiteConnectionFlags.HidePassword;   // Hide the password in the connection string
             try
             {
+            try
+            {
                 // A leftover WAL or SHM file from a crash can make the open fail.
                 sqliteConnection.Open();
             }
@@ -76,6 +78,14 @@ namespace ZennoLin.Internal.DbContxt
                 // reach the main file at once.
                 cmd.CommandText = "PRAGMA wal_autocheckpoint = 1;";
                 cmd.ExecuteNonQuery();
+            }
+            }
+            catch
+            {
+                Array.Clear(dbPwdBytes, 0, dbPwdBytes.Length);
+                dbContext.Dispose();
+                sqliteConnection.Dispose();
+                throw;
             }
 
             // clean database password
