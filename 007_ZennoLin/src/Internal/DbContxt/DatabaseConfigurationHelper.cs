@@ -206,8 +206,8 @@ namespace ZennoLin.Internal.DbContxt
         {
             DatabaseConfiguration.UnlockDbConfigFile();
 
-            // OpenOrCreate does not truncate. A longer existing file would keep its old tail after
-            // the new content.
+            // OpenOrCreate does not truncate, so the length is set after writing to drop any old
+            // tail of a longer existing file.
             using (FileStream fs = new FileStream(DatabaseConfigFile, FileMode.OpenOrCreate, FileAccess.Write))
             {
                 string encryptedDbPwd = string.Format("<add name=\"SQLite\" connectionString=\"{0}\" />", CryptoStringHelper.EncryptString(key));
@@ -224,6 +224,7 @@ namespace ZennoLin.Internal.DbContxt
 
                 byte[] data = Encoding.UTF8.GetBytes(sb.ToString());
                 fs.Write(data, 0, data.Length);
+                fs.SetLength(data.Length);
             }
         }
 
