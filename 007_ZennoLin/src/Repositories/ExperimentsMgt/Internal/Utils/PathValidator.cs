@@ -37,7 +37,7 @@ static class PathValidator
         var fullyQualifiedPath = Path.GetFullPath(rooted);
         // Removes the added name and its separator: with reservedLength 3, "C:\data\AAA" gives
         // back "C:\data".
-        var firstLocalPathLength = fullyQualifiedPath.Length - (reservedLength + 1);
+        var firstLocalPathLength = fullyQualifiedPath.Length - (reservedLength == 0 ? 0 : reservedLength + 1);
 
         return fullyQualifiedPath.Substring(0, firstLocalPathLength);
     }
