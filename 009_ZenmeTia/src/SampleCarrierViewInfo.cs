@@ -306,8 +306,8 @@ namespace ZenmeTia
         }
 
         /// <summary>
-        /// Copy takes every appearance value, but the auto-record text colour is not copied and
-        /// keeps its own value. The font is shared by reference, not cloned.
+        /// Copy takes every appearance value, including the auto-record text colour.
+        /// The font is shared by reference, not cloned.
         /// </summary>
         public void Copy( SampleCarrierViewInfo sourceInfo )
         {
@@ -332,6 +332,7 @@ namespace ZenmeTia
             this.m_cleaningLiquidColor = sourceInfo.CleaningLiquidColor;
             this.m_waterColor = sourceInfo.WaterColor;
             this.CompensationWellColor = sourceInfo.CompensationWellColor;
+            this.m_wellView_AutoRecordWellTextColor = sourceInfo.WellView_AutoRecordWellTextColor;
 
             this.m_rowLabelWidth = sourceInfo.RowLabelWidth;
             this.m_colLabelHeight = sourceInfo.ColLabelHeight;
