@@ -305,6 +305,9 @@ namespace ZenmeTia
             this.TubeUseCompensation = source.TubeUseCompensation;
             this.AHCompSync = source.AHCompSync;
             this.m_applyGroupToSampleID = source.ApplyGroupToSampleID;
+            this.m_useSampleID = source.UseSampleID;
+            this.m_sampleID = source.SampleID;
+            this._customSampleMetadatas = source.CustomSampleMetadatas;
         }
 
         /// <summary>
