@@ -203,6 +203,7 @@ namespace VelbeFen
             set
             {
                 m_tubeType = value;
+                m_TimeStamp.Modify();
             }
         }
 
