@@ -27,12 +27,14 @@ namespace GalroTra
         public void Remove(string userName)
         {
             List<string> items = null;
+            bool readComplete = false;
 
             using (XmlTextReader reader = new XmlTextReader(RECENTLOGINFILE))
             {
                 // No external entities or DTDs are resolved while reading.
                 reader.XmlResolver = null;
                 items = ReadData(reader);
+                readComplete = reader.EOF;
             }
 
             string item = string.Empty;
@@ -47,7 +49,7 @@ namespace GalroTra
 
             // An empty entry can never be removed, because an empty string here means no match was
             // found.
-            if (!string.IsNullOrEmpty(item))
+            if (!string.IsNullOrEmpty(item) && readComplete)
             {
                 items.Remove(item);
                 using (XmlTextWriter writer = new XmlTextWriter(RECENTLOGINFILE, Encoding.UTF8))
