@@ -188,7 +188,7 @@ namespace InstallerCustomActions
         {
             string tempFolder = Path.GetTempPath();
             // One log file per day; repeated calls on the same day append to it.
-            string time = string.Format("{0}{1}{2}", System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day);
+            string time = string.Format("{0}{1:D2}{2:D2}", System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day);
             string fileName = tempFolder + "CytExpertForDxFLEXInstallationLog" + time + ".txt";
             string str = "Function name of custom action:" + functionName + ",Time:" + currentTime;
 
@@ -217,6 +217,7 @@ namespace InstallerCustomActions
             {
                 // Blocks until the script finishes, so its policy changes are in place before this
                 // action returns.
+                proc.StandardOutput.ReadToEnd();
                 proc.WaitForExit();
                 proc.Close();
             }
