@@ -495,6 +495,7 @@ namespace ZalriVel
             textBound = graphics.MeasureString(textCut, m_GraphInfo.GetGraphTextFont(3), 1024, stringFormat);
             m_GraphInfo.SetGraphTextPosition(3, new PointF (drawBoundTmp.Right - textBound.Width - nBound, 
                 drawBoundTmp.Bottom - textBound.Height - nBound));
+            stringFormat.Dispose();
         }
 
         public override void DrawGraphInRect(Graphics g, RectangleF rectPlot)
@@ -1029,15 +1030,15 @@ namespace ZalriVel
         {
             Boolean blCompare = true;
 
-            // Graphs with different point counts are never equal. Only the first 15 points are
-            // compared, so both graphs need at least 15 points.
+            // Graphs with different point counts are never equal. Only the first 15 points, or
+            // all of them when there are fewer, are compared.
             if (this.GraphInfo.Points.Count != compareGraph.GraphInfo.Points.Count)
             {
                 blCompare = false;
                 return blCompare;
             }
 
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < Math.Min(15, this.GraphInfo.Points.Count); i++)
             {
                 if (this.GraphInfo.Points[i] != compareGraph.GraphInfo.Points[i])
                 {
