@@ -551,6 +551,7 @@ namespace ZalriVel
 				m_GraphInfo.GetGraphTextFont(3), stringPlot, (int)drawBound.Width - 2 * nBound, graphics, false);
 			textSize = graphics.MeasureString(strYHigh, m_GraphInfo.GetGraphTextFont(3), 1024, stringPlot);
 			m_GraphInfo.SetGraphTextPosition(3, new PointF(bounds.Right - textSize.Width - nBound, bounds.Bottom - textSize.Height - nBound));
+			stringPlot.Dispose();
 		}
 
 		//---------------------------------------------
@@ -1080,9 +1081,8 @@ namespace ZalriVel
 				return ret;
 			}
 
-			// Only the first 15 entries are compared, so both lists must hold at least 15 points
-			// for this loop.
-			int nCount = 15;
+			// Only the first 15 entries are compared, or every entry when the lists are shorter.
+			int nCount = Math.Min(15, this.GraphInfo.Points.Count);
 
 			for(int i = 0; i < nCount; ++i)
 			{
