@@ -174,7 +174,11 @@ namespace ZalriVel
         m_GraphTextInfos = new GraphTextInfo[m_nGraphTextCount];
       }
       for (int i = 0; i < graphInfo.m_nGraphTextCount; ++i)
+      {
+        if (m_GraphTextInfos[i] == null)
+          m_GraphTextInfos[i] = new GraphTextInfo();
         m_GraphTextInfos[i].ShallowCopy(graphInfo.m_GraphTextInfos[i]);
+      }
       IconType = graphInfo.IconType;
       m_TimeStamp.Modify();
     }
@@ -371,7 +375,7 @@ namespace ZalriVel
       // Example: 5 points with PointCountInterpolation 2 give nStart 3, so the last two points are
       // returned; a value of 0 returns all five.
       if (m_PointCountInterpolation != 0)
-        nStart = nCount - m_PointCountInterpolation;
+        nStart = Math.Max(0, nCount - m_PointCountInterpolation);
       for (int i = nStart; i < nCount; ++i)
         pts.Add(Points[i]);
 
