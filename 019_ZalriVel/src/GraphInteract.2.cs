@@ -1424,9 +1424,12 @@ namespace ZalriVel
 		/// </summary>
 		private void EndTrimmingGraph()
 		{
-			// Whatever mode StartTrimmingGraph switched to, releasing an arrow key always returns
-			// the interaction to the idle Null mode.
-			nType = GraphType.Null;
+			// Whatever mode StartTrimmingGraph switched to, releasing an arrow key returns the
+			// interaction to the idle Null mode when a graph was being trimmed.
+			if (GetGraphSelected() != null || m_DicPointIndexAndPointInfo.Count > 0)
+			{
+				nType = GraphType.Null;
+			}
 
 			//比较IGraph对象坐标是否发生改变（上下左右键改变时）
 			if (m_DicPointIndexAndPointInfo.Count > 0)
