@@ -131,7 +131,7 @@ namespace ZalriVel
 
             // Equality needs the same number of user points and identical coordinates at each
             // index, in order; interpolated points are not compared.
-            if (this.GraphInfo.Points.Count - m_GraphInfo.PointCountInterpolation != compareGraph.GraphInfo.Points.Count - m_GraphInfo.PointCountInterpolation)
+            if (this.GraphInfo.Points.Count - m_GraphInfo.PointCountInterpolation != compareGraph.GraphInfo.Points.Count - compareGraph.GraphInfo.PointCountInterpolation)
             {
                 bIsEqual = false;
                 return bIsEqual;
