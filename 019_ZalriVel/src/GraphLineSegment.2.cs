@@ -26,7 +26,7 @@ namespace ZalriVel
 			if( m_GraphInfo.Points.Count != 2 ) return;
 			float tPenSize = 1.0f;
 
-			Pen tPen = new Pen( m_GraphInfo.GraphColor , tPenSize );
+			Pen tPen;
 			if (GraphInfo.Type == GraphType.AutoLineSegment)
 			{
 				tPen = new Pen(m_GraphInfo.GraphColor, 2.0f);
@@ -281,7 +281,7 @@ namespace ZalriVel
 					}
 
 					// Both ends lie on one side outside the plot, so nothing is drawn.
-					if( ptLeft.X > rectPlot.Width || ptRight.X < 0 ) return;
+					if( ptLeft.X > rectPlot.Width || ptRight.X < 0 ) { tPen.Dispose(); return; }
 
 					// An end inside the plot gets a tick; an end outside is clamped to the plot's
 					// edge without a tick.
