@@ -42,6 +42,7 @@ namespace ZalriVel
 
             Pen pen = new Pen(m_GraphInfo.GraphColor, markerWidth);
 
+            pen.Dispose();
             // AutoLineSegment type is drawn with a 2-pixel pen, other types with 1 pixel.
             if (GraphInfo.Type == GraphType.AutoLineSegment)
             {
@@ -300,6 +301,7 @@ namespace ZalriVel
                     // without drawing its text.
                     if (start.X > rectPlot.Width || end.X < 0)
                     {
+                        pen.Dispose();
                         return;
                     }
 
