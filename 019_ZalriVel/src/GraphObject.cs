@@ -149,6 +149,10 @@ namespace ZalriVel
                 if ( m_GraphInfo != value )
                 {
                     m_GraphInfo = value;
+                    for ( int i = 0 ; i < m_GraphTexts.Length ; i++ )
+                    {
+                        m_GraphTexts[ i ].GraphTextInfo = m_GraphInfo.GraphTextInfos[ i ];
+                    }
                     m_TimeStamp.Modify( );
                 }
             }
@@ -330,12 +334,16 @@ namespace ZalriVel
             {
                 pts[ i ] = m_GraphInfo.Points[ i ];
             }
-            GraphicsPath path = new GraphicsPath( );
-            path.AddPolygon( pts );
-            Region rgn = new Region( path );
-            if ( rgn.IsVisible( pt ) )
+            using ( GraphicsPath path = new GraphicsPath( ) )
             {
-                return true;
+                path.AddPolygon( pts );
+                using ( Region rgn = new Region( path ) )
+                {
+                    if ( rgn.IsVisible( pt ) )
+                    {
+                        return true;
+                    }
+                }
             }
             return false;
 
@@ -688,6 +696,7 @@ namespace ZalriVel
             // 1024 is the layout width, so longer text is measured as wrapped at that width.
             SizeF szText = graphics.MeasureString( sText , m_GraphInfo.GraphTextInfos[
                 textIndex ].TextFont , 1024 , sf );
+            sf.Dispose( );
 
             return szText;
         }
@@ -1005,11 +1014,13 @@ namespace ZalriVel
             // while the shape is out of view, can never be hit.
             for ( int i = 0; i < m_GraphInfo.GraphTextCount; ++i )
             {
-                Region rgn = new Region( m_GraphInfo.GraphTextInfos[ i ].TextDisplayRect );
-                if ( rgn.IsVisible( pt ) )
+                using ( Region rgn = new Region( m_GraphInfo.GraphTextInfos[ i ].TextDisplayRect ) )
                 {
-                    m_IdxNearText = i;
-                    return true;
+                    if ( rgn.IsVisible( pt ) )
+                    {
+                        m_IdxNearText = i;
+                        return true;
+                    }
                 }
             }
             m_IdxNearText = -1;
@@ -1787,13 +1798,13 @@ namespace ZalriVel
             sf.Alignment = StringAlignment.Near;
 
             // nStartx is the room from the label's left edge to the plot's right edge plus 8,
-            // passed as the width to CutStringIntoDisplayLength. Example: plot width 800 and label
-            // X 700 give 108. A label left of 0 or beyond the width keeps 0.
+            // passed as the width to CutStringIntoDisplayLength. Example: plot right edge 800 and
+            // label X 700 give 108. A label left or right of the plot keeps 0.
             int nStartx = 0;
-            if ( m_GraphInfo.GraphTextInfos[ 0 ].TextDisplayRect.Location.X >= 0
-                && m_GraphInfo.GraphTextInfos[ 0 ].TextDisplayRect.Location.X <= rectPlot.Width )
+            if ( m_GraphInfo.GraphTextInfos[ 0 ].TextDisplayRect.Location.X >= rectPlot.Left
+                && m_GraphInfo.GraphTextInfos[ 0 ].TextDisplayRect.Location.X <= rectPlot.Right )
             {
-                nStartx = (int)(rectPlot.Width - m_GraphInfo.GraphTextInfos[ 0 ].TextDisplayRect.Location.X) + 8;
+                nStartx = (int)(rectPlot.Right - m_GraphInfo.GraphTextInfos[ 0 ].TextDisplayRect.Location.X) + 8;
             }
             // The icon is drawn before the text checks, so it appears even when the text below is
             // not drawn.
@@ -1830,10 +1841,10 @@ namespace ZalriVel
                 // is repeated once; if the new location is still outside, no text is drawn.
                 PointF pt = m_GraphInfo.GraphTextInfos[ 0 ].TextDisplayRect.Location;
                 FindTextPosition( g , rectPlot );
-                if ( m_GraphInfo.GraphTextInfos[ 0 ].TextDisplayRect.Location.X >= 0
-                    && m_GraphInfo.GraphTextInfos[ 0 ].TextDisplayRect.Location.X <= rectPlot.Width )
+                if ( m_GraphInfo.GraphTextInfos[ 0 ].TextDisplayRect.Location.X >= rectPlot.Left
+                    && m_GraphInfo.GraphTextInfos[ 0 ].TextDisplayRect.Location.X <= rectPlot.Right )
                 {
-                    nStartx = (int)(rectPlot.Width - m_GraphInfo.GraphTextInfos[ 0 ].TextDisplayRect.Location.X) + 8;
+                    nStartx = (int)(rectPlot.Right - m_GraphInfo.GraphTextInfos[ 0 ].TextDisplayRect.Location.X) + 8;
                 }
 
                 sName = GraphText.CutStringIntoDisplayLength(
