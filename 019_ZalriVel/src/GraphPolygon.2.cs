@@ -404,9 +404,9 @@ namespace ZalriVel
         {
             bool bCoordinateIsEqual = true;
 
-            // Both counts subtract this object's PointCountInterpolation.
+            // Each count subtracts its own graph's PointCountInterpolation.
             if (this.GraphInfo.Points.Count - m_GraphInfo.PointCountInterpolation !=
-                compareGraph.GraphInfo.Points.Count - m_GraphInfo.PointCountInterpolation)
+                compareGraph.GraphInfo.Points.Count - compareGraph.GraphInfo.PointCountInterpolation)
             {
                 bCoordinateIsEqual = false;
                 return bCoordinateIsEqual;
