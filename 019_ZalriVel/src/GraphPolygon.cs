@@ -321,7 +321,7 @@ namespace ZalriVel
         {
             bool bIsEqual = true;
 
-            if (this.GraphInfo.Points.Count - m_GraphInfo.PointCountInterpolation != compareGraph.GraphInfo.Points.Count - m_GraphInfo.PointCountInterpolation)
+            if (this.GraphInfo.Points.Count - m_GraphInfo.PointCountInterpolation != compareGraph.GraphInfo.Points.Count - compareGraph.GraphInfo.PointCountInterpolation)
             {
                 bIsEqual = false;
                 return bIsEqual;
