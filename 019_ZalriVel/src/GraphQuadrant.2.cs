@@ -358,6 +358,8 @@ namespace ZalriVel
             m_GraphInfo.SetGraphTextPosition(3, new PointF(
                 rectBounds.Right - sizeTxt.Width - nMargin,
                 rectBounds.Bottom - sizeTxt.Height - nMargin));
+
+            formatText.Dispose();
         }
 
 
@@ -386,9 +388,8 @@ namespace ZalriVel
             float draw_graph_width = 1.0f;
             Pen pen_graph = new Pen(m_GraphInfo.GraphColor, draw_graph_width);
 
-            // Here the crossing is compared with 0 and the rect's width and height, while the line
-            // ends use rectPlot's edges.
-            if (_pos.X > 0 && _pos.X < rectPlot.Width)
+            // The crossing is compared with rectPlot's edges, as the line ends are.
+            if (_pos.X > rectPlot.Left && _pos.X < rectPlot.Right)
             {
                 pVertical[0].X = _pos.X;
                 pVertical[0].Y = fTop;
@@ -396,7 +397,7 @@ namespace ZalriVel
                 pVertical[1].Y = fBottom;
                 g.DrawLines(pen_graph, pVertical);
             }
-            if (_pos.Y > 0 && _pos.Y < rectPlot.Height)
+            if (_pos.Y > rectPlot.Top && _pos.Y < rectPlot.Bottom)
             {
                 pHorizontal[0].X = fLeft;
                 pHorizontal[0].Y = _pos.Y;
