@@ -343,13 +343,14 @@ namespace ZalriVel
             textSize = graphics.MeasureString(strCut, m_GraphInfo.GetGraphTextFont(3), 1024, format);
             m_GraphInfo.SetGraphTextPosition(3, new PointF(rectPlot.Right - textSize.Width - fTextWriteOffset,
                                                                      rectPlot.Bottom - textSize.Height - fTextWriteOffset));
+            format.Dispose();
         }
 
         /// <summary>
         /// Draws the crosshair and its labels into rectPlot in one call, always with a solid pen
         /// regardless of selection. Unlike DrawGraph, it stops only on an empty point list. Each
-        /// line is drawn only when the crossing lies strictly between 0 and rectPlot's width or
-        /// height, while the line itself runs between rectPlot's edges.
+        /// line is drawn only when the crossing lies strictly between rectPlot's edges on that
+        /// line's axis, and the line itself runs between rectPlot's edges.
         /// </summary>
         public override void DrawGraphInRect(Graphics g, RectangleF rectPlot)
         {
@@ -369,7 +370,7 @@ namespace ZalriVel
             myPen = new Pen(m_GraphInfo.GraphColor, width);
 
             //수직 범위에 위치해 있다면
-            if (point.X > 0 && point.X < rectPlot.Width)
+            if (point.X > rectPlot.Left && point.X < rectPlot.Right)
             {
                 ptVertical[0].X = point.X;
                 ptVertical[0].Y = fTop;
@@ -380,7 +381,7 @@ namespace ZalriVel
                 g.DrawLines(myPen, ptVertical);
             }
             //수평 범위에 위치해 있다면
-            if (point.Y > 0 && point.Y < rectPlot.Height)
+            if (point.Y > rectPlot.Top && point.Y < rectPlot.Bottom)
             {
                 ptHorizontal[0].X = fLeft;
                 ptHorizontal[0].Y = point.Y;
