@@ -78,6 +78,7 @@ namespace ZalriVel
 				ZalriVel_Drawing.DrawStringEx(ZalriVel_Drawing.AutoThresholdText, graphics, 
 					new PointF(ptsX[0].X - stringSize.Height - len, drawBound.Height - len - (int)(drawBound.Height * ZalriVel_Drawing.AutoThresholdTextPosRatio)), 
 					270.0F, Color.Black, Color.White, ZalriVel_Drawing.DefaultFont, format);
+				format.Dispose();
 			}
 			pen.Dispose();
 			brush.Dispose();
