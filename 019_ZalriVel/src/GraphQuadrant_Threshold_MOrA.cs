@@ -80,6 +80,7 @@ namespace ZalriVel
 					new PointF(len + (int)(drawBound.Width * ZalriVel_Drawing.AutoThresholdTextPosRatio), 
 						ptsY[0].Y + len), 
 					0, Color.Black, Color.White, ZalriVel_Drawing.DefaultFont, format);
+				format.Dispose();
 			}
 			pen.Dispose();
 			brush.Dispose();
