@@ -137,6 +137,7 @@ namespace ZalriVel
                         graphics.DrawString(text, m_GraphTextInfo.TextFont, brushText, m_GraphTextInfo.TextDisplayRect.Location, stringFormat);
                     }
                     brushText.Dispose();
+                    stringFormat.Dispose();
                 }
             }
         }
