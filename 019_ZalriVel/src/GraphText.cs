@@ -130,6 +130,7 @@ namespace ZalriVel
                                     format);
             }
             textBrush.Dispose();
+            format.Dispose();
         }
     }    
 }
