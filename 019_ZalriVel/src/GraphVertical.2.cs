@@ -148,6 +148,7 @@ namespace ZalriVel
             string text1 = GraphText.CutStringIntoDisplayLength(m_GraphInfo.GraphTextInfos[1].Text, m_GraphInfo.GetGraphTextFont(1), stringFormat, (int)drawBound.Width - paddingInPixel * 2, graphics, false);
             SizeF size = graphics.MeasureString(text1, m_GraphInfo.GetGraphTextFont(1), 1024, stringFormat);
             m_GraphInfo.SetGraphTextPosition(1, new PointF(bound.Right - size.Width - paddingInPixel, bound.Top + paddingInPixel));
+            stringFormat.Dispose();
         }
 
         /// <summary>
@@ -177,9 +178,7 @@ namespace ZalriVel
             PointF[] points = new PointF[2];
             {
                 PointF pt = m_GraphInfo.Points[0];
-                // Unlike DrawGraph, X is compared with 0 and the plot width, so Points are taken
-                // as relative to rectPlot's origin here.
-                if(pt.X > 0 && pt.X < rectPlot.Width)
+                if(pt.X > rectPlot.Left && pt.X < rectPlot.Right)
                 {
                     points[0].X = pt.X;
                     points[0].Y = top;
