@@ -145,6 +145,7 @@ namespace ZalriVel
         szText = graphics.MeasureString(strText, m_GraphInfo.GetGraphTextFont(1), 1024, sf);
         m_GraphInfo.SetGraphTextPosition(1, new PointF(rectPlot.Right - szText.Width - nOffset, rectPlot.Top + nOffset));
       }
+      sf.Dispose();
     }
 
     public override bool MoveEdgeNear(Point pt, int idxEdge)
@@ -172,7 +173,7 @@ namespace ZalriVel
       float gpPenWidth = (float)1;
       using (Pen gpPen = new Pen(m_GraphInfo.GraphColor, gpPenWidth))
       {
-        if (ptInfo.X > 0 && ptInfo.X < rectPlot.Width)
+        if (ptInfo.X > rectPlot.Left && ptInfo.X < rectPlot.Right)
         {
           pts[0].X = ptInfo.X;
           pts[0].Y = fT;
