@@ -161,7 +161,7 @@ namespace ZalriVel
         {
             // Insertion sort that uses a strict >, so points with equal X keep their input order.
             // Callers append P_0 last, so on a tie P_0 sorts after an intersection with the same
-            // X. Only three points ever come in, so the quadratic cost does not matter.
+            // X. Only a few points ever come in, so the quadratic cost does not matter.
             List<PointF> orderedList = new List<PointF>();
             foreach (var item in listPoints)
             {
@@ -403,8 +403,8 @@ namespace ZalriVel
                                 // 2.计算左边线对边线与屏幕的交点
                                 List<PointF> list_X2_Inter = CalcLineWithRectCrossIntersectionX(bXAxisLogOrLiner, bYAxisLogOrLiner, dValueScalingSWXOut, dValueDeltaSWXOut, dValueScalingSWYOut, dValueDeltaSWYOut, dValueScalingWSXOut, dValueDeltaWSXOut, dValueScalingWSYOut, dValueDeltaWSYOut, fXAxisAlphaOut, fYAxisAlphaOut, bOriginalXAxisLogOrLinerOut, bOriginalYAxisLogOrLinerOut, dValueScalingSWXIn, dValueDeltaSWXIn, dValueScalingSWYIn, dValueDeltaSWYIn, dValueScalingWSXIn, dValueDeltaWSXIn, dValueScalingWSYIn, dValueDeltaWSYIn, fXAxisAlphaIn, fYAxisAlphaIn, ptEquationX3, rectScreen);
 
-                                // Reading orderedList[2] assumes the border gave two hits, so that
-                                // with P_0 there are three entries.
+                                // The last entry of orderedList is the rightmost of the border hits
+                                // and P_0, and the one before it is the next one.
                                 if (list_X2_Inter.Count != 0)
                                 {
                                     // 2.1将交点按x方向从小到大排序
@@ -412,11 +412,11 @@ namespace ZalriVel
                                     List<PointF> orderedList = SortPointFromMinToMaxX(list_X2_Inter);
 
                                     // Mirrors case 1 toward larger X: the edge is drawn only when
-                                    // P_0 is not the rightmost of the three.
-                                    if (P_0 != orderedList[2])
+                                    // P_0 is not the rightmost.
+                                    if (P_0 != orderedList[orderedList.Count - 1])
                                     {
-                                        PointF P_x_first = orderedList[2];
-                                        PointF P_x_end = orderedList[1];
+                                        PointF P_x_first = orderedList[orderedList.Count - 1];
+                                        PointF P_x_end = orderedList[orderedList.Count - 2];
 
                                         // 2.2存储该交点
                                         list.Add(P_x_end);
@@ -494,12 +494,12 @@ namespace ZalriVel
                                     list_Y4_Inter.Add(P_0);
                                     List<PointF> orderedList = SortPointFromMinToMaxY(list_Y4_Inter);
 
-                                    // Mirrors case 3 toward larger Y, and again needs two border
-                                    // hits so that index 2 exists.
-                                    if (P_0 != orderedList[2])
+                                    // Mirrors case 3 toward larger Y, using the last entry as the
+                                    // largest Y.
+                                    if (P_0 != orderedList[orderedList.Count - 1])
                                     {
-                                        PointF P_x_first = orderedList[2];
-                                        PointF P_x_end = orderedList[1];
+                                        PointF P_x_first = orderedList[orderedList.Count - 1];
+                                        PointF P_x_end = orderedList[orderedList.Count - 2];
 
                                         // 4.2存储该交点
                                         list.Add(P_x_end);
@@ -581,7 +581,7 @@ namespace ZalriVel
         private static List<PointF> CalcLineWithRectCrossIntersectionX(bool bXAxisLogOrLiner, bool bYAxisLogOrLiner, double dValueScalingSWXOut, double dValueDeltaSWXOut, double dValueScalingSWYOut, double dValueDeltaSWYOut, double dValueScalingWSXOut, double dValueDeltaWSXOut, double dValueScalingWSYOut, double dValueDeltaWSYOut, double fXAxisAlphaOut, double fYAxisAlphaOut, bool bXAxisLogOrLinerIn, bool bYAxisLogOrLinerIn, double dValueScalingSWXIn, double dValueDeltaSWXIn, double dValueScalingSWYIn, double dValueDeltaSWYIn, double dValueScalingWSXIn, double dValueDeltaWSXIn, double dValueScalingWSYIn, double dValueDeltaWSYIn, double fXAxisAlphaIn, double fYAxisAlphaIn, PointF ptLinearEquation, RectangleF ptScreenRect)
         {
             // Returns zero or two points in the first two branches, and up to four in the mixed
-            // branch. Callers that read index 2 after adding P_0 need at least two.
+            // branch.
             List<PointF> listPoints = new List<PointF>();
             List<float> screenX_List = new List<float>();
             List<float> screenY_List = new List<float>();
