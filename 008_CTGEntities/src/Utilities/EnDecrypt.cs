@@ -20,9 +20,12 @@ namespace CTG_Entities.Utilities
                 TDESc.Key = keyArray;
                 TDESc.IV = IV;
                 MemoryStream msEncrypt = new MemoryStream();
-                CryptoStream csEncrypt = new CryptoStream(msEncrypt, TDESc.CreateEncryptor(), CryptoStreamMode.Write);
-                csEncrypt.Write(inputByteArray, 0, inputByteArray.Length);
-                csEncrypt.FlushFinalBlock();
+                using (ICryptoTransform transform = TDESc.CreateEncryptor())
+                using (CryptoStream csEncrypt = new CryptoStream(msEncrypt, transform, CryptoStreamMode.Write))
+                {
+                    csEncrypt.Write(inputByteArray, 0, inputByteArray.Length);
+                    csEncrypt.FlushFinalBlock();
+                }
                 StringBuilder sb = new StringBuilder();
                 foreach (byte b in msEncrypt.ToArray())
                 {
@@ -36,6 +39,7 @@ namespace CTG_Entities.Utilities
             }
             finally
             {
+                TDESc.Dispose();
                 TDESc = null;
             }
         }
@@ -82,9 +86,12 @@ namespace CTG_Entities.Utilities
                 algorithm.Key = keyArray;
                 algorithm.IV = IV;
                 MemoryStream msDecrypt = new MemoryStream();
-                CryptoStream csDecrypt = new CryptoStream(msDecrypt, algorithm.CreateDecryptor(), CryptoStreamMode.Write);
-                csDecrypt.Write(toEncryptArray, 0, toEncryptArray.Length);
-                csDecrypt.FlushFinalBlock();
+                using (ICryptoTransform transform = algorithm.CreateDecryptor())
+                using (CryptoStream csDecrypt = new CryptoStream(msDecrypt, transform, CryptoStreamMode.Write))
+                {
+                    csDecrypt.Write(toEncryptArray, 0, toEncryptArray.Length);
+                    csDecrypt.FlushFinalBlock();
+                }
                 return Encoding.Default.GetString(msDecrypt.ToArray());
             }
             catch
@@ -93,6 +100,7 @@ namespace CTG_Entities.Utilities
             }
             finally
             {
+                algorithm.Dispose();
                 algorithm = null;
             }
         }
