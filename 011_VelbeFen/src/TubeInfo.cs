@@ -990,6 +990,8 @@ namespace VelbeFen
             set
             {
                 m_tubeType = value;
+
+                m_TimeStamp.Modify();
             }
         }
 
