@@ -128,9 +128,8 @@ namespace ZalriVel
 			//比較兩個座標是否一致．
 			bool Ret = true;
 
-			// Both counts subtract this object's PointCountInterpolation, not the one of
-			// compareGraph.
-			if (GraphInfo.Points.Count - m_GraphInfo.PointCountInterpolation != compareGraph.GraphInfo.Points.Count - m_GraphInfo.PointCountInterpolation)
+			// Each count subtracts its own graph's PointCountInterpolation.
+			if (GraphInfo.Points.Count - m_GraphInfo.PointCountInterpolation != compareGraph.GraphInfo.Points.Count - compareGraph.GraphInfo.PointCountInterpolation)
 			{
 				Ret = false;
 				return Ret;
