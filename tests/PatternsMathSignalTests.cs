@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using DORLAFEN_Math;
+using DORLAFEN_Patterns.Observer;
 using DORLAFEN_Patterns.TimeStamp;
 using TelroVel;
 using Xunit;
@@ -7,6 +10,37 @@ namespace Tests
 {
     public class PatternsMathSignalTests
     {
+        class Recorder : IObserver
+        {
+            public readonly List<int> Messages = new List<int>();
+            public Action<int> OnUpdate;
+            public void Update(object subject, int nMsgNotify, object parameter) { Messages.Add(nMsgNotify); if (OnUpdate != null) OnUpdate(nMsgNotify); }
+        }
+
+        [Fact]
+        public void Subject_ObserverAttachedDuringNotifyThenDetachedGetsNoMore()
+        {
+            Subject subject = new Subject();
+            Recorder first = new Recorder(), late = new Recorder();
+            first.OnUpdate = msg => { if (msg == 1) subject.Attach(late); };
+            subject.Attach(first);
+            subject.Notify(1);
+            subject.Detach(late);
+            subject.Notify(2);
+            Assert.Equal(new[] { 1 }, late.Messages);
+        }
+
+        [Fact]
+        public void Subject_NestedNotifyAfterAttachInUpdateDoesNotThrow()
+        {
+            Subject subject = new Subject();
+            Recorder first = new Recorder(), late = new Recorder();
+            first.OnUpdate = msg => { if (msg == 1) { subject.Attach(late); subject.Notify(2); } };
+            subject.Attach(first);
+            subject.Notify(1);
+            Assert.Equal(new[] { 1, 2 }, first.Messages);
+        }
+
         [Fact]
         public void TimeStamp_ModifyOrdersLaterChangesHigher()
         {
