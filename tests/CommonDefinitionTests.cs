@@ -96,5 +96,19 @@ namespace Tests
             ConfigurationFilesPathUtilite.LJSettingFolderPath = "/tmp/lj/";
             Assert.Equal("/tmp/lj/Config1.ST", ConfigurationFilesPathUtilite.GetLJSettingFilePath("Config1"));
         }
+
+        [Fact]
+        public void HundredthInchConvertsToMillimetres()
+        {
+            Assert.Equal(25.4m, UnitConversion.HundredthInch2MM(100));
+        }
+
+        [Fact]
+        public void LastInstantIncludesWholeLastSecond()
+        {
+            DateTime last = DateEx.GetLastInstant(new DateTime(2020, 5, 17, 8, 30, 0));
+            Assert.True(new DateTime(2020, 5, 17, 23, 59, 59, 500) <= last);
+            Assert.True(last < new DateTime(2020, 5, 18));
+        }
     }
 }
