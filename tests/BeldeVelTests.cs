@@ -37,6 +37,19 @@ namespace Tests
         }
 
         [Fact]
+        public void SavingKeepsTheLiveDatesInLocalTime()
+        {
+            CytometerInfo info = MakeInfo();
+            System.DateTime produced = new System.DateTime(2020, 1, 2, 3, 4, 5, System.DateTimeKind.Local);
+            info.ProductionDate = produced;
+            info.FirmwareBulidDate = produced;
+            new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(new System.IO.MemoryStream(), info);
+            Assert.Equal(System.DateTimeKind.Local, info.ProductionDate.Kind);
+            Assert.Equal(produced, info.ProductionDate);
+            Assert.Equal(System.DateTimeKind.Local, info.FirmwareBulidDate.Kind);
+        }
+
+        [Fact]
         public void UpdateListSignalSkipsSwitchedOffFluorescenceAndEndsWithWidthAndTime()
         {
             CytometerInfo info = MakeInfo();
