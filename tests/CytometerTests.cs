@@ -79,6 +79,18 @@ namespace Tests
         }
 
         [Fact]
+        public void WellConditions_CopyTakesSampleIdAndMetadata()
+        {
+            SampleWellConditions source = new SampleWellConditions { UseSampleID = true, SampleID = "S-7" };
+            source.CustomSampleMetadatas.Add(new CustomSampleProperty { Name = "Donor", Value = "7" });
+            SampleWellConditions copy = new SampleWellConditions();
+            copy.Copy(source);
+            Assert.True(copy.UseSampleID);
+            Assert.Equal("S-7", copy.SampleID);
+            Assert.Equal("Donor", Assert.Single(copy.CustomSampleMetadatas).Name);
+        }
+
+        [Fact]
         public void FluorescenceCompensate_IsEqualMatchesItemsByIndex()
         {
             DALVEVIK_FluorescenceCompensate a = new DALVEVIK_FluorescenceCompensate();
