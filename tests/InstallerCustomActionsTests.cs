@@ -111,6 +111,15 @@ namespace Tests
         }
 
         [Fact]
+        public void SetAuditObjectAccess_EndsWhenTheScriptWritesMoreThanAPipeHolds()
+        {
+            string script = Path.Combine(_dir, "chatty.sh");
+            File.WriteAllText(script, "#!/bin/sh\nhead -c 1000000 /dev/zero\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + script).WaitForExit();
+            Assert.True(System.Threading.Tasks.Task.Run(() => Main("setAuditObjectAccess", script)).Wait(30000));
+        }
+
+        [Fact]
         public void AddAuditRule_ReachesTheAclCallAndLetsItsErrorOut()
         {
             string file = MakeFile("audited.txt");
