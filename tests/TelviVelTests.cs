@@ -92,6 +92,23 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void SignalTypeEntryWithAreaAndHeightClearedIsDescribed()
+        {
+            var log = Log(EnumOperateID.Experiment_Tube_SetSignalType, (int)TelviVel.RecordInfo.Experiment.AcquireSignalType.Area,
+                          (int)TelviVel.RecordInfo.Experiment.SetTubeSignalTypeUtils.ToSignalType(false, false));
+            ((RecordKeySingleString)log.RecordKey).Key = "Tube1";
+            Assert.Equal("Set signal type: Tube1 from Area to ", log.GetDescriptionString());
+        }
+
+        [Fact]
+        public void QcTaskItemIsKeptWhenAnEmptyListIsSet()
+        {
+            var key = new RecordKeyQC { TaskItem = "Sample1" };
+            key.SetTaskItem(new System.Collections.Generic.List<string>());
+            Assert.Equal("Sample1", key.TaskItem);
+        }
+
         /// <summary>An experiment file in a fresh registered folder.</summary>
         private static string NewExperimentFile(Guid guid, out long pathId)
         {
