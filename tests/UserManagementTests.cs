@@ -283,6 +283,19 @@ namespace Tests
             finally { File.Delete(RecentLoginsFile); }
         }
 
+        [Fact]
+        public void LoginHistoryKeepsAFileItCouldNotReadToTheEnd()
+        {
+            string damaged = "<Items>\n<Item0>Admin</Item0>\n<Item1>Bob</Item2>\n<Item3>Carol</Item3>\n</Items>";
+            File.WriteAllText(RecentLoginsFile, damaged);
+            try
+            {
+                GalroTra_Factory.NewLoginHistoryComponent().Remove("Admin");
+                Assert.Equal(damaged, File.ReadAllText(RecentLoginsFile));
+            }
+            finally { File.Delete(RecentLoginsFile); }
+        }
+
         private const string RecentLoginsFile = "RecentLogins.xml";
 
         [Fact]
