@@ -179,6 +179,36 @@ namespace Tests
         }
 
         [Fact]
+        public void AConfigFileWrittenOverALongerOneKeepsNoOldTail()
+        {
+            var dataFolder = Environment.GetEnvironmentVariable("ZENNOLIN_COMMON_APPDATA");
+            try
+            {
+                DatabaseFixture.InNewDomain(WriteTheConfigFileOverALongerOne);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ZENNOLIN_COMMON_APPDATA", dataFolder);
+            }
+        }
+
+        private static void WriteTheConfigFileOverALongerOne()
+        {
+            // A config file with Windows line ends is longer than the one written again over it.
+            var folder = Path.Combine(Path.GetTempPath(), "ZennoLinConfig" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("ZENNOLIN_COMMON_APPDATA", folder);
+            DatabaseUtils.CreateDatabaseConfigFile();
+            var configFile = Directory.GetFiles(folder, "database.dat", SearchOption.AllDirectories).Single();
+            File.WriteAllText(configFile, File.ReadAllText(configFile).Replace("\n", "\r\n"));
+
+            DatabaseUtils.CreateDatabaseConfigFile();
+
+            new System.Xml.XmlDocument().Load(configFile);
+            ZennoLin_Factory.AppDbContext.Database.Initialize(false);
+            Assert.Equal("1", SystemSettingRepository.GetSetting(SystemSettingRepository.BackupSection, SystemSettingRepository.DatabaseBackupFlag));
+        }
+
+        [Fact]
         public void DatabaseErrorsAreLogged()
         {
             Assert.ThrowsAny<Exception>(() => ZennoLin_Factory.AppDbContext.Database.ExecuteSqlCommand("DELETE FROM [NoSuchTable];"));
