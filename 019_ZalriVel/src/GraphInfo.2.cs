@@ -389,9 +389,9 @@ namespace ZalriVel
             int begIndex = 0;
             if (0 != m_PointCountInterpolation)
             {
-                // If m_PointCountInterpolation is larger than the number of points, begIndex
-                // becomes negative and indexing throws.
-                begIndex = pointsCount - m_PointCountInterpolation;
+                // If m_PointCountInterpolation is larger than the number of points, all points
+                // are returned.
+                begIndex = Math.Max(0, pointsCount - m_PointCountInterpolation);
             }
             for (int i = begIndex; i < pointsCount; i++)
             {
