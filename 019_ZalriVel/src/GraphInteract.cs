@@ -1434,7 +1434,10 @@ namespace ZalriVel
         /// </summary>
         private void EndTrimmingGraph()
         {
-            nType = GraphType.Null;
+            if (GetGraphSelected() != null || m_DicPointIndexAndPointInfo.Count > 0)
+            {
+                nType = GraphType.Null;
+            }
 
             if (m_DicPointIndexAndPointInfo.Count > 0)
             {
