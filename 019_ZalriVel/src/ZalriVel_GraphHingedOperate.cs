@@ -453,12 +453,12 @@ namespace ZalriVel
                            {
                               listPointIntersectionX.Add(pt0FX);
                               List<PointF> listPointIntersectionXSort = SortPointFromMinToMaxX(listPointIntersectionX);
-                              // The run is skipped when point 0 sorts third. Otherwise pt1 is the
-                              // third point and the walk starts from the second.
-                              if (pt0FX != listPointIntersectionXSort[2])
+                              // The run is skipped when point 0 sorts last. Otherwise pt1 is the
+                              // last point and the walk starts from the one before it.
+                              if (pt0FX != listPointIntersectionXSort[listPointIntersectionXSort.Count - 1])
                               {
-                                 PointF pt1 = listPointIntersectionXSort[2];
-                                 PointF pt2 = listPointIntersectionXSort[1];
+                                 PointF pt1 = listPointIntersectionXSort[listPointIntersectionXSort.Count - 1];
+                                 PointF pt2 = listPointIntersectionXSort[listPointIntersectionXSort.Count - 2];
 
                                  listPoint.Add(pt2);
 
@@ -567,12 +567,12 @@ namespace ZalriVel
                            {
                               listPointIntersectionY.Add(pt0FX);
                               List<PointF> listPointIntersectionYSort = SortPointFromMinToMaxY(listPointIntersectionY);
-                              // The run is skipped when point 0 has the largest of three Y values;
-                              // otherwise it walks from the second point to the third.
-                              if (pt0FX != listPointIntersectionYSort[2])
+                              // The run is skipped when point 0 has the largest Y; otherwise it
+                              // walks from the next-to-last point to the last.
+                              if (pt0FX != listPointIntersectionYSort[listPointIntersectionYSort.Count - 1])
                               {
-                                 PointF pt1 = listPointIntersectionYSort[2];
-                                 PointF pt2 = listPointIntersectionYSort[1];
+                                 PointF pt1 = listPointIntersectionYSort[listPointIntersectionYSort.Count - 1];
+                                 PointF pt2 = listPointIntersectionYSort[listPointIntersectionYSort.Count - 2];
 
                                  listPoint.Add(pt2);
 
