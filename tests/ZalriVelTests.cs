@@ -72,6 +72,34 @@ namespace Tests
         }
 
         [Fact]
+        public void Interact_ArrowKeyWhileDrawingAPolygonKeepsDrawing()
+        {
+            using (Bitmap bmp = new Bitmap(200, 200))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                GraphInteract interact = new GraphInteract();
+                Rectangle screen = new Rectangle(0, 0, 200, 200);
+                interact.Type = GraphType.Polygon;
+                foreach (Point p in new[] { new Point(20, 20), new Point(100, 20), new Point(100, 100) })
+                {
+                    interact.OnMouseDown(g, Left(p.X, p.Y));
+                    interact.OnMouseUp(g, Left(p.X, p.Y));
+                }
+                interact.OnKeyDown(g, new KeyEventArgs(Keys.Right), screen);
+                interact.OnKeyUp(g, new KeyEventArgs(Keys.Right));
+                Assert.Equal(GraphType.Polygon, interact.Type);
+
+                interact.OnMouseDown(g, Left(20, 100));
+                interact.OnMouseUp(g, Left(20, 100));
+                interact.OnMouseDown(g, new MouseEventArgs(MouseButtons.Left, 2, 20, 100, 0));
+                interact.OnMouseUp(g, new MouseEventArgs(MouseButtons.Left, 2, 20, 100, 0));
+                IGraph polygon = Assert.Single(interact.GraphList);
+                Assert.Equal(GraphType.Polygon, polygon.GraphInfo.Type);
+                Assert.True(polygon.IsPointInGraph(new Point(60, 60)));
+            }
+        }
+
+        [Fact]
         public void Interact_HitTestsAndSelectsByClick()
         {
             using (Bitmap bmp = new Bitmap(200, 200))
@@ -111,6 +139,46 @@ namespace Tests
                 interact.Draw(g);
                 Assert.NotEqual(Color.White.ToArgb(), bmp.GetPixel(60, 20).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(60, 60).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void Polygon_CoordinateIsEqual_IgnoresEachSidesInterpolatedPoints()
+        {
+            IGraph polygon = GraphFactory.CreateInstance(GraphType.Polygon);
+            foreach (PointF p in new[] { new PointF(20, 20), new PointF(120, 20), new PointF(120, 90), new PointF(20, 90) })
+            {
+                polygon.AddPoint(p);
+            }
+            IGraph pressed = polygon.Clone();
+            polygon.CalcInterpolationPoint();
+            Assert.True(polygon.GraphInfo.PointCountInterpolation > 0);
+
+            Assert.True(pressed.CoordinateIsEqual(polygon));
+            Assert.True(polygon.CoordinateIsEqual(pressed));
+            pressed.GraphInfo.Points[2] = new PointF(110, 90);
+            Assert.False(pressed.CoordinateIsEqual(polygon));
+        }
+
+        [Fact]
+        public void DrawGraphInRect_DrawsDividersInsideAPlotNotAtTheOrigin()
+        {
+            using (Bitmap bmp = new Bitmap(200, 100))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                RectangleF plot = new RectangleF(100, 0, 100, 100);
+                g.Clear(Color.White);
+                IGraph vertical = GraphFactory.CreateInstance(GraphType.Vertical);
+                vertical.AddPoint(new PointF(150, 50));
+                vertical.DrawGraphInRect(g, plot);
+                Assert.NotEqual(Color.White.ToArgb(), bmp.GetPixel(150, 60).ToArgb());
+
+                g.Clear(Color.White);
+                IGraph quadrant = GraphFactory.CreateInstance(GraphType.Quadrant);
+                quadrant.AddPoint(new PointF(150, 50));
+                quadrant.DrawGraphInRect(g, plot);
+                Assert.NotEqual(Color.White.ToArgb(), bmp.GetPixel(150, 75).ToArgb());
+                Assert.NotEqual(Color.White.ToArgb(), bmp.GetPixel(175, 50).ToArgb());
             }
         }
 
@@ -160,6 +228,84 @@ namespace Tests
                 Assert.InRange(points[i].X, 0, 200);
                 Assert.InRange(points[i].Y, 0, 160);
                 Assert.True(points[i].X == 100 || points[i].Y == 80);
+            }
+        }
+
+        [Fact]
+        public void Hinged_InterpolatesAGuideThatOnlyClipsACornerOfTheScreen()
+        {
+            // Guide 2 runs along y = 0.5x + 158.5 and meets the screen only at (1, 159), next to
+            // the bottom-left corner.
+            IGraph hinged = GraphFactory.CreateInstance(GraphType.Hinged);
+            foreach (PointF p in new[] { new PointF(-20, 148.5f), new PointF(-100, 148.5f), new PointF(100, 208.5f), new PointF(-20, 0), new PointF(-20, 300) })
+            {
+                hinged.AddPoint(p);
+            }
+            ZalriVel_GraphHingedOperate.ConstructFunctionData(hinged, new PointF(0, 0), new PointF(200, 160), new PointF(0, 0), new PointF(1000, 800),
+                false, false, 1, 1);
+            List<PointF> points = hinged.GraphInfo.Points;
+            PointF run = points[16];
+            Assert.True(run.Y >= 2);
+            PointF end = points[(int)run.X + (int)run.Y - 1];
+            Assert.Equal(1, end.X, 3);
+            Assert.Equal(159, end.Y, 3);
+        }
+
+        [Fact]
+        public void GraphInfo_ShallowCopyTakesLabelsOfAnotherCount()
+        {
+            GraphInfo source = new GraphInfo();
+            source.ConstructText(4);
+            source.GraphTextInfos[3].TextName = "Q4";
+            GraphInfo target = new GraphInfo();
+            target.ShallowCopy(source);
+            Assert.Equal(4, target.GraphTextCount);
+            Assert.Equal("Q4", target.GraphTextInfos[3].TextName);
+        }
+
+        [Fact]
+        public void Hinged_DrawsTheInterpolatedGuides()
+        {
+            using (Bitmap bmp = new Bitmap(200, 160))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                IGraph hinged = GraphFactory.CreateInstance(GraphType.Hinged);
+                foreach (PointF p in new[] { new PointF(100, 80), new PointF(3, 80), new PointF(197, 80), new PointF(100, 3), new PointF(100, 157) })
+                {
+                    hinged.AddPoint(p);
+                }
+                ZalriVel_GraphHingedOperate.ConstructFunctionData(hinged, new PointF(0, 0), new PointF(200, 160), new PointF(0, 0), new PointF(1000, 800),
+                    false, false, 1, 1);
+                Assert.True(hinged.GraphInfo.Points.Count > 19);
+                hinged.DrawGraphInRect(g, new RectangleF(0, 0, 200, 160));
+                Assert.NotEqual(Color.White.ToArgb(), bmp.GetPixel(50, 80).ToArgb());
+                Assert.NotEqual(Color.White.ToArgb(), bmp.GetPixel(100, 40).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(50, 40).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void Hinged_ClickingAFiveHandleGateWithoutMovingItChangesNothing()
+        {
+            using (Bitmap bmp = new Bitmap(200, 200))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                GraphInteract interact = new GraphInteract();
+                Listener listener = new Listener();
+                interact.Attach(listener);
+                IGraph hinged = GraphFactory.CreateInstance(GraphType.Hinged);
+                foreach (PointF p in new[] { new PointF(100, 80), new PointF(20, 80), new PointF(180, 80), new PointF(100, 20), new PointF(100, 150) })
+                {
+                    hinged.AddPoint(p);
+                }
+                interact.AddGraph(hinged);
+                interact.SetGraphSelected(hinged);
+                interact.OnMouseDown(g, Left(100, 80));
+                interact.OnMouseUp(g, Left(100, 80));
+                Assert.Equal(GraphType.Null, interact.Type);
+                Assert.Equal(new PointF(100, 80), hinged.GraphInfo.Points[0]);
+                Assert.DoesNotContain(GraphNotify.GraphModified, listener.Got);
             }
         }
     }
