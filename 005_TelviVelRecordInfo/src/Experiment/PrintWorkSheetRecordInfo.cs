@@ -485,9 +485,8 @@ namespace TelviVel.RecordInfo.Experiment
                 case AcquireSignalType.None:
                     return Properties.Resources.STRING_EMPTY;
                 default:
-                    // Any other value throws, so a stored signal-type integer outside None,
-                    // Area, Height and Both makes GetDescriptionString
-                    // throw rather than return text.
+                    // Any other value throws, so a stored signal-type integer outside None, Area, Height
+                    // and Both makes GetDescriptionString throw rather than return text.
                     throw new NotImplementedException("SignalTypeToString");
             }
         }
