@@ -509,7 +509,10 @@ namespace TelviVel
                     {
                         for (int i = 0; i < count - 1; i++)
                         {
-                            if (valueList[i].OperateID != majorKey) valueList[i].IsDelete = true;
+                            if (valueList[i].OperateID != majorKey)
+                            {
+                                valueList[i].IsDelete = true;
+                            }
                         }
                     }
                 }
