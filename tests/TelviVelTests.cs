@@ -93,6 +93,26 @@ namespace Tests
         }
 
         [Fact]
+        public void NewOrOpenedExperimentClosesTheOneStillOpen()
+        {
+            Guid first = Guid.NewGuid(), second = Guid.NewGuid();
+            long firstPathId, secondPathId;
+            var firstFile = NewExperimentFile(first, out firstPathId);
+            var secondFile = NewExperimentFile(second, out secondPathId);
+            var manage = SaveNewExperimentWithATubeRename(first, "Exp1", firstFile, firstPathId);
+
+            var newWhileOpen = System.Threading.Tasks.Task.Run(() => manage.OnNewExperiment(second, "Exp2", secondFile, null, secondPathId, null));
+            Assert.True(newWhileOpen.Wait(TimeSpan.FromSeconds(30)));
+            Assert.True(manage.IsExperimentOpened(second));
+            var openWhileOpen = System.Threading.Tasks.Task.Run(() => manage.OnOpenExperiment(first, "Exp1", firstFile));
+            Assert.True(openWhileOpen.Wait(TimeSpan.FromSeconds(30)));
+            Assert.True(manage.IsExperimentOpened(first));
+            manage.OnCloseExperiment(false);
+            File.Delete(firstFile);
+            File.Delete(secondFile);
+        }
+
+        [Fact]
         public void SignalTypeEntryWithAreaAndHeightClearedIsDescribed()
         {
             var log = Log(EnumOperateID.Experiment_Tube_SetSignalType, (int)TelviVel.RecordInfo.Experiment.AcquireSignalType.Area,

@@ -369,6 +369,14 @@ namespace TelviVel
         {
             WaitUntilNoAuditTrailLogInMemory();
 
+            // Any session still running is closed first, with its unsaved logs dropped (false),
+            // so only one experiment session is active at a time. The close waits for the worker,
+            // which needs both locks, so it is made before they are taken.
+            if (RepositoryFactory.ExperimentAuditSessionRepository.IsExperimentAuditSessionStarted)
+            {
+                OnCloseExperiment(false);
+            }
+
             lock (m_databaseOperateLock)
             {
                 lock (m_userOperateLock)
@@ -378,13 +386,6 @@ namespace TelviVel
                     if (!newFromExperiment)
                     {
                         CloseAbnormalExperiment_Inner();
-                    }
-
-                    // Any session still running is closed first, with its unsaved logs dropped
-                    // (false), so only one experiment session is active at a time.
-                    if (RepositoryFactory.ExperimentAuditSessionRepository.IsExperimentAuditSessionStarted)
-                    {
-                        OnCloseExperiment(false);
                     }
 
                     m_experimentAuditSession = new ZennoLin.Repositories.ExperimentAuditTrail.ExperimentAuditSession(guid, Path.GetFileName(logicPath), Path.GetFileName(physicalPath), physicalPathID, logicPathID, true, null, null, templateGUID, retentionPeriod, validated);
@@ -401,16 +402,16 @@ namespace TelviVel
         {
             WaitUntilNoAuditTrailLogInMemory();
 
+            if (RepositoryFactory.ExperimentAuditSessionRepository.IsExperimentAuditSessionStarted)
+            {
+                OnCloseExperiment(false);
+            }
+
             lock (m_databaseOperateLock)
             {
                 lock (m_userOperateLock)
                 {
                     CloseAbnormalExperiment_Inner();
-
-                    if (RepositoryFactory.ExperimentAuditSessionRepository.IsExperimentAuditSessionStarted)
-                    {
-                        OnCloseExperiment(false);
-                    }
 
                     var experimentAuditSession = RepositoryFactory.ExperimentAuditSessionRepository.GetExperimentAuditSessionFromHistory(guid);
                     m_experimentAuditSession = experimentAuditSession;
