@@ -264,6 +264,15 @@ namespace Tests
         }
 
         [Fact]
+        public void GraphInfo_RaisedLabelCountGivesLabelsToSet()
+        {
+            GraphInfo info = new GraphInfo();
+            info.GraphTextCount = 3;
+            info.SetGraphTextFont(2, new Font("Arial", 12.0f));
+            Assert.Equal(12.0f, info.GetGraphTextFont(2).Size);
+        }
+
+        [Fact]
         public void Hinged_DrawsTheInterpolatedGuides()
         {
             using (Bitmap bmp = new Bitmap(200, 160))

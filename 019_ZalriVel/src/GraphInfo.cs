@@ -347,6 +347,16 @@ namespace ZalriVel
       get { return m_nGraphTextCount; }
       set
       {
+        // A count past the array adds fresh labels after the existing ones.
+        int nOldCount = m_GraphTextInfos.Length;
+        if (value > nOldCount)
+        {
+          Array.Resize(ref m_GraphTextInfos, value);
+          for (int i = nOldCount; i < value; ++i)
+          {
+            m_GraphTextInfos[i] = new GraphTextInfo();
+          }
+        }
         m_nGraphTextCount = value;
         m_TimeStamp.Modify();
       }
